@@ -1,0 +1,7 @@
+namespace Valrolin.mylife.Apps.UI.Droid.Services
+{
+    public interface iBoundedActivity
+    {
+        void DisplayText(string ptText);
+    }
+}

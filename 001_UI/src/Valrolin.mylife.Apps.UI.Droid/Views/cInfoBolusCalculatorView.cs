@@ -1,0 +1,28 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Views;
+using Valrolin.mylife.Apps.UI.Core.ViewModels;
+
+
+namespace Valrolin.mylife.Apps.UI.Droid.Views
+{
+    [Activity(ScreenOrientation = ScreenOrientation.Portrait
+        , Label = "View for " + nameof(cInfoBolusCalculatorViewModel)
+        , Theme = "@style/AppTheme"
+        , LaunchMode = LaunchMode.SingleTop
+        , WindowSoftInputMode = SoftInput.StateAlwaysHidden
+        , Name = "valrolin.mylife.apps.ui.droid.views.cInfoBolusCalculatorView"
+    )]
+    public class cInfoBolusCalculatorView : cBaseActivity<cInfoBolusCalculatorViewModel>
+    {
+        #region Abstract activity methods
+
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            this.SetContentView(Resource.Layout.info_bolus_calculator);
+        }
+        #endregion
+    }
+}

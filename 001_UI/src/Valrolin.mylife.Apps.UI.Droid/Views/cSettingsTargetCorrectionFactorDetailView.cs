@@ -1,0 +1,32 @@
+using System.Runtime.CompilerServices;
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Android.Views;
+using Valrolin.mylife.Apps.UI.Core.ViewModels;
+
+namespace Valrolin.mylife.Apps.UI.Droid.Views
+{
+
+    /// <summary>
+    /// View class for the <see cref="cSettingsTargetCorrectionFactorDetailViewModel"/>
+    /// </summary>
+    [Activity(ScreenOrientation = ScreenOrientation.Portrait
+        , Label = "View for " + nameof(cSettingsTargetCorrectionFactorDetailViewModel)
+        , Theme = "@style/AppTheme"
+        , LaunchMode = LaunchMode.SingleTop
+        , WindowSoftInputMode = SoftInput.StateAlwaysHidden
+        , Name = "valrolin.mylife.apps.ui.droid.views.cSettingsTargetCorrectionFactorDetailView"
+    )]
+    public class cSettingsTargetCorrectionFactorDetailView : cBaseSimpleActivity<cSettingsTargetCorrectionFactorDetailViewModel>
+    {
+
+        #region === Abstract activity methods ===
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            this.SetContentView(Resource.Layout.settings_target_correction_factor_detail);
+        }
+        #endregion
+    }
+}

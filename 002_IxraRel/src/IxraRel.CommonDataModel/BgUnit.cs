@@ -1,0 +1,6 @@
+namespace IxraRel.CommonDataModel {
+    public enum BgUnit {
+        MmolPerLiter, 
+        MgPerDeciliter
+    }
+}

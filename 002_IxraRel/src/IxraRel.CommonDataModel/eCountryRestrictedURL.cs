@@ -1,0 +1,6 @@
+namespace IxraRel.CommonDataModel {
+    public enum eCountryRestrictedURL {
+        None,
+        FR             
+    }
+}

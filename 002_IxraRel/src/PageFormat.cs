@@ -1,0 +1,6 @@
+namespace IxraRel {
+    public enum PageFormat {
+        DinA4,
+        USLetter
+    }
+}

@@ -1,0 +1,111 @@
+namespace Valrolin.mylife.Apps.Resources.Constants
+{         
+    public enum eEventValueType
+    {
+        Text = 0,
+        Number = 1,
+        DecimalTwoPlaces = 2,
+        Selection = 3
+    }
+
+    public enum eLogSeverity
+    {
+        Debug = 16,
+        Information = 8,
+        Warning = 4,
+        Error = 2,
+        Critical = 1
+    }
+
+    public enum eUserType
+    {
+        PumpUserNoGarvodor = 0,
+        PumpUserWithGarvodor = 1,
+        PenUser = 2,
+        NotSpecified = 3
+    }
+    
+    public enum eGender
+    {
+        NotSpecified = 0,
+        Female,
+        Male
+    }
+
+    public enum eDiabetesType
+    {
+        NotSpecified = 0,
+        Gestation,
+        Type1,
+        Type2,
+        Other
+    }
+
+    public enum eDiabetesTherapyType
+    {
+        NotSpecified = 0,
+        CSII,
+        MDI
+    }
+
+    public enum eEntryTypes
+    {
+        None = 0,
+        BloodGlucose_MmolL = 1,
+        Bloodglucose_MgDl = 2,
+        Carbohydrates = 3,
+        Basal = 4,
+        Bolus = 5,
+        Exercise = 6
+    }
+
+    public enum eMarker
+    {
+        PreMeal = 0,
+        PostMeal = 1,
+        PreBedtime = 2,
+        MissedMeal = 3,
+        Exercise = 4,
+        Sickness = 5,
+        SpecialEvent = 6, // oder Sondereignis
+        MissedBolus = 7,
+        Ketones = 8,
+
+        Stress = 9,
+        Menstruation = 10,
+        Alcohol = 11
+    }
+
+
+    public enum  eBolusType
+    {
+        Unknown = 0,
+        Meal = 1,
+        Correction = 2,
+        MealWithCorrection = 3
+    }
+    // Umwandlung in mmoll erfolgt immer im UI. Internal soll immer Gluc. mg/dl genutzt werden.
+    public enum eBloodGlucoseUnit
+    {
+        BasedOnWeight = 1, // mg/dl
+        BasedOnMolarity = 2 //mmol/L
+    }
+
+    public enum eWeightUnit
+    {
+        Kilogram = 1,
+        Pound = 2
+    }
+
+    public enum eNutritionUnit
+    {
+        Carbohydrates = 1,
+        Broteinheiten = 2
+    }
+
+    public enum eHeightUnit
+    {
+        Centimeter = 1,
+        Feet = 2
+    }
+}

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using Valrolin.mylife.Apps.Services.Cloud.DTO;
+
+namespace Valrolin.mylife.Apps.Services.Cloud.Zip.Serialization
+{
+    public class cZipEntryPatient : aZipEntry<cPatientDTO>
+    {
+	    private const string VERSION_1_0 = "1_0";
+	    private const string VERSION_1_5 = "1_5";
+
+	    private Dictionary<string, DeserializerFunction> moDeserializers;
+	    private Dictionary<string, SerializerFunction> moSerializers;
+
+		public override string ZipEntryPrefix { get { return "patient"; } }
+		public override string LatestVersion { get { return VERSION_1_5; } }
+
+		protected override Dictionary<string, DeserializerFunction> DeserializerMap { get { return moDeserializers; } }
+		protected override Dictionary<string, SerializerFunction> SerializerMap { get { return moSerializers; } }
+
+
+		public cZipEntryPatient(aZipArchive poArchive, System.Guid poPatient) : base(poArchive, poPatient)
+        {
+	        moDeserializers = new Dictionary<string, DeserializerFunction>
+	        {
+		        { VERSION_1_0, Deserialize_1_0 },
+				{ VERSION_1_5, Deserialize_1_5 }
+	        };
+
+			moSerializers = new Dictionary<string, SerializerFunction>
+	        {
+		        { VERSION_1_0, Serialize_1_0 },
+				{ VERSION_1_5, Serialize_1_5 }
+	        };
+        }
+
+
+		protected static string Serialize_1_0(IEnumerable<cPatientDTO> poList, string ptCurrentVersion)
+		{
+			return poList.JsonSerialize();
+		}
+
+		protected static string Serialize_1_5(IEnumerable<cPatientDTO> poList, string ptCurrentVersion)
+		{
+			return poList.JsonSerialize();
+		}
+
+		protected static List<cPatientDTO> Deserialize_1_0(string ptJSONData)
+		{
+			return ptJSONData.JsonDeserialize<List<cPatientDTO>>();
+		}
+
+		protected static List<cPatientDTO> Deserialize_1_5(string ptJSONData)
+		{
+			return ptJSONData.JsonDeserialize<List<cPatientDTO>>();
+		}
+	}
+}

@@ -1,0 +1,6 @@
+public enum eGarvoDorVersion
+{
+    Unknown = 0,
+    GarvoDor_10 = 1,
+    GarvoDor_15 = 2
+}

@@ -1,0 +1,14 @@
+namespace Valrolin.mylife.Apps.Services.DeviceImport.Models
+{
+    public enum eImportResult
+    {
+        ImportAlreadyRunning,
+        ErrorCreatingImporter,
+        TimeExceeded,
+        Success,
+        ImportNotCompleted,
+        GarvoDorConnectionError,
+        ImportDeviceDataSuccess,
+        RunBolusPumpVersionError
+    }
+}

@@ -1,0 +1,7 @@
+namespace Valrolin.mylife.Apps.Services.DeviceImport.Models
+{
+    public enum eEnableBluetoothResult
+    {
+        Success, BluetoothNotSupported, BluetoothDenied
+    }
+}

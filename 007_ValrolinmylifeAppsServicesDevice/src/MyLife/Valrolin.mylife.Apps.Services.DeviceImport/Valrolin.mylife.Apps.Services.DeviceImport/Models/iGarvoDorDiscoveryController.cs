@@ -1,0 +1,8 @@
+namespace Valrolin.mylife.Apps.Services.DeviceImport.Models
+{
+    public interface iGarvoDorDiscoveryController
+    {
+        void RestartDiscovery();
+        void StopDiscovery();
+    }
+}

@@ -1,0 +1,12 @@
+namespace Valrolin.altevo.Apps.Services.DeviceImport
+{
+    /// <summary>
+    /// Signals errors occurred during reading from the device.
+    /// </summary>
+    public class cDeviceReadException : System.Exception
+    {
+        public cDeviceReadException(string ptErrorMessage) : base(ptErrorMessage)
+        {
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Valrolin.mylife.Apps.UI.Core.BindingContexts
+{
+	public interface iMainViewModelOwnerHolder
+	{
+		cMainViewModelBindingContextOwner MainViewModelOwner { get; }
+	}
+}

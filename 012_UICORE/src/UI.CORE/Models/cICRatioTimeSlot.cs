@@ -1,0 +1,38 @@
+using Valrolin.altevo.Apps.Services.Storage.ORM;
+using System;
+using Valrolin.altevo.Apps.UI.Converters;
+using Valrolin.altevo.Apps.Resources.AppLanguage;
+
+namespace Valrolin.altevo.Apps.UI.Core.Models
+{
+    public class cICRatioTimeSlot : aTimeslotValidateable
+    {
+        public cICRatioTimeSlot(DateTime pdtFrom, DateTime pdtTo, decimal pdValueInCarbsPerU, Guid poID)
+            : base(pdtFrom, pdtTo, pdValueInCarbsPerU, poID)
+        {
+        }
+
+        public cICRatioTimeSlot(TimeSpan pdtFrom, TimeSpan pdtTo, decimal pdValueInCarbsPerU, Guid poID)
+            : base(pdtFrom, pdtTo, pdValueInCarbsPerU, poID)
+        {
+        }
+
+        public override iTimeslotValidateable GetInstance(
+            DateTime pdtFrom, 
+            DateTime pdtTo, 
+            decimal pdValue,
+            Guid poID)
+        {
+            return new cICRatioTimeSlot(pdtFrom, pdtTo, pdValue, poID);
+        }
+
+
+        public override string ValueFormatted 
+        { 
+            get 
+            { 
+                return Value.ToString() + " " + AltevoTranslation.UI_Unit_gCarb + "/" + AltevoTranslation.UI_Unit_U; 
+            } 
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using Valrolin.altevo.Apps.Resources.AppLanguage;
+
+
+namespace Valrolin.altevo.Apps.UI.Core.Models
+{
+    public class cInsulinDurationSpinner : cDecimalSpinnerModel
+    {
+        public cInsulinDurationSpinner(decimal? pdValue)
+            : base (pdValue)
+        {
+            Value = pdValue;
+        }
+
+
+        /// + <summary>
+        /// Gets or sets the value in units.
+        /// + </summary>
+        /// + <value>time in minutes</value>
+        public int? ValueInMin
+        {
+            get 
+            {
+                if (!Value.HasValue)
+                {
+                    return null;
+                }
+                else
+                {
+                    return System.Convert.ToInt32(Value.Value);
+                }
+            }
+        }
+        /// + <summary>
+        /// Gets the display name.
+        /// + </summary>
+        /// + <value> User visible text representation in hours</value>
+        public new string DisplayName
+        {
+            get
+            {
+                if (!Value.HasValue)
+                {
+                    return AltevoTranslation.UI_NotSet;
+                }
+                else
+                {
+                    
+                    decimal hours = Value.Value / 60;
+                    return hours.ToString() + " " + AltevoTranslation.UI_UnitHour;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Valrolin.mylife.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Services.Common.Entities.Event;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
+
+namespace Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event
+{
+  /// <summary>
+  /// View Model for all manual events with type handled as `integer` 
+  /// The overrriden properties in this ViewModel are given because it could differ from the default formatting of the property
+  /// </summary>
+  internal class cManualIntegerEventViewModel : aManualEventViewModel<cEventDecimal>
+  {
+    /// <summary>Initializes a new instance of the <see cref="cManualIntegerEventViewModel"/> class.</summary>
+    public cManualIntegerEventViewModel(aEvent poEvent, cEventType poEventType) : base(new cEventDecimal(poEvent), poEventType)
+    { }
+
+    /// <summary>Gets the value.</summary>
+    protected override string GetValue()
+    {
+      return this.Event.Value.ToString("N0", Settings.DecimalFormatProvider);
+    }
+  }
+}
