@@ -1,4 +1,4 @@
-namespace Valrolin.altevo.Apps.Services.UIService
+namespace Valrolin.mylife.Apps.Services.UIService
 {
     public enum ChooseOnlineOrLocalProfileToKeep
     {

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
 
-namespace Valrolin.altevo.Apps.Services.UIService
+namespace Valrolin.mylife.Apps.Services.UIService
 {
     public interface iUIAppProfileService
     {

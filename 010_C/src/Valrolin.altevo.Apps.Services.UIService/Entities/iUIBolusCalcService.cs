@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Valrolin.altevo.Apps.Services.UIService.Entities.BolusCalc;
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Services.UIService.Entities.BolusCalc;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
 
-namespace Valrolin.altevo.Apps.Services.UIService
+namespace Valrolin.mylife.Apps.Services.UIService
 {
     public interface iUIBolusCalcService
     {

@@ -1,9 +1,9 @@
 using System;
 using System.Threading.Tasks;
-using Valrolin.altevo.Apps.Services.Common.Constants;
-using Valrolin.altevo.Apps.Services.UIService.Entities;
+using Valrolin.mylife.Apps.Services.Common.Constants;
+using Valrolin.mylife.Apps.Services.UIService.Entities;
 
-namespace Valrolin.altevo.Apps.Services.UIService
+namespace Valrolin.mylife.Apps.Services.UIService
 {
     public interface iUICountrySelectionService
     {

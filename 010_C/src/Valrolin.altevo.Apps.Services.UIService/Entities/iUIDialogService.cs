@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
 
-namespace Valrolin.altevo.Apps.Services.UIService
+namespace Valrolin.mylife.Apps.Services.UIService
 {
     public interface iUIDialogService
     {

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Valrolin.altevo.Apps.Services.Common.Entities.Event;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
-using Valrolin.altevo.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Services.Common.Entities.Event;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Resources.Constants;
 
-namespace Valrolin.altevo.Apps.Services.UIService
+namespace Valrolin.mylife.Apps.Services.UIService
 {
     public delegate T EventFactory<T>(aEvent poEvent, cEventBloodGlucose.eBGValueType peBGValueType, cEventType poEventType, cPatientProfile poPatientProfile);
 

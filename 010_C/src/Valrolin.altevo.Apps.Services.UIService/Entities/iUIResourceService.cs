@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-namespace Valrolin.altevo.Apps.Services.UIService
+namespace Valrolin.mylife.Apps.Services.UIService
 {
     public interface iUIResourceService
     {

@@ -1,13 +1,13 @@
 using System;
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
-using Valrolin.altevo.Apps.Services.UIService.Entities;
-using Valrolin.altevo.Apps.UI.Core.ViewModels;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
-using Valrolin.altevo.Apps.Services.Logging;
-using Valrolin.altevo.Apps.UI.Converters;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Services.UIService.Entities;
+using Valrolin.mylife.Apps.UI.Core.ViewModels;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Services.Logging;
+using Valrolin.mylife.Apps.UI.Converters;
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cSettingsDeviceListItem : cViewModelBase
     {

@@ -1,13 +1,13 @@
 using System;
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
 using System.Collections.Generic;
-using Valrolin.altevo.Apps.Services.UIService.Entities;
-using Valrolin.altevo.Apps.UI.Converters;
+using Valrolin.mylife.Apps.Services.UIService.Entities;
+using Valrolin.mylife.Apps.UI.Converters;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cBGSpinnerModel
     {
@@ -67,7 +67,7 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
             {
                 if (!Value.HasValue)
                 {
-                    return AltevoTranslation.UI_NotSet;
+                    return MylifeTranslation.UI_NotSet;
                 }
                 else
                 {

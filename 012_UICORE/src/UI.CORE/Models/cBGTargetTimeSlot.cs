@@ -1,11 +1,11 @@
-using Valrolin.altevo.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
 using System;
 using System.Globalization;
-using Valrolin.altevo.Apps.UI.Converters;
-using Valrolin.altevo.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.UI.Converters;
+using Valrolin.mylife.Apps.Resources.Constants;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cBGTargetTimeSlot : aTimeslotValidateable
     {

@@ -1,9 +1,9 @@
 using System;
 using MvvmCross.Core.ViewModels;
-using Valrolin.altevo.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.Constants;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cBloodGlucoseUI : MvxViewModel 
     {

@@ -1,4 +1,4 @@
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cBolusCalculatorInfoViewParameter
     {

@@ -1,11 +1,11 @@
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
-using Valrolin.altevo.Apps.UI.Converters;
-using Valrolin.altevo.Apps.Services.UIService.Entities;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.UI.Converters;
+using Valrolin.mylife.Apps.Services.UIService.Entities;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cBolusSpinnerModel
     {
@@ -32,11 +32,11 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
             {
                 if (!ValueInUnits.HasValue)
                 {
-                    return AltevoTranslation.UI_NotSet;
+                    return MylifeTranslation.UI_NotSet;
                 }
                 else
                 {
-                    return ValueInUnits.Value.ToString() + " " + AltevoTranslation.InsulinUnit;
+                    return ValueInUnits.Value.ToString() + " " + MylifeTranslation.InsulinUnit;
                 }
             }
         }

@@ -1,11 +1,11 @@
 using System;
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
-using Valrolin.altevo.Apps.Services.UIService.Entities;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Services.UIService.Entities;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
 	public class cCorrectionFactorSpinnerModel : cBGSpinnerModel
 	{
@@ -20,11 +20,11 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
             {
                 if(!Value.HasValue || string.IsNullOrWhiteSpace(base.DisplayName))
                 {
-                    return AltevoTranslation.UI_NotSet;
+                    return MylifeTranslation.UI_NotSet;
                 }
                 else
                 {
-                    return base.DisplayName + AltevoTranslation.UI_CFUnitWithSlash;
+                    return base.DisplayName + MylifeTranslation.UI_CFUnitWithSlash;
                 }
             }
         }

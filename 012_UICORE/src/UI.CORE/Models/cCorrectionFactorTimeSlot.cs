@@ -1,12 +1,12 @@
-using Valrolin.altevo.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
 using System;
 using System.Globalization;
-using Valrolin.altevo.Apps.UI.Converters;
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.UI.Converters;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cCorrectionFactorTimeSlot : aTimeslotValidateable
     {
@@ -38,7 +38,7 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
             get 
             { 
                 return cBGUnitValueConverter.ConvertFromMgDLToString (Value, BGUnit, CultureInfo.CurrentUICulture) + " "
-                    + cBGUnitToStringConverter.GetUnitAsString(BGUnit) + AltevoTranslation.UI_CFUnitWithSlash; 
+                    + cBGUnitToStringConverter.GetUnitAsString(BGUnit) + MylifeTranslation.UI_CFUnitWithSlash; 
             }
         }
 

@@ -1,8 +1,8 @@
-using Valrolin.altevo.Apps.Resources.AppLanguage;
-using Valrolin.altevo.Apps.UI.Core.ViewModels;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.UI.Core.ViewModels;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cDecimalSpinnerModel : cViewModelBase
     {
@@ -40,7 +40,7 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
             {
                 if (!mdValue.HasValue)
                 {
-                    return AltevoTranslation.UI_NotSet;
+                    return MylifeTranslation.UI_NotSet;
                 }
                 else
                 {

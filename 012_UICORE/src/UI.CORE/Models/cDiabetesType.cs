@@ -1,9 +1,9 @@
 using System;
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cDiabetesTypeSpinnerModel
     {
@@ -20,23 +20,23 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
             {
                 if (DiabetesType == eDiabetesType.UNDEFINED)
                 {
-                    return AltevoTranslation.UI_NotSet;
+                    return MylifeTranslation.UI_NotSet;
                 }
                 else if (DiabetesType == eDiabetesType.GESTATION)
                 {
-                    return AltevoTranslation.UI_Gestation;
+                    return MylifeTranslation.UI_Gestation;
                 }
                 else if (DiabetesType == eDiabetesType.OTHER)
                 {
-                    return AltevoTranslation.UI_Other;
+                    return MylifeTranslation.UI_Other;
                 }
                 else if (DiabetesType == eDiabetesType.TYPE1)
                 {
-                    return AltevoTranslation.UI_Type1;
+                    return MylifeTranslation.UI_Type1;
                 }
                 else if (DiabetesType == eDiabetesType.TYPE2)
                 {
-                    return AltevoTranslation.UI_Type2;
+                    return MylifeTranslation.UI_Type2;
                 }
                 else
                 {

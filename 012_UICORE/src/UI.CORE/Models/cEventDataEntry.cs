@@ -1,10 +1,10 @@
 using System;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
-using Valrolin.altevo.Apps.Services.Validation;
-using Valrolin.altevo.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Services.Validation;
+using Valrolin.mylife.Apps.Resources.Constants;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cEventDataEntry
     {

@@ -1,9 +1,9 @@
-using Valrolin.altevo.Apps.Services.Storage.ORM;
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cGender
     {
@@ -15,11 +15,11 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
             {
                 switch (Gender) {
                     case eGender.UNDEFINED:
-                        return AltevoTranslation.UI_NotSet;
+                        return MylifeTranslation.UI_NotSet;
                     case eGender.FEMALE:
-                        return AltevoTranslation.UI_Female;
+                        return MylifeTranslation.UI_Female;
                     case eGender.MALE:
-                        return AltevoTranslation.UI_Male;
+                        return MylifeTranslation.UI_Male;
                     default:
                         return " ";
                 }

@@ -1,10 +1,10 @@
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
-using Valrolin.altevo.Apps.UI.Converters;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.UI.Converters;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cICRatioSpinnerModel
     {
@@ -29,11 +29,11 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
             {
                 if (!ValueInCarbs.HasValue)
                 {
-                    return AltevoTranslation.UI_NotSet;
+                    return MylifeTranslation.UI_NotSet;
                 }
                 else
                 {
-                    return ValueInCarbs.Value.ToString() + " " + AltevoTranslation.UI_Unit_gCarb + "/" + AltevoTranslation.UI_Unit_U;
+                    return ValueInCarbs.Value.ToString() + " " + MylifeTranslation.UI_Unit_gCarb + "/" + MylifeTranslation.UI_Unit_U;
                 }
             }
         }

@@ -1,9 +1,9 @@
-using Valrolin.altevo.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
 using System;
-using Valrolin.altevo.Apps.UI.Converters;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.UI.Converters;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cICRatioTimeSlot : aTimeslotValidateable
     {
@@ -31,7 +31,7 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
         { 
             get 
             { 
-                return Value.ToString() + " " + AltevoTranslation.UI_Unit_gCarb + "/" + AltevoTranslation.UI_Unit_U; 
+                return Value.ToString() + " " + MylifeTranslation.UI_Unit_gCarb + "/" + MylifeTranslation.UI_Unit_U; 
             } 
         }
     }

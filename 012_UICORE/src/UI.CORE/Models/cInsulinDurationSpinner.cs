@@ -1,7 +1,7 @@
-using Valrolin.altevo.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cInsulinDurationSpinner : cDecimalSpinnerModel
     {
@@ -40,13 +40,13 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
             {
                 if (!Value.HasValue)
                 {
-                    return AltevoTranslation.UI_NotSet;
+                    return MylifeTranslation.UI_NotSet;
                 }
                 else
                 {
                     
                     decimal hours = Value.Value / 60;
-                    return hours.ToString() + " " + AltevoTranslation.UI_UnitHour;
+                    return hours.ToString() + " " + MylifeTranslation.UI_UnitHour;
                 }
             }
         }

@@ -1,9 +1,9 @@
 using System;
 using System.Globalization;
-using Valrolin.altevo.Apps.Services.Logging;
+using Valrolin.mylife.Apps.Services.Logging;
 using System.Text.RegularExpressions;
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cLocale : IEquatable<cLocale>
     {

@@ -1,7 +1,7 @@
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.UI.Core.ViewModels;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.UI.Core.ViewModels;
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cMarker : cViewModelBase
     {

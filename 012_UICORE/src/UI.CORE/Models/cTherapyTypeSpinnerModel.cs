@@ -1,9 +1,9 @@
 using System;
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cTherapyTypeSpinnerModel
     {
@@ -20,15 +20,15 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
             {
                 if (TherapyType == eDiabetesTherapyType.UNDEFINED)
                 {
-                    return AltevoTranslation.UI_NotSet;
+                    return MylifeTranslation.UI_NotSet;
                 }
                 else if (TherapyType == eDiabetesTherapyType.PUMP)
                 {
-                    return AltevoTranslation.UI_PumpCSII;
+                    return MylifeTranslation.UI_PumpCSII;
                 }
                 else if (TherapyType == eDiabetesTherapyType.PENS)
                 {
-                    return AltevoTranslation.UI_PenMDI;
+                    return MylifeTranslation.UI_PenMDI;
                 }
                 else
                 {

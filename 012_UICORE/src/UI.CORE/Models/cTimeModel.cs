@@ -1,9 +1,9 @@
 using System;
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
 
 
-namespace Valrolin.altevo.Apps.UI.Core.Models
+namespace Valrolin.mylife.Apps.UI.Core.Models
 {
     public class cTimeModel
     {
@@ -42,7 +42,7 @@ namespace Valrolin.altevo.Apps.UI.Core.Models
         { 
             get 
             {
-                return DisplayNameWithoutUnit + " " + AltevoTranslation.UI_Clock;
+                return DisplayNameWithoutUnit + " " + MylifeTranslation.UI_Clock;
             }  
         }
 

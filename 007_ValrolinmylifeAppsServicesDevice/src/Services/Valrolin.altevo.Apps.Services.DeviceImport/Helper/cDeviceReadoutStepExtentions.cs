@@ -1,7 +1,7 @@
 using System;
-using Valrolin.altevo.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.Constants;
 
-namespace Valrolin.altevo.Apps.Services.DeviceImport
+namespace Valrolin.mylife.Apps.Services.DeviceImport
 {
     public static class cDeviceReadoutStepExtentions
     {

@@ -1,14 +1,14 @@
-namespace Valrolin.altevo.Apps.Services.DeviceImport.GarvoDor
+namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
 {
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
-    using Valrolin.altevo.Apps.Services.DeviceImport.Entities;
-    using Valrolin.altevo.Apps.Services.DeviceImport.Exceptions;
-    using Valrolin.altevo.Apps.Services.DeviceImport.Models;
-    using Valrolin.altevo.Apps.Services.Storage;
+    using Valrolin.mylife.Apps.Services.DeviceImport.Entities;
+    using Valrolin.mylife.Apps.Services.DeviceImport.Exceptions;
+    using Valrolin.mylife.Apps.Services.DeviceImport.Models;
+    using Valrolin.mylife.Apps.Services.Storage;
 
     public abstract class aGarvoDorImporter11 : aGarvoDorImporter
     {

@@ -1,4 +1,4 @@
-namespace Valrolin.altevo.Apps.Services.DeviceImport.GarvoDor
+namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
 {
     public static class cCRC32_GarvodorImport
     {

@@ -1,9 +1,9 @@
-namespace Valrolin.altevo.Apps.Services.DeviceImport.GarvoDor
+namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
 {
     using System;
-    using Valrolin.altevo.Apps.Services.Common.Entities.Event;
-    using Valrolin.altevo.Apps.Services.Common.Entities.Event.JSONCodec;
-    using Valrolin.altevo.Apps.Services.Common.Entities.Metadata;
+    using Valrolin.mylife.Apps.Services.Common.Entities.Event;
+    using Valrolin.mylife.Apps.Services.Common.Entities.Event.JSONCodec;
+    using Valrolin.mylife.Apps.Services.Common.Entities.Metadata;
 
     internal class cEventBasalRate : cEventJSONCodec<cBasalRate>
     {

@@ -1,34 +1,34 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Valrolin.altevo.Apps.Services.Cloud;
-using Valrolin.altevo.Apps.Services.Cloud.DTO;
-using Valrolin.altevo.Apps.Services.Cloud.DTO._1_0;
-using Valrolin.altevo.Apps.Services.Cloud.Request;
-using Valrolin.altevo.Apps.Services.Cloud.Response;
-using Valrolin.altevo.Apps.Services.Cloud.Response._2;
-using Valrolin.altevo.Apps.Services.Common;
-using Valrolin.altevo.Apps.Services.Logging;
-using Valrolin.altevo.Apps.Services.Storage;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
-using Valrolin.altevo.Apps.Services.Storage.Repository;
-using Valrolin.altevo.Apps.Services.Storage.Services;
+using Valrolin.mylife.Apps.Services.Cloud;
+using Valrolin.mylife.Apps.Services.Cloud.DTO;
+using Valrolin.mylife.Apps.Services.Cloud.DTO._1_0;
+using Valrolin.mylife.Apps.Services.Cloud.Request;
+using Valrolin.mylife.Apps.Services.Cloud.Response;
+using Valrolin.mylife.Apps.Services.Cloud.Response._2;
+using Valrolin.mylife.Apps.Services.Common;
+using Valrolin.mylife.Apps.Services.Logging;
+using Valrolin.mylife.Apps.Services.Storage;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Services.Storage.Repository;
+using Valrolin.mylife.Apps.Services.Storage.Services;
 using System.Linq;
 using System.Threading;
-using Valrolin.altevo.Apps.Services.DeviceImport;
+using Valrolin.mylife.Apps.Services.DeviceImport;
 using System.Linq.Expressions;
-using Valrolin.altevo.Apps.Services.DeviceImport.Requests;
-using Valrolin.altevo.Apps.Services.Cloud.Request._3;
-using Valrolin.altevo.Apps.Services.Common.Utils;
-using Valrolin.altevo.Apps.Services.Storage.Repository.UnitOfWork;
-using Valrolin.altevo.Apps.Services.Storage.Repository.Specification;
-using Valrolin.altevo.Apps.Services.Cloud.Request._4;
-using Valrolin.altevo.Apps.Services.Cloud.Shared;
-using Valrolin.altevo.Apps.Services.Cloud.Response._4;
-using Valrolin.altevo.Apps.Services.Cloud.Request._2_9;
-using cPatientDTO = Valrolin.altevo.Apps.Services.Cloud.DTO.cPatientDTO;
+using Valrolin.mylife.Apps.Services.DeviceImport.Requests;
+using Valrolin.mylife.Apps.Services.Cloud.Request._3;
+using Valrolin.mylife.Apps.Services.Common.Utils;
+using Valrolin.mylife.Apps.Services.Storage.Repository.UnitOfWork;
+using Valrolin.mylife.Apps.Services.Storage.Repository.Specification;
+using Valrolin.mylife.Apps.Services.Cloud.Request._4;
+using Valrolin.mylife.Apps.Services.Cloud.Shared;
+using Valrolin.mylife.Apps.Services.Cloud.Response._4;
+using Valrolin.mylife.Apps.Services.Cloud.Request._2_9;
+using cPatientDTO = Valrolin.mylife.Apps.Services.Cloud.DTO.cPatientDTO;
 
-namespace Valrolin.altevo.Apps.Services.UIService.UIOnlineAccountService
+namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
 {
     /// <summary>
     /// App-Specific ui onlnieservice implementation

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
 
-namespace Valrolin.altevo.Apps.Services.UIService.Entities.BolusCalc
+namespace Valrolin.mylife.Apps.Services.UIService.Entities.BolusCalc
 {
     public class cBolusCalcSettings
     {

@@ -1,7 +1,7 @@
-using Valrolin.altevo.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.Constants;
 using System;
 
-namespace Valrolin.altevo.Apps.Services.Common.Converters
+namespace Valrolin.mylife.Apps.Services.Common.Converters
 {
     public static class cBGValueConverter
     {

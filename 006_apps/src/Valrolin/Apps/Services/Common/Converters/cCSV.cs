@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 
-namespace Valrolin.altevo.Apps.Services.Common.Converters
+namespace Valrolin.mylife.Apps.Services.Common.Converters
 {
     public static class cCSV
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 
-namespace Valrolin.altevo.Apps.Services.Common.Converters
+namespace Valrolin.mylife.Apps.Services.Common.Converters
 {
     public static class cDecimalStringConverter
     {

@@ -1,6 +1,6 @@
 using System.Globalization;
 
-namespace Valrolin.altevo.Apps.Services.Common.Converters
+namespace Valrolin.mylife.Apps.Services.Common.Converters
 {
     public static class cDecimalStringInvariantConverter
     {

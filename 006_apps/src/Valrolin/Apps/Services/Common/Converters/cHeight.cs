@@ -1,6 +1,6 @@
 using System;
 
-namespace Valrolin.altevo.Apps.Services.Common.Converters
+namespace Valrolin.mylife.Apps.Services.Common.Converters
 {
     public struct sHeight : IComparable<sHeight>
     {

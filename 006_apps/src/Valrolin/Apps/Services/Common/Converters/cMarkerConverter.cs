@@ -1,9 +1,9 @@
-using Valrolin.altevo.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Resources.Constants;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Valrolin.altevo.Apps.Services.Common.Converters
+namespace Valrolin.mylife.Apps.Services.Common.Converters
 {
     public static class cMarkerConverter
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Valrolin.altevo.Apps.Services.Common.Entities.BasalProgram
+namespace Valrolin.mylife.Apps.Services.Common.Entities.BasalProgram
 {
 	public class cBasalProgram
 	{

@@ -1,6 +1,6 @@
 using System;
 
-namespace Valrolin.altevo.Apps.Services.Common.Entities.BasalProgram
+namespace Valrolin.mylife.Apps.Services.Common.Entities.BasalProgram
 {
 	public class cBasalProgramEntry
 	{

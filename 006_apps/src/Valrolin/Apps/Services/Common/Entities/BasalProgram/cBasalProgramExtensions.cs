@@ -1,9 +1,9 @@
-using ORM = Valrolin.altevo.Apps.Services.Storage.ORM;
+using ORM = Valrolin.mylife.Apps.Services.Storage.ORM;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Valrolin.altevo.Apps.Services.Common.Entities.BasalProgram
+namespace Valrolin.mylife.Apps.Services.Common.Entities.BasalProgram
 {
 	public static class cBasalProgramExtensions
 	{

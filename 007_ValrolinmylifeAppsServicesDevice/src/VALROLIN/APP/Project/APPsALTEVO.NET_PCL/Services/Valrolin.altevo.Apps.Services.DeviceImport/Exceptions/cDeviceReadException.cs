@@ -1,4 +1,4 @@
-namespace Valrolin.altevo.Apps.Services.DeviceImport
+namespace Valrolin.mylife.Apps.Services.DeviceImport
 {
     /// <summary>
     /// Signals errors occurred during reading from the device.

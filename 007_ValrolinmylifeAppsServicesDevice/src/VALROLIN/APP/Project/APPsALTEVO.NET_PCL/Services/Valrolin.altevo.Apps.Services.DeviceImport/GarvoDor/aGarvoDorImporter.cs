@@ -4,20 +4,20 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Valrolin.altevo.Apps.Resources.AppLanguage;
-using Valrolin.altevo.Apps.Resources.Constants;
-using Valrolin.altevo.Apps.Services.Common.Entities.BasalProgram;
-using Valrolin.altevo.Apps.Services.Common.Entities.Event;
-using Valrolin.altevo.Apps.Services.Common.Entities.Event.JSONCodec;
-using Valrolin.altevo.Apps.Services.DeviceImport.Entities;
-using Valrolin.altevo.Apps.Services.DeviceImport.Exceptions;
-using Valrolin.altevo.Apps.Services.DeviceImport.Helper;
-using Valrolin.altevo.Apps.Services.DeviceImport.Models;
-using Valrolin.altevo.Apps.Services.Storage;
-using Valrolin.altevo.Apps.Services.Storage.ORM;
-using Valrolin.altevo.Apps.Services.Storage.Repository;
+using Valrolin.mylife.Apps.Resources.AppLanguage;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Services.Common.Entities.BasalProgram;
+using Valrolin.mylife.Apps.Services.Common.Entities.Event;
+using Valrolin.mylife.Apps.Services.Common.Entities.Event.JSONCodec;
+using Valrolin.mylife.Apps.Services.DeviceImport.Entities;
+using Valrolin.mylife.Apps.Services.DeviceImport.Exceptions;
+using Valrolin.mylife.Apps.Services.DeviceImport.Helper;
+using Valrolin.mylife.Apps.Services.DeviceImport.Models;
+using Valrolin.mylife.Apps.Services.Storage;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Services.Storage.Repository;
 
-namespace Valrolin.altevo.Apps.Services.DeviceImport.GarvoDor
+namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
 {
     public abstract class aGarvoDorImporter : cDeviceImporter
     {
@@ -38,7 +38,7 @@ namespace Valrolin.altevo.Apps.Services.DeviceImport.GarvoDor
 
         protected readonly string mtSerialNumberToConnectTo;
 
-        private readonly Valrolin.altevo.Apps.Services.Storage.ORM.cDeviceType moGarvoDorDeviceType;
+        private readonly Valrolin.mylife.Apps.Services.Storage.ORM.cDeviceType moGarvoDorDeviceType;
 
         protected abstract Task LoadDataAsync(cDeviceImportData poDeviceImportData, CancellationToken poCancellationToken,
             cMobileAppDeviceImportAPI poMobileAppDeviceImportAPI);
@@ -145,7 +145,7 @@ namespace Valrolin.altevo.Apps.Services.DeviceImport.GarvoDor
             switch (masterVersion.Item2)
             {
                 case eGarvoDorVersion.GarvoDor_Unsupported:
-                    throw new cDeviceReadException(string.Format(AltevoTranslation.Err_GarvodorImport_MasterSoftwareVersionNotSupported,
+                    throw new cDeviceReadException(string.Format(MylifeTranslation.Err_GarvodorImport_MasterSoftwareVersionNotSupported,
                         masterVersion.Item1));
             }
         }
@@ -275,7 +275,7 @@ namespace Valrolin.altevo.Apps.Services.DeviceImport.GarvoDor
 
             if (lComputedCRC != lPumpCRC)
             {
-                throw new cDeviceReadException(AltevoTranslation.Err_GarvodorImport_CRC32Failed);
+                throw new cDeviceReadException(MylifeTranslation.Err_GarvodorImport_CRC32Failed);
             }
         }
 

@@ -1,7 +1,7 @@
 using NodaTime;
 using System;
 
-namespace Valrolin.altevo.Apps.Services.DeviceImport
+namespace Valrolin.mylife.Apps.Services.DeviceImport
 {
     /// <summary>
     /// Takes the time difference between device time and PC time in account while dates are loaded.
