@@ -7,7 +7,6 @@ using Valrolin.mylife.Apps.Services.Common;
 using Valrolin.mylife.Apps.Services.Common.Entities.BasalProgram;
 using Valrolin.mylife.Apps.Services.Common.Entities.Event;
 using Valrolin.mylife.Apps.Services.Common.Entities.Event.JSONCodec;
-using Valrolin.mylife.Apps.Services.Common.Helpers;
 using Valrolin.mylife.Apps.Services.DeviceImport.Entities;
 using Valrolin.mylife.Apps.Services.DeviceImport.Exceptions;
 using Valrolin.mylife.Apps.Services.DeviceImport.Helper;

@@ -59,6 +59,31 @@ namespace Valrolin.mylife.Apps.Resources.Constants
         Exercise = 6
     }
 
+    // device import (007): event type ids (cManufacturerEventTypeId) of the therapy events a pump readout gives
+    public enum eTherapyEvent
+    {
+        TOTAL_DAILY_DOSE = cManufacturerEventTypeId.TOTAL_DAILY_INSULIN,
+        BASAL_RATE_CHANGE = cManufacturerEventTypeId.TEMPORARY_BASAL_RATE,
+        INSULIN = cManufacturerEventTypeId.BOLUS,
+        EXTENDED_BOLUS = cManufacturerEventTypeId.BOLUS_EXTENDED,
+        COMBINED_BOLUS = cManufacturerEventTypeId.BOLUS_COMBINED,
+        ALARM = cManufacturerEventTypeId.ALARM,
+        DATE_CHANGE = cManufacturerEventTypeId.CHANGED_DATE,
+        TIME_CHANGE = cManufacturerEventTypeId.CHANGED_TIME,
+        NOTE = cManufacturerEventTypeId.INDICATIONS,
+        PRIMING = cManufacturerEventTypeId.PRIMING,
+        CARTRIDGE_CHANGE = cManufacturerEventTypeId.REWIND,
+        PATCH_PRIMING = cManufacturerEventTypeId.TUBE_PRIMING,
+        CANNULA_PRIMING = cManufacturerEventTypeId.NEEDLE_PRIMING
+    }
+
+    // device import (007): the pump's insulin delivery stopped or started
+    public enum eEvent
+    {
+        PumpNotChargerMode = cManufacturerEventTypeId.DELIVERY_STOPPED,
+        PumpChargerMode = cManufacturerEventTypeId.DELIVERY_STARTED
+    }
+
     public enum eMarker
     {
         PreMeal = 0,

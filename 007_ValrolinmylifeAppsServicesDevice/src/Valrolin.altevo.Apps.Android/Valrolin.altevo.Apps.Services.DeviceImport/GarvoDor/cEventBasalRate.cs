@@ -3,7 +3,6 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
     using System;
     using Valrolin.mylife.Apps.Services.Common.Entities.Event;
     using Valrolin.mylife.Apps.Services.Common.Entities.Event.JSONCodec;
-    using Valrolin.mylife.Apps.Services.Common.Entities.Metadata;
 
     internal class cEventBasalRate : cEventJSONCodec<cBasalRate>
     {

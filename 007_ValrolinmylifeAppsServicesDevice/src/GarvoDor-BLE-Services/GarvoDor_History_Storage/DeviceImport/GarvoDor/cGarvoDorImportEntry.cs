@@ -208,7 +208,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
 					{
 						AmountOfImmediateBolusInU = (decimal)Value1 / 100,
 						AmountOfExtendedBolusInU = 0,
-						BolusType = Resources.Constants.eBolusType.UNKNOWN,
+						BolusType = Resources.Constants.eBolusType.Unknown,
 						Calculated = false,
 						Cancelled = (GarvoDorEventType == eGarvoDorEventType.BOLUS_IMMEDIATE_ABORT || GarvoDorEventType == eGarvoDorEventType.BOLUS_BLIND_ABORT)
 					},
@@ -228,7 +228,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
 						AmountOfImmediateBolusInU = 0,
 						AmountOfExtendedBolusInU = (decimal)Value1 / 100,
 						DurationInMin = Value2,
-						BolusType = Resources.Constants.eBolusType.UNKNOWN,
+						BolusType = Resources.Constants.eBolusType.Unknown,
 						Calculated = false,
 						Cancelled = (GarvoDorEventType == eGarvoDorEventType.BOLUS_DELAYED_ABORT)
 					},
@@ -265,7 +265,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
 						AmountOfImmediateBolusInU = (decimal)Value2 / 100,
 						AmountOfExtendedBolusInU = (decimal)(Value1 - Value2) / 100,
 						DurationInMin = Value3,
-						BolusType = Resources.Constants.eBolusType.UNKNOWN,
+						BolusType = Resources.Constants.eBolusType.Unknown,
 						Calculated = false,
 						Cancelled = (GarvoDorEventType == eGarvoDorEventType.BOLUS_COMBINED_ABORT)
 					},

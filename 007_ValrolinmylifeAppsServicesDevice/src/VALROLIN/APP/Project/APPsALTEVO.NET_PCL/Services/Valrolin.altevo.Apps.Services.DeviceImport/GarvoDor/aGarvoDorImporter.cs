@@ -16,6 +16,8 @@ using Valrolin.mylife.Apps.Services.DeviceImport.Models;
 using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Services.Storage.Repository;
+using cDeviceUpload = Valrolin.mylife.Apps.Services.DeviceImport.Entities.cDeviceUpload;
+using cBasalProgram = Valrolin.mylife.Apps.Services.Common.Entities.BasalProgram.cBasalProgram;
 
 namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
 {
@@ -144,7 +146,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
 
             switch (masterVersion.Item2)
             {
-                case eGarvoDorVersion.GarvoDor_Unsupported:
+                case eGarvoDorVersion.Unknown:
                     throw new cDeviceReadException(string.Format(MylifeTranslation.Err_GarvodorImport_MasterSoftwareVersionNotSupported,
                         masterVersion.Item1));
             }
@@ -311,7 +313,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
                     item.NotForIoB = true;
                     continue;
                 }
-                bool blRunBolusCondition = item.Event.EventTypeId == cEventTypeIdConstants.cEventTypeId.ApplicationBolus && item.Event.IsRunning;
+                bool blRunBolusCondition = item.Event.EventTypeId == cManufacturerEventTypeId.BOLUS && item.Event.IsRunning;
                 eGarvoDorVersion leVersion = peGarvoDorVersion;
                 if (blRunBolusCondition && leVersion != eGarvoDorVersion.GarvoDor_15)
                 {
@@ -321,8 +323,8 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
                 switch (item.Event.EventTypeId)
                 {
                     // time or date has been changed
-                    case cEventTypeIdConstants.cEventTypeId.TimeChanged:
-                    case cEventTypeIdConstants.cEventTypeId.DateChanged:
+                    case cManufacturerEventTypeId.CHANGED_TIME:
+                    case cManufacturerEventTypeId.CHANGED_DATE:
                         TimeSpan ldtDif = this.CalculateTimeDifference(item);
 
                         if (ldtDif >= TimeSpan.FromMinutes(10))
@@ -356,12 +358,12 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
             DateTime newTime;
 
             DateTime old = poImportEntry.EventDateTimeLocal;
-            if (poImportEntry.Event.EventTypeId == cEventTypeIdConstants.cEventTypeId.TimeChanged)
+            if (poImportEntry.Event.EventTypeId == cManufacturerEventTypeId.CHANGED_TIME)
             {
                cTimeChanged moTimeChanged = ((cEventJSONCodec<cTimeChanged>) poImportEntry.Event).Value;
                 newTime = new DateTime(old.Year, old.Month, old.Day, moTimeChanged.Hour, moTimeChanged.Minute, moTimeChanged.Second);
             }
-            else if (poImportEntry.Event.EventTypeId == cEventTypeIdConstants.cEventTypeId.DateChanged)
+            else if (poImportEntry.Event.EventTypeId == cManufacturerEventTypeId.CHANGED_DATE)
             {
                 cDateChanged moDateChanged = ((cEventJSONCodec<cDateChanged>) poImportEntry.Event).Value;
                 newTime = new DateTime(moDateChanged.Year, moDateChanged.Month, moDateChanged.Day, old.Hour, old.Minute, old.Second, old.Millisecond);

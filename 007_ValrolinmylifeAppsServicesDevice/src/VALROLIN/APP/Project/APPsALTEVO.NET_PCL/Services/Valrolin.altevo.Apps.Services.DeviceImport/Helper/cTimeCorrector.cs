@@ -36,7 +36,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport
 
         public void OnDeviceTimeChanged(Instant pdtEventTime, Instant pdtNewTime)
         {
-            Duration loDuration = Duration.FromTicks(pdtNewTime.Ticks - pdtEventTime.Ticks);
+            Duration loDuration = Duration.FromTicks(pdtNewTime.ToUnixTimeTicks() - pdtEventTime.ToUnixTimeTicks());
             this.mdtDevice = this.mdtDevice.Minus(loDuration);
             this.UpdateTimeDifference();
         }
@@ -57,12 +57,12 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport
 
         private bool HasMoreThanAllowedTimeDifference()
         {
-            return Math.Abs(this.CurrentTimeDifference.Ticks) > this.moTimeDifferenceTolerance.Ticks;
+            return Math.Abs(this.CurrentTimeDifference.BclCompatibleTicks) > this.moTimeDifferenceTolerance.BclCompatibleTicks;
         }
 
         private void UpdateTimeDifference()
         {
-            this.CurrentTimeDifference = Duration.FromTicks(this.mdtPc.Ticks - this.mdtDevice.Ticks);
+            this.CurrentTimeDifference = Duration.FromTicks(this.mdtPc.ToUnixTimeTicks() - this.mdtDevice.ToUnixTimeTicks());
         }
     }
 }
