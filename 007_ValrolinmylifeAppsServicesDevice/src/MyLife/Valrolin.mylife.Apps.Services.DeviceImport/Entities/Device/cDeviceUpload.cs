@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
+using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.Services.Common;
 using Valrolin.mylife.Apps.Services.Common.Entities.BasalProgram;
 using Valrolin.mylife.Apps.Services.Common.Entities.Event;

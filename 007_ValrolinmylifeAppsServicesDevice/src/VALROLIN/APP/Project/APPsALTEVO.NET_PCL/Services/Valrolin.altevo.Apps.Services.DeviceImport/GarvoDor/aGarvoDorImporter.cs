@@ -118,6 +118,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
             CancellationToken poCancellationToken,
             cMobileAppDeviceImportAPI poMobileAppDeviceImportAPI)
         {
+            this.CheckVersions();
             await this.LoadDataAsync(poResultDataSet, poCancellationToken, poMobileAppDeviceImportAPI);
         }
 
