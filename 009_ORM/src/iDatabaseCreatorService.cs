@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using SQLite;
-using Valrolin.mylife.Apps.Services.Logging.Services;
 using System.Resources;
 
 namespace Valrolin.mylife.Apps.Services.Storage.Services

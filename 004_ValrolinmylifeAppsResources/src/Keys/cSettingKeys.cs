@@ -88,7 +88,8 @@ namespace Valrolin.mylife.Apps.Resources.Constants
                 HeightUnit,
                 WeightUnit,
                 MinDurationForYpsompumpImportInMinutes,
-                DatabasePatchLevel
+                DatabasePatchLevel,
+                DB_VERSION // storage (009): the db version the databases were created with
             }                   
             public static class IntegerDefaultValues
             {
@@ -107,7 +108,9 @@ namespace Valrolin.mylife.Apps.Resources.Constants
                 PrivacyAccepted2018,
                 FirstLaunch,
                 SkippedOnce,
-                CheckOldestEventFromVersion153
+                CheckOldestEventFromVersion153,
+                DatabaseInitialized, // storage (009)
+                DATA_PROTECTION_INITIALIZED // storage (009)
             }
             #endregion
 

@@ -108,4 +108,20 @@ namespace Valrolin.mylife.Apps.Resources.Constants
         Centimeter = 1,
         Feet = 2
     }
+
+    // storage (009): event type ids of the EVENT_TYPE table and device type ids of the DEVICE_TYPE table
+    public enum eDBSupportedEvent
+    {
+        BloodGlucosePump = cManufacturerEventTypeId.DEVICE_BLOOD_GLUCOSE,
+        BloodGlucoseManual = cManufacturerEventTypeId.MANUAL_BLOOD_GLUCOSE,
+        AverageBasalMealBolus = cManufacturerEventTypeId.BOLUS,
+        Carbs = cManufacturerEventTypeId.CARBOHYDRATES,
+        InfusionSite = cManufacturerEventTypeId.INFUSION_SET_CHANGE,
+        PrimingEvent = cManufacturerEventTypeId.PRIMING
+    }
+
+    public enum eDeviceType
+    {
+        GarvoDor = cCommon.DEVICE_TYPE_ID_GARVODOR
+    }
 }

@@ -44,7 +44,7 @@ namespace Valrolin.mylife.Apps.Services.Logging
 
     public async Task<bool> LogDebug( Type poType, string ptMessage )
     {
-      return ( await Log( eLogSeverity.debug, poType, ptMessage ) );
+      return ( await Log( eLogSeverity.Debug, poType, ptMessage ) );
     }
 
     public async Task<bool> LogInfo( object poCaller, string ptMessage )
@@ -69,7 +69,7 @@ namespace Valrolin.mylife.Apps.Services.Logging
 
     public async Task<bool> LogInfo( Type poType, string ptMessage )
     {
-      return ( await Log( eLogSeverity.info, poType, ptMessage ) );
+      return ( await Log( eLogSeverity.Information, poType, ptMessage ) );
     }
 
     public async Task<bool> LogWarning( object poCaller, string ptMessage )
@@ -94,7 +94,7 @@ namespace Valrolin.mylife.Apps.Services.Logging
 
     public async Task<bool> LogWarning( Type poType, string ptMessage )
     {
-      return ( await Log( eLogSeverity.warning, poType, ptMessage ) );
+      return ( await Log( eLogSeverity.Warning, poType, ptMessage ) );
     }
 
     public async Task<bool> LogError( object poCaller, string ptMessage )
@@ -119,7 +119,7 @@ namespace Valrolin.mylife.Apps.Services.Logging
 
     public async Task<bool> LogError( Type poType, string ptMessage )
     {
-      return ( await Log( eLogSeverity.error, poType, ptMessage ) );
+      return ( await Log( eLogSeverity.Error, poType, ptMessage ) );
     }
 
     public async Task<bool> LogException( object poCaller, Exception poException )
@@ -134,7 +134,7 @@ namespace Valrolin.mylife.Apps.Services.Logging
 
     public async Task<bool> LogException( Type poType, Exception poException, string ptMessagePrefix = "" )
     {
-      return ( await LogException( poType, poException, eLogSeverity.exception, ptMessagePrefix ) );
+      return ( await LogException( poType, poException, eLogSeverity.Critical, ptMessagePrefix ) );
     }
 
     /// <summary>
@@ -143,7 +143,7 @@ namespace Valrolin.mylife.Apps.Services.Logging
     /// </summary>
     public async Task<bool> LogExceptionAsWarning( object poCaller, Exception poException )
     {
-      return ( await LogException( poCaller.GetType(), poException, eLogSeverity.warning ) );
+      return ( await LogException( poCaller.GetType(), poException, eLogSeverity.Warning ) );
     }
 
     private async Task<bool> LogException( Type poType, Exception poException, eLogSeverity peLogSeverity, string ptMessagePrefix = "" )

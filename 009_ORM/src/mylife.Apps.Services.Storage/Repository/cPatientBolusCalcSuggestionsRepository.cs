@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Valrolin.mylife.Apps.Resources.Constants;
-using Valrolin.mylife.Apps.Services.Interfaces;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 
 #endregion NameSpaces

@@ -90,7 +90,7 @@ namespace Valrolin.mylife.Apps.Services.Common.BolusCalculator
 
 		private void ConvertBGForCalculationValues()
 		{
-			if ((this.meCurrentBloodGlucoseUnitInUI == eBloodGlucoseUnit.mgPerdL)
+			if ((this.meCurrentBloodGlucoseUnitInUI == eBloodGlucoseUnit.BasedOnWeight)
 				|| !this.EnteredBloodGlucose.HasValue)
 			{
 				return;

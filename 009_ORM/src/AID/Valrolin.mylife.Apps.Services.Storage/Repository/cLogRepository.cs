@@ -16,7 +16,7 @@ namespace Valrolin.mylife.Apps.Services.Storage.Repository
 
         public async Task<bool> Log(int piSeverity, string ptSource, string ptMsg)
         {
-            var lsKey = cSettingKeys.DBKey(cSettingKeys.GlobalSettings.Integer.LogLevel);
+            var lsKey = cSettingKeys.DBKey(cSettingKeys.GlobalSettings.Integer.LogSeverityLevel);
             var loSetting = await new cSettingsGlobalRepository(this.moStorageService).TryGetByIDUnique(lsKey);
             if (loSetting.Success && (!int.TryParse(loSetting.Result.Value, out int liSeverity) || liSeverity < piSeverity))
             {

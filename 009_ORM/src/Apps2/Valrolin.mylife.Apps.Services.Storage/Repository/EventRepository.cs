@@ -5,8 +5,6 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using SQLite;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
-using Valrolin.mylife.Apps.Services.Storage.ORM.MappingProperty;
-using Valrolin.mylife.Apps.Services.Storage.ORM.SQLite;
 
 namespace Valrolin.mylife.Apps.Services.Storage.Repository
 {

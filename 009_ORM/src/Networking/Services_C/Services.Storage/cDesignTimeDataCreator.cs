@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Services.Storage.Repository;
 using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Services.Common.Entities.Event;
 
 namespace Valrolin.mylife.Apps.Services.Storage
 {
@@ -39,7 +40,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
                 NameOfPhysician = "Dr. Paul Sample",
                 DiabetesType = eDiabetesType.Type2,
                 DiagnosisDate = new DateTime(1980, 11, 30, 0, 0, 0, DateTimeKind.Utc),
-                DiabetesTherapyType = eDiabetesTherapyType.Insulinpump,
+                DiabetesTherapyType = eDiabetesTherapyType.CSII,
                 ShortActingInsulin = "NovoRapid",
                 Insulin = "NovoRapid",
                 LongActingInsulin = "Lantus"
@@ -95,7 +96,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
                 NameOfPhysician = "Dr. Paul Sample",
                 DiabetesType = eDiabetesType.Type2,
                 DiagnosisDate = new DateTime(1980, 11, 30, 0, 0, 0, DateTimeKind.Utc),
-                DiabetesTherapyType = eDiabetesTherapyType.Insulinpen,
+                DiabetesTherapyType = eDiabetesTherapyType.MDI,
                 ShortActingInsulin = "NovoRapid",
                 Insulin = "NovoRapid",
                 LongActingInsulin = "NovoRapid"
@@ -121,7 +122,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
             var lsDeviceId = "20000010";
             var liDevice = new cPatientDevice()
             {
-                DeviceTypeId = (int)eDeviceType.iX15,
+                DeviceTypeId = (int)eDeviceType.GarvoDor,
                 PatientId = liPatient.Id,
                 DeviceId = Guid.NewGuid(),
                 AddDate = DateTime.UtcNow,
@@ -163,7 +164,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
                 NameOfPhysician = "Dr. Karl Example",
                 DiabetesType = eDiabetesType.Type2,
                 DiagnosisDate = new DateTime(2014, 2, 23, 0, 0, 0, DateTimeKind.Utc),
-                DiabetesTherapyType = eDiabetesTherapyType.Insulinpen,
+                DiabetesTherapyType = eDiabetesTherapyType.MDI,
                 ShortActingInsulin = "NovoRapid",
                 Insulin = "NovoRapid",
                 LongActingInsulin = "NovoRapid"
@@ -196,10 +197,10 @@ namespace Valrolin.mylife.Apps.Services.Storage
                 LastEditTimeStampUTC = eventDate,
                 EventSourceIsManualEntry = false,
                 PatientId = liPatient.Id,
-                BgValueType = (int)eBGValueType.BlundGlucose,
+                BgValueType = (int)cEventBloodGlucose.eBGValueType.REGULAR,
                 Marker = string.Empty,
                 Deleted = false,
-                EventTypeId = (int)eDBSupportedEvent.BloodGlucose,
+                EventTypeId = (int)eDBSupportedEvent.BloodGlucosePump,
                 InformationFromDevice = string.Empty,
                 Value = "100"
             }, false, true);
@@ -210,7 +211,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
                 LastEditTimeStampUTC = eventDate,
                 EventSourceIsManualEntry = false,
                 PatientId = liPatient.Id,
-                BgValueType = (int)eBGValueType.BlundGlucose,
+                BgValueType = (int)cEventBloodGlucose.eBGValueType.REGULAR,
                 Marker = string.Empty,
                 Deleted = false,
                 EventTypeId = (int)eDBSupportedEvent.Carbs,
@@ -224,7 +225,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
                 LastEditTimeStampUTC = eventDate,
                 EventSourceIsManualEntry = false,
                 PatientId = liPatient.Id,
-                BgValueType = (int)eBGValueType.BlundGlucose,
+                BgValueType = (int)cEventBloodGlucose.eBGValueType.REGULAR,
                 Marker = string.Empty,
                 Deleted = false,
                 EventTypeId = (int)eDBSupportedEvent.AverageBasalMealBolus,
@@ -235,7 +236,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
             var lsDeviceId = "20000011";
             var liDevice = new cPatientDevice()
             {
-                DeviceTypeId = (int)eDeviceType.iX15,
+                DeviceTypeId = (int)eDeviceType.GarvoDor,
                 PatientId = liPatient.Id,
                 DeviceId = Guid.NewGuid(),
                 AddDate = DateTime.UtcNow,
@@ -280,7 +281,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
             {
                 PatientId = liPatientSimpson.Id,
                 DiabetesType = eDiabetesType.Type2,
-                DiabetesTherapyType = eDiabetesTherapyType.Insulinpen
+                DiabetesTherapyType = eDiabetesTherapyType.MDI
             };
             await new cPatientTherapyRepository(poStorageService).Insert(liPatientTherapySimpson);
 
@@ -360,7 +361,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
             {
                 var liDevice = new cPatientDevice()
                 {
-                    DeviceTypeId = (int)eDeviceType.iX15,
+                    DeviceTypeId = (int)eDeviceType.GarvoDor,
                     PatientId = liPatientSimpson.Id,
                     DeviceId = Guid.NewGuid(),
                     AddDate = DateTime.UtcNow,
@@ -394,7 +395,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
             {
                 PatientId = liPatientNedID,
                 DiabetesType = eDiabetesType.Type1,
-                DiabetesTherapyType = eDiabetesTherapyType.Insulinpump
+                DiabetesTherapyType = eDiabetesTherapyType.CSII
             };
             await new cPatientTherapyRepository(poStorageService).Insert(liPatientTherapyNed);
 
@@ -431,7 +432,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
             {
                 PatientId = liPatientEdnaID,
                 DiabetesType = eDiabetesType.Type2,
-                DiabetesTherapyType = eDiabetesTherapyType.Insulinpen
+                DiabetesTherapyType = eDiabetesTherapyType.MDI
             };
             await new cPatientTherapyRepository(poStorageService).Insert(liPatientTherapyEdna);
 
@@ -468,7 +469,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
             {
                 PatientId = liPatientMoeID,
                 DiabetesType = eDiabetesType.Type2,
-                DiabetesTherapyType = eDiabetesTherapyType.Insulinpen
+                DiabetesTherapyType = eDiabetesTherapyType.MDI
             };
             await new cPatientTherapyRepository(poStorageService).Insert(liPatientTherapyMoe);
 
@@ -492,7 +493,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
 
             await liSettingsGlobalRepository.InsertOrUpdate(new cSettingsGlobal { Key = "String.Country", Value = "Schweiz" });
             await liSettingsGlobalRepository.InsertOrUpdate(new cSettingsGlobal { Key = "String.Locale", Value = "en-GB" });
-            await liSettingsGlobalRepository.InsertOrUpdate(new cSettingsGlobal { Key = "Integer.BloodGlucoseUnit", Value = ((int)eBloodGlucoseUnit.MGPerDl).ToString() });
+            await liSettingsGlobalRepository.InsertOrUpdate(new cSettingsGlobal { Key = "Integer.BloodGlucoseUnit", Value = ((int)eBloodGlucoseUnit.BasedOnWeight).ToString() });
 
             var loAppProfileID = Guid.Empty;
 
@@ -504,7 +505,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
             // select active profile
             if (loAppProfileID != Guid.Empty)
             {
-                var liAppProfileId = new cSettingsGlobal { Key = cSettingKeys.DBKey(cSettingKeys.GlobalSettings.String.PersistentPatientUniqueId), Value = loAppProfileID.ToString() };
+                var liAppProfileId = new cSettingsGlobal { Key = cSettingKeys.DBKey(cSettingKeys.GlobalSettings.String.LastProfileId), Value = loAppProfileID.ToString() };
                 var liSettingsGlobalRepository22 = new cSettingsGlobalRepository(poStorageService);
                 await liSettingsGlobalRepository22.Insert(liAppProfileId);
             }

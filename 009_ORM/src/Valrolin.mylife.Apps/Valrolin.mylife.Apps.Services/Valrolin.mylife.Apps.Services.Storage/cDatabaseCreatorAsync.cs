@@ -133,7 +133,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
     /// </summary>
     private async Task<Int32?> GetPatchLevelAsync(iStorageService poStorageService)
     {
-      String ltPatchLevelKey = cSettingKeys.DBKey(cSettingKeys.GlobalSettings.Integer.DB_PATCH_LEVEL);
+      String ltPatchLevelKey = cSettingKeys.DBKey(cSettingKeys.GlobalSettings.Integer.DatabasePatchLevel);
 
       cSettingsGlobalRepository loGSR = new cSettingsGlobalRepository(poStorageService);
 
@@ -150,7 +150,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
         }
 
         // check the bool that tells us the database is initialized
-        loTryResult = await loGSR.TryGetByIDUnique("Bool.DatabaseInitialized");
+        loTryResult = await loGSR.TryGetByIDUnique(cSettingKeys.DBKey(cSettingKeys.GlobalSettings.Bool.DatabaseInitialized));
         if (loTryResult.Success)
         {
           Boolean lbValue;
@@ -166,7 +166,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
 
     private async Task SetPatchLevelAsync(iStorageService poStorageService, Int32 piPatchLevel)
     {
-      String ltPatchLevelKey = cSettingKeys.DBKey(cSettingKeys.GlobalSettings.Integer.DB_PATCH_LEVEL);
+      String ltPatchLevelKey = cSettingKeys.DBKey(cSettingKeys.GlobalSettings.Integer.DatabasePatchLevel);
 
       cSettingsGlobalRepository loGSR = new cSettingsGlobalRepository(poStorageService);
       await loGSR.InsertOrUpdate(new cSettingsGlobal() { Key = ltPatchLevelKey, Value = piPatchLevel.ToString() });
@@ -227,7 +227,7 @@ namespace Valrolin.mylife.Apps.Services.Storage
       #region L4 ------- initialize new entrys in settings-database ---
 
       {
-        String ltDBInitializedKey = cSettingKeys.DBKey(cSettingKeys.GlobalSettings.Bool.DATABASE_INITIALIZED);
+        String ltDBInitializedKey = cSettingKeys.DBKey(cSettingKeys.GlobalSettings.Bool.DatabaseInitialized);
         cSettingsGlobalRepository loGSR = new cSettingsGlobalRepository(poStorageService);
         await loGSR.InsertOrUpdate(new cSettingsGlobal()
         {

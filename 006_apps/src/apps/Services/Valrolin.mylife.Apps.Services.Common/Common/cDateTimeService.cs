@@ -20,7 +20,7 @@ namespace Valrolin.mylife.Apps.Services.Common
 
         public static Instant Now()
         {
-            return Clock.Now;
+            return Clock.GetCurrentInstant();
         }
 
         #region Instant
@@ -64,7 +64,7 @@ namespace Valrolin.mylife.Apps.Services.Common
 
         public static DateTime ConvertToDateTimeUTC(long plInstantTicks)
         {
-            return ConvertToDateTimeUTC(new Instant(plInstantTicks));
+            return ConvertToDateTimeUTC(Instant.FromUnixTimeTicks(plInstantTicks));
         }
 
         public static DateTime Trim(this DateTime poDateTime, long plTickAmount)

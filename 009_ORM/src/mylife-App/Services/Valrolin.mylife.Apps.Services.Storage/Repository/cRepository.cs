@@ -154,8 +154,7 @@ namespace Valrolin.mylife.Apps.Services.Storage.Repository
         public static async Task<bool> CreateTableIfNotExisting(SQLiteAsyncConnection poConn)
         {
             var oTableExists = await TableExists(poConn);
-            int result;
-            return !oTableExists && (await poConn.CreateTableAsync<TEntity>()).Results.TryGetValue(typeof(TEntity), out result) && result == 1;
+            return !oTableExists && await poConn.CreateTableAsync<TEntity>() == CreateTableResult.Created;
         }
 
         protected async Task<int> ExecuteAsync(string ptQuery, params object[] paArgs)

@@ -22,7 +22,7 @@ namespace Valrolin.mylife.Apps.Services.Common.Converters
 
         public static decimal ConvertFromMgDL(decimal pdMgDL, eBloodGlucoseUnit peUnit)
         {
-            if (peUnit == eBloodGlucoseUnit.MMOLL)
+            if (peUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
                 return MgDLToMMolL(pdMgDL);
             }
@@ -34,7 +34,7 @@ namespace Valrolin.mylife.Apps.Services.Common.Converters
 
         public static decimal ConvertToMgDL(decimal pdValue, eBloodGlucoseUnit peUnit)
         {
-            if (peUnit == eBloodGlucoseUnit.MMOLL)
+            if (peUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
                 return MMolLToMgDL(pdValue);
             }
@@ -46,7 +46,7 @@ namespace Valrolin.mylife.Apps.Services.Common.Converters
 
         public static string ConvertFromMgDLToString(decimal pdMgDL, eBloodGlucoseUnit peUnit, IFormatProvider poFormatProvider)
         {
-            if (peUnit == eBloodGlucoseUnit.MMOLL)
+            if (peUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
                 decimal ldValue = MgDLToMMolL(pdMgDL);
                 return ldValue.ToString(MMOLL_FORMAT, poFormatProvider);

@@ -11,18 +11,18 @@ namespace Valrolin.mylife.Apps.Services.Common.Converters
         {
             switch (ptMarker)
             {
-                case "P1": peMarker = eMarker.PreMeal1Marker; break;
-                case "P2": peMarker = eMarker.PreMeal2Marker; break;
-                case "T8": peMarker = eMarker.PreMealMarker; break;
-                case "MM": peMarker = eMarker.AfterMealMarker; break;
-                case "EX": peMarker = eMarker.ExerciseMarker; break;
-                case "SI": peMarker = eMarker.ShortIllnessMarker; break;
-                case "FX": peMarker = eMarker.MajorIllnessMarker; break;
-                case "BV": peMarker = eMarker.BloodDisorderMarker; break;
-                case "++": peMarker = eMarker.ExtendedReliefMarker; break;
-                case "S": peMarker = eMarker.SevereReliefMarker; break;
-                case "M": peMarker = eMarker.MildReliefMarker; break;
-                case "AL": peMarker = eMarker.ResetMarker; break;
+                case "P1": peMarker = eMarker.PreMeal; break;
+                case "P2": peMarker = eMarker.PostMeal; break;
+                case "T8": peMarker = eMarker.PreBedtime; break;
+                case "MM": peMarker = eMarker.MissedMeal; break;
+                case "EX": peMarker = eMarker.Exercise; break;
+                case "SI": peMarker = eMarker.Sickness; break;
+                case "FX": peMarker = eMarker.SpecialEvent; break;
+                case "BV": peMarker = eMarker.MissedBolus; break;
+                case "++": peMarker = eMarker.Ketones; break;
+                case "S": peMarker = eMarker.Stress; break;
+                case "M": peMarker = eMarker.Menstruation; break;
+                case "AL": peMarker = eMarker.Alcohol; break;
 
                 default: peMarker = (eMarker)(-1); return false;
             }
@@ -34,18 +34,18 @@ namespace Valrolin.mylife.Apps.Services.Common.Converters
         {
             switch (peMarker)
             {
-                case eMarker.PreMeal1Marker: return "P1";
-                case eMarker.PreMeal2Marker: return "P2";
-                case eMarker.PreMealMarker: return "T8";
-                case eMarker.AfterMealMarker: return "MM";
-                case eMarker.ExerciseMarker: return "EX";
-                case eMarker.ShortIllnessMarker: return "SI";
-                case eMarker.MajorIllnessMarker: return "FX";
-                case eMarker.BloodDisorderMarker: return "BV";
-                case eMarker.ExtendedReliefMarker: return "++";
-                case eMarker.SevereReliefMarker: return "S";
-                case eMarker.MildReliefMarker: return "M";
-                case eMarker.ResetMarker: return "AL";
+                case eMarker.PreMeal: return "P1";
+                case eMarker.PostMeal: return "P2";
+                case eMarker.PreBedtime: return "T8";
+                case eMarker.MissedMeal: return "MM";
+                case eMarker.Exercise: return "EX";
+                case eMarker.Sickness: return "SI";
+                case eMarker.SpecialEvent: return "FX";
+                case eMarker.MissedBolus: return "BV";
+                case eMarker.Ketones: return "++";
+                case eMarker.Stress: return "S";
+                case eMarker.Menstruation: return "M";
+                case eMarker.Alcohol: return "AL";
 
                 default: return string.Empty;
             }

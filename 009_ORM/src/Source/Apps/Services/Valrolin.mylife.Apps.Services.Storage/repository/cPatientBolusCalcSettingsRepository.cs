@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Valrolin.mylife.Apps.Resources.Constants;
-using Valrolin.mylife.Apps.Services.Storage.Data;
 
 namespace Valrolin.mylife.Apps.Services.Storage.Repository
 {
