@@ -15,6 +15,8 @@ namespace Valrolin.mylife.Apps.Services.Storage.Services
 
         Task<int> CreateDatabasesAsync(iStorageService poStorageService, Func<ResourceManager, IEnumerable<string>> poGetKeysFunc);
 
+        Task<int> GetCurrentDBVersion(iStorageService poStorageService);
+
         Task<int> PrepareDatabaseAsync(iStorageService poStorageService, int piDBPatchLevel, Func<ResourceManager, IEnumerable<string>> poGetKeysFunc, Func<Task> poPostProcessing = null);
 
     }

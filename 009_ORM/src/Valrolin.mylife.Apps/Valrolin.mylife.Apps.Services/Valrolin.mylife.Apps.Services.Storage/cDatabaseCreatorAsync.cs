@@ -175,6 +175,15 @@ namespace Valrolin.mylife.Apps.Services.Storage
     #endregion L3 ------------------------------------- private methods ---
     #region L3 -------------------------------------------- public api ---
 
+    /// <summary>
+    ///   returns the patch-level of the databases, the current one if they are not created yet
+    ///   (nothing to back up or migrate)
+    /// </summary>
+    public async Task<Int32> GetCurrentDBVersion(iStorageService poStorageService)
+    {
+      return await GetPatchLevelAsync(poStorageService) ?? Constants.DATABASE_VERSION;
+    }
+
     public async Task<Int32> CreateDatabasesAsync(iStorageService poStorageService
       , Func<System.Resources.ResourceManager, IEnumerable<String>> poGetKeysFunc)
     {
