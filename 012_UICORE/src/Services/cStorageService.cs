@@ -104,20 +104,11 @@ namespace Valrolin.mylife.Apps.UI.Core.Services
 
         private async Task CreateDB()
         {
-            int viCurrentDBVersion = await moDatabaseCreatorService.GetCurrentDBVersion(CONNECTION_HEALTH);
+            iStorageService voStorage = new cStorageServiceInitialize(moPathService, moFileService);
+            int viCurrentDBVersion = await moDatabaseCreatorService.GetCurrentDBVersion(voStorage);
             bool vbBackupDone = viCurrentDBVersion < Constants.DATABASE_VERSION ? BackupDatabases() : false;
             //Create and/or migrate database
-            await moDatabaseCreatorService.CreateOrMigrateDatabase(viCurrentDBVersion);
-
-            try
-            {
-                if (viCurrentDBVersion < Constants.DATABASE_VERSION && vbBackupDone)
-                    DropDatabaseHealth();
-            }
-            catch(Exception voEx)
-            {
-                cLogger.LogException(this, voEx);
-            }
+            await moDatabaseCreatorService.PrepareDatabaseAsync(voStorage, Constants.DATABASE_VERSION, moPCLFrameworkService.GetKeys);
         }
 
         private bool BackupDatabases()
