@@ -1,6 +1,8 @@
 namespace IxraRel {
     public enum PageFormat {
-        DinA4,
+        A4,
+        DinA4 = A4,
+        DIN5008A4Portrait = A4,
         USLetter
     }
 }

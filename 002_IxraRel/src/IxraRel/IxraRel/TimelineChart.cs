@@ -124,7 +124,7 @@ namespace IxraRel
             {
                 float textTimeOffsetWidth = mySkPaint.MeasureText(xAxisValueLabels[count].ToString());
                 textWidth = widthX * count - textTimeOffsetWidth / 2 + widthNumberX / 2;
-                canvas.DrawTextOnPath(xAxisValueLabels[count].ToString(), timeAxisLabelsPath, textWidth, 0f, mySkPaint);
+                canvas.DrawTextOnPathAt(xAxisValueLabels[count].ToString(), timeAxisLabelsPath, textWidth, 0f, mySkPaint);
             }
         }
         #endregion
@@ -725,13 +725,13 @@ namespace IxraRel
                 {
                     using (var boldfontpaint = ResourceService.GetFont(MyLifeFont.TimeLineIndex))
                     {
-                        canvas.DrawTextOnPath(splittedNoteText[stringCount], textPath, hOffset, -paint.TextSize / 2, boldfontpaint);
+                        canvas.DrawTextOnPathAt(splittedNoteText[stringCount], textPath, hOffset, -paint.TextSize / 2, boldfontpaint);
                         hOffset += boldfontpaint.MeasureText(splittedNoteText[stringCount]);
                     }
                 }
                 else
                 {
-                    canvas.DrawTextOnPath(splittedNoteText[stringCount], textPath, hOffset, 0, paint);
+                    canvas.DrawTextOnPathAt(splittedNoteText[stringCount], textPath, hOffset, 0, paint);
                     hOffset += paint.MeasureText(splittedNoteText[stringCount]);
                 }
             }

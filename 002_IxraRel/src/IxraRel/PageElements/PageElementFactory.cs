@@ -44,7 +44,7 @@ namespace IxraRel
 				using (var font = this.ResourceService.GetFont(MyLifeFont.FooterDocumentPageNumber))
 				{
 					var textOffset = path.Bounds.Width - font.MeasureText(footerPageNumberString);
-					canvas.DrawTextOnPath(footerPageNumberString, path, textOffset, 0, font);
+					canvas.DrawTextOnPathAt(footerPageNumberString, path, textOffset, 0, font);
 				}
 
 				// create url and add hyperlink annotation
@@ -71,7 +71,7 @@ namespace IxraRel
 
 					// paint the url
 					var urlOffset = path.Bounds.Width / 2 - mylifeWidth / 2;
-                    canvas.DrawTextOnPath(mylife, path, urlOffset, 0, font);
+                    canvas.DrawTextOnPathAt(mylife, path, urlOffset, 0, font);
 				}
 			}
 		}
@@ -507,13 +507,13 @@ namespace IxraRel
 			{
 				var labelWidth = font.MeasureText(xAxisValueLabels[valuesCounter]);
 				xOffset = (offset * valuesCounter) - labelWidth / 2 + 1;
-				canvas.DrawTextOnPath(xAxisValueLabels[valuesCounter], path, xOffset, 0, font);
+				canvas.DrawTextOnPathAt(xAxisValueLabels[valuesCounter], path, xOffset, 0, font);
 			}
 
 			// last
 			var labelWidth2 = font.MeasureText(xAxisValueLabels[xAxisValueLabels.Length - 1]);
 			xOffset = (offset * (xAxisValueLabels.Length - 1)) - labelWidth2;
-			canvas.DrawTextOnPath(xAxisValueLabels[xAxisValueLabels.Length - 1], path, xOffset, 0, font);
+			canvas.DrawTextOnPathAt(xAxisValueLabels[xAxisValueLabels.Length - 1], path, xOffset, 0, font);
 		}
 
 		private void DrawScatterGraphYAxisLabels(SKCanvas canvas, SKRect rect, string[] yAxisValueLabels, string yAxisTitle)
@@ -750,12 +750,12 @@ namespace IxraRel
 					var totalAmountText = $"{chartData.BgValues.Count()}";
 					var textWidth = valuePaint.MeasureText(totalAmountText);
 					var textOffset = path.Bounds.Width / 2 - textWidth / 2; // center text
-					canvas.DrawTextOnPath(totalAmountText, path, textOffset, verticalOffsetValue, valuePaint);
+					canvas.DrawTextOnPathAt(totalAmountText, path, textOffset, verticalOffsetValue, valuePaint);
 
 					var totalReadings = Resources.TotalReadings;
 					var textWidth2 = descriptionFont.MeasureText(totalReadings);
 					textOffset = path.Bounds.Width / 2 - textWidth2 / 2; // center text
-					canvas.DrawTextOnPath(totalReadings, path, textOffset, verticalOffsetDescription, descriptionFont);
+					canvas.DrawTextOnPathAt(totalReadings, path, textOffset, verticalOffsetDescription, descriptionFont);
 				}
 			}
 		}

@@ -17,7 +17,7 @@ namespace IxraRel
         {
             var valueWidth = paint.MeasureText(valuePrinter(value.Value));
             var horizontalOffset = CalculateHorizontalOffset(referenceRect, i, value.Timestamp.Minute, valueWidth);
-            canvas.DrawTextOnPath(
+            canvas.DrawTextOnPathAt(
                 valuePrinter(value.Value),
                 textPath,
                 horizontalOffset,
@@ -27,7 +27,7 @@ namespace IxraRel
 
             if (value.IsAverage)
             {
-                canvas.DrawTextOnPath(
+                canvas.DrawTextOnPathAt(
                     "Ø",
                     textPath,
                     horizontalOffset + valueWidth,
@@ -41,7 +41,7 @@ namespace IxraRel
             if (!string.IsNullOrEmpty(value.Note) || value.Markers.Count > 0)
             {
                 var indexOffset = indexPaint.TextSize - paint.TextSize + overlapOffset;
-                canvas.DrawTextOnPath(
+                canvas.DrawTextOnPathAt(
                     value.NotesIndex.ToString(),
                     textPath,
                     horizontalOffset + valueWidth,

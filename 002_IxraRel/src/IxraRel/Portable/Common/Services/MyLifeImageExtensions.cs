@@ -59,8 +59,8 @@ namespace IxraRel.Services
                 }
                 else
                 {
-                    var svgData = LoadSvgFileOrFallback(metaData, image, imageDirectory);
-                    var bitmapData = LoadBitmapOrFallback(metaData, image, imageDirectory);
+                    var svgData = LoadSvgFileOrFallback(FallbackImageSvg, image, imageDirectory);
+                    var bitmapData = LoadBitmapOrFallback(FallbackImageBitmap, image, imageDirectory);
                     return new MyLifeImageData() { Image = bitmapData.Image, SvgImage = svgData.SvgImage, ImageSize = bitmapData.ImageSize };
                 }
             }
@@ -80,7 +80,7 @@ namespace IxraRel.Services
                 }
             }
             var data = new MyLifeImageData { Image = bitmap, ImageSize = metaData.Item2 };
-            CachedImages.Add(image, data);
+            CachedImages[image] = data;
             return data;
         }
 
@@ -98,7 +98,7 @@ namespace IxraRel.Services
             }
 
             var data = new MyLifeImageData { SvgImage = svgImage, ImageSize = metaData.Item2 };
-            CachedImages.Add(image, data);
+            CachedImages[image] = data;
             return data;
         }
 

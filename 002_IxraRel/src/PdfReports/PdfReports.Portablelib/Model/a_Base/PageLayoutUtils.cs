@@ -89,6 +89,12 @@ namespace IxraRel {
             return result;
         }
 
+        // SkiaSharp 2.88 counts hOffset twice for left-aligned and one and a half times for centred text on a path:
+        // hand it on so that it counts once, as drawTextOnPath did.
+        internal static void DrawTextOnPathAt(this SKCanvas canvas, String text, SKPath path, Single hOffset, Single vOffset, SKPaint paint) {
+            canvas.DrawTextOnPath(text, path, hOffset / (2 - (int) paint.TextAlign * 0.5f), vOffset, paint);
+        }
+
         internal static int GetCharCountFittingLineWidth(String text, Single lineWidth, SKPaint paint) {
             var result = (int) paint.BreakText(text, lineWidth);
             return result > text.Length ? text.Length : result;
