@@ -130,8 +130,8 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor
                 }
             }
 
-            this.GenerateBasalRatesEveryHour(this.moDeviceReadoutData.DeviceDateTimeLocalOnReadout, loResult, this.GarvodorVersion);
             this.HandleTempBasalEndTimeStamp(this.moDeviceReadoutData.DeviceDateTimeLocalOnReadout, loResult);
+            this.GenerateBasalRatesEveryHour(this.moDeviceReadoutData.DeviceDateTimeLocalOnReadout, loResult, this.GarvodorVersion);
 
             var loGarvodorSettings = this.moDeviceReadoutData.DeviceDataSet.GarvodorSettings;
             var loDeliverStates = moDeviceReadoutData
