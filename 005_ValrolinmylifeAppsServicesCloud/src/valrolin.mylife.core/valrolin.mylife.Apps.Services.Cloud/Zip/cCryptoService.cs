@@ -57,12 +57,12 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Zip
         /// <returns>The synmetric key.</returns>
         private static string GetKey()
         {
-            string part1 = "KEY_PART_1_HERE";
-            string part2 = "KEY_PART_2_HERE";
-            string part3 = "KEY_PART_3_HERE";
-            string part4 = "KEY_PART_4_HERE";
+            string part1 = "KEY_PART_1_HERE!";
+            string part2 = "KEY_PART_2_HERE!";
+            string part3 = "KEY_PART_3_HERE!";
+            string part4 = "KEY_PART_4_HERE!";
 
-            var keyBinary = "";
+            var keyBinary = "KEY_BINARY_HERE!";
 
             var keyParts = new List<string>
             {
