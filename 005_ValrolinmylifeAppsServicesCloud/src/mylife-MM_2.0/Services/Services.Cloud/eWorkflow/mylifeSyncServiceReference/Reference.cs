@@ -265,4 +265,21 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Services.mylifeSyncService {
             }
         }
     }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Runtime.Serialization.DataContractAttribute(Name="cDataTransferObjectBase", Namespace="http://schemas.datacontract.org/2004/07/Valrolin.mylife.Data.EntitiesWS")]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Valrolin.mylife.Apps.Services.Cloud.Services.mylifeSyncService.cGarvoDorImportData11DTO))]
+    [System.Runtime.Serialization.KnownTypeAttribute(typeof(Valrolin.mylife.Apps.Services.Cloud.Services.mylifeSyncService.cGarvoDorImportData15DTO))]
+    public partial class cDataTransferObjectBase : object, System.ComponentModel.INotifyPropertyChanged {
+        
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+        
+        protected void RaisePropertyChanged(string propertyName) {
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
+            if ((propertyChanged != null)) {
+                propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+            }
+        }
+    }
 }
