@@ -57,12 +57,12 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         /// <summary>Calls a web method of the service.</summary>
         /// <typeparam name="TResult">The type of the web method result.</typeparam>
         /// <typeparam name="TEventArgs">The type of the event arguments.</typeparam>
-        /// <param name="poWSCall">The call for the web service method.</param>
-        /// <param name="poResultFuntion">The expression to get the result of the method.</param>
-        /// <param name="poAddHandlerAction">The action for adding an event to a pending request.</param>
-        /// <param name="poRemoveHandlerAction">The action or removing an event to a finished request.</param>
+        /// <param name="beginWebMethod">The call for the web service method.</param>
+        /// <param name="resultSelector">The expression to get the result of the method.</param>
+        /// <param name="registerCompletedHandler">The action for adding an event to a pending request.</param>
+        /// <param name="unregisterCompletedHandler">The action or removing an event to a finished request.</param>
         /// <returns>A Task with the generic result of this method.</returns>
-        protected Task<TResult> CallWebMethod<TResult, TEventArgs>(Action poWSCall, Func<TEventArgs, TResult> poResultFuntion, Action<EventHandler<TEventArgs>> poAddHandlerAction, Action<EventHandler<TEventArgs>> poRemoveHandlerAction) 
+        protected Task<TResult> CallWebMethod<TResult, TEventArgs>(Action beginWebMethod, Func<TEventArgs, TResult> resultSelector, Action<EventHandler<TEventArgs>> registerCompletedHandler, Action<EventHandler<TEventArgs>> unregisterCompletedHandler) 
                                                                     where TEventArgs : AsyncCompletedEventArgs
         {
             var loTaskSource = new TaskCompletionSource<TResult>();
@@ -79,16 +79,16 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
                 }
                 else
                 {
-                    loTaskSource.TrySetResult(poResultFuntion(poArguments));
+                    loTaskSource.TrySetResult(resultSelector(poArguments));
                 }
             };
 
-            poAddHandlerAction(loHandler);
+            registerCompletedHandler(loHandler);
 
-            poWSCall();
+            beginWebMethod();
 
             var loTask = loTaskSource.Task;
-            loTask.ContinueWith((t) => { poRemoveHandlerAction(loHandler); return t.Result; });
+            loTask.ContinueWith((t) => { unregisterCompletedHandler(loHandler); return t.Result; });
 
             return loTask;
         }

@@ -57,7 +57,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.SyncPatientListAsync(poPatientsToDelete, poPatientsLocal, ptAuthToken); },
-                resultSelector: loCompletedArg => loCompletedArg.Result,
+                resultSelector: (SyncPatientListCompletedEventArgs loCompletedArg) => loCompletedArg.Result,
                 registerCompletedHandler: loHandler => moClient.SyncPatientListCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.SyncPatientListCompleted -= loHandler
                 );
@@ -80,7 +80,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.StartSynchronizationAsync(poPatientId, (poLastSync == null) ? DateTime.MinValue.AddDays(7) : (DateTime)poLastSync, poLocalTime, ptAuthToken); },
-                resultSelector: loCompletedArg => loCompletedArg.Result,
+                resultSelector: (StartSynchronizationCompletedEventArgs loCompletedArg) => loCompletedArg.Result,
                 registerCompletedHandler: loHandler => moClient.StartSynchronizationCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.StartSynchronizationCompleted -= loHandler
                 );
@@ -107,7 +107,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.SyncEventsAsync(poPatientId, ptMonth, paLocalEvents, ptAuthToken); },
-                resultSelector: loCompleted => loCompleted.Result,
+                resultSelector: (SyncEventsCompletedEventArgs loCompleted) => loCompleted.Result,
                 registerCompletedHandler: loHandler => moClient.SyncEventsCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.SyncEventsCompleted -= loHandler
                 );
@@ -132,7 +132,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                         beginWebMethod: () => { moClient.SyncPumpSettingsAsync(poPatientId, paLocalPumpSettings, ptAuthToken); },
-                        resultSelector: loCompleted => loCompleted.Result,
+                        resultSelector: (SyncPumpSettingsCompletedEventArgs loCompleted) => loCompleted.Result,
                         registerCompletedHandler: loHandler => moClient.SyncPumpSettingsCompleted += loHandler,
                         unregisterCompletedHandler: loHandler => moClient.SyncPumpSettingsCompleted -= loHandler
                         );
@@ -153,7 +153,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.SendPatientAsync(paPatientData, ptAuthToken); },
-                resultSelector: loCompleted => true,
+                resultSelector: (System.ComponentModel.AsyncCompletedEventArgs loCompleted) => true,
                 registerCompletedHandler: loHandler => moClient.SendPatientCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.SendPatientCompleted -= loHandler
                 );
@@ -174,7 +174,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.GetPatientAsync(poPatientId, ptAuthToken); },
-                resultSelector: loCompleted => loCompleted.Result,
+                resultSelector: (GetPatientCompletedEventArgs loCompleted) => loCompleted.Result,
                 registerCompletedHandler: loHandler => moClient.GetPatientCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.GetPatientCompleted -= loHandler
                 );
@@ -198,7 +198,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.CreatePatientByCredentialsAsync(paPatientFile, ptUsername, ptPassword, piPlattform, ptVersion); },
-                resultSelector: loCompleted => loCompleted.Result,                
+                resultSelector: (CreatePatientByCredentialsCompletedEventArgs loCompleted) => loCompleted.Result,                
                 registerCompletedHandler: loHandler => moClient.CreatePatientByCredentialsCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.CreatePatientByCredentialsCompleted -= loHandler
                 );

@@ -50,7 +50,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.UserExistsAsync(ptLogin); },
-                resultSelector: loCompletedArgs => loCompletedArgs.Result,
+                resultSelector: (UserExistsCompletedEventArgs loCompletedArgs) => loCompletedArgs.Result,
                 registerCompletedHandler: loHandler => moClient.UserExistsCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.UserExistsCompleted -= loHandler
                 );
@@ -70,7 +70,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.GetUserServerAsync(ptLogin); },
-                resultSelector: loCompletedArgs => loCompletedArgs.Result,
+                resultSelector: (GetUserServerCompletedEventArgs loCompletedArgs) => loCompletedArgs.Result,
                 registerCompletedHandler: loHandler => moClient.GetUserServerCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.GetUserServerCompleted -= loHandler
                 );
@@ -90,7 +90,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.GetUserAsync(ptLogin); },
-                resultSelector: loCompletedArgs => loCompletedArgs.Result,
+                resultSelector: (GetUserCompletedEventArgs loCompletedArgs) => loCompletedArgs.Result,
                 registerCompletedHandler: loHandler => moClient.GetUserCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.GetUserCompleted -= loHandler
                 );
@@ -111,7 +111,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.AddUserAsync(pLogin, ptCountry); },
-                resultSelector: loCompletedArgs => loCompletedArgs.Result,
+                resultSelector: (AddUserCompletedEventArgs loCompletedArgs) => loCompletedArgs.Result,
                 registerCompletedHandler: loHandler => moClient.AddUserCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.AddUserCompleted -= loHandler
                 );
@@ -131,7 +131,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.GetCountryAsync(ptCountry); },
-                resultSelector: loCompletedArgs => loCompletedArgs.Result,
+                resultSelector: (GetCountryCompletedEventArgs loCompletedArgs) => loCompletedArgs.Result,
                 registerCompletedHandler: loHandler => moClient.GetCountryCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.GetCountryCompleted -= loHandler
                 );
@@ -151,7 +151,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.DeleteUserAsync(pUserId); },
-                resultSelector: loCompletedArgs => loCompletedArgs.Error == null,
+                resultSelector: (System.ComponentModel.AsyncCompletedEventArgs loCompletedArgs) => loCompletedArgs.Error == null,
                 registerCompletedHandler: loHandler => moClient.DeleteUserCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.DeleteUserCompleted -= loHandler
                 );
@@ -170,7 +170,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                 beginWebMethod: () => { moClient.OpenAsync(); },
-                resultSelector: loCompletedArgs => loCompletedArgs.Error == null,
+                resultSelector: (System.ComponentModel.AsyncCompletedEventArgs loCompletedArgs) => loCompletedArgs.Error == null,
                 registerCompletedHandler: loHandler => moClient.OpenCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.OpenCompleted -= loHandler
                 );
@@ -189,7 +189,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         {
             return CallWebMethod(
                beginWebMethod: () => { moClient.CloseAsync(); },
-               resultSelector: loCompletedArgs => loCompletedArgs.Error == null,
+               resultSelector: (System.ComponentModel.AsyncCompletedEventArgs loCompletedArgs) => loCompletedArgs.Error == null,
                registerCompletedHandler: loHandler => moClient.CloseCompleted += loHandler,
                unregisterCompletedHandler: loHandler => moClient.CloseCompleted -= loHandler
                );
