@@ -7,7 +7,6 @@ using Valrolin.mylife.Apps.Services.Cloud.DTO;
 using Valrolin.mylife.Apps.Services.Cloud.Proxy;
 using Valrolin.mylife.Apps.Services.Cloud.Zip.Archive;
 using Valrolin.mylife.Apps.Services.Storage;
-using Valrolin.mylife.Apps.Services.Cloud.Zip.Data;
 using System.Collections.ObjectModel;
 using System.Threading;
 
@@ -342,7 +341,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud
 
     public Task<Guid?> GetOnlinePatientId(string ptAuthToken)
       {
-      return RunWebMethod(async () =>
+      return RunWebMethod<Guid?>(async () =>
       {
       var loOnlinePatientIdCollection = new ObservableCollection<Guid>();
           var loSharedPatientIdCollection = new ObservableCollection<Guid>();

@@ -1,7 +1,6 @@
 using Valrolin.mylife.Apps.Services.Cloud.DTO;
 using Valrolin.mylife.Apps.Services.Cloud.Zip.Exception;
 using Valrolin.mylife.Apps.Services.Cloud.Zip.Serialization;
-using Valrolin.mylife.Apps.Services.Common.Logger;
 using System;
 using System.Collections.Generic;
 

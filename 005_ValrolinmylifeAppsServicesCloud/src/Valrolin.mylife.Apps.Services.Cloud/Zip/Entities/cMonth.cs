@@ -16,7 +16,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Zip.Entities
 		[DataMember(Name = "piMonth", IsRequired = true)]
 		public int Month { get; private set; }
 
-        public cMonth(long plNodaTimeTicks) : this(new Instant(plNodaTimeTicks)) { }
+        public cMonth(long plNodaTimeTicks) : this(Instant.FromUnixTimeTicks(plNodaTimeTicks)) { }
 
         public cMonth(Instant poInstant) : this(poInstant.ToDateTimeUtc())
 		{

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Valrolin.mylife.Apps.Services.Cloud.DTO;
-using Valrolin.mylife.Apps.Services.Common.Utils;
 
 namespace Valrolin.mylife.Apps.Services.Cloud.Zip.Serialization
 {

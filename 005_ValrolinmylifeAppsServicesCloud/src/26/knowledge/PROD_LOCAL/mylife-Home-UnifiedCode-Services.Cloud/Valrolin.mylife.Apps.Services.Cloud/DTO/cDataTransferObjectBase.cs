@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Valrolin.mylife.Apps.Utility;
 
 namespace Valrolin.mylife.Apps.Services.Cloud.DTO {
 	[DataContract]

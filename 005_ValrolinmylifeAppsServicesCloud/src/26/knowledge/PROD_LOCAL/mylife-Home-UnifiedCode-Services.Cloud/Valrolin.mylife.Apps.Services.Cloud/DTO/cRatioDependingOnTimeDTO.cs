@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Valrolin.mylife.Apps.Utility;
 
 namespace Valrolin.mylife.Apps.Services.Cloud.DTO {
 	public class cRatioDependingOnTimeDTO : cDataTransferObjectBase {
