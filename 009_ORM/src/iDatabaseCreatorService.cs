@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using SQLite;
-using Valrolin.mylife.Apps.Services.Logging.Services;
 using System.Resources;
 
 namespace Valrolin.mylife.Apps.Services.Storage.Services
@@ -15,6 +14,8 @@ namespace Valrolin.mylife.Apps.Services.Storage.Services
         Task<bool> TableExists<T>(SQLiteAsyncConnection poConn) where T : new();
 
         Task<int> CreateDatabasesAsync(iStorageService poStorageService, Func<ResourceManager, IEnumerable<string>> poGetKeysFunc);
+
+        Task<int> GetCurrentDBVersion(iStorageService poStorageService);
 
         Task<int> PrepareDatabaseAsync(iStorageService poStorageService, int piDBPatchLevel, Func<ResourceManager, IEnumerable<string>> poGetKeysFunc, Func<Task> poPostProcessing = null);
 
