@@ -110,7 +110,10 @@ namespace Valrolin.mylife.Apps.Resources.Constants
                 SkippedOnce,
                 CheckOldestEventFromVersion153,
                 DatabaseInitialized, // storage (009)
-                DATA_PROTECTION_INITIALIZED // storage (009)
+                DATA_PROTECTION_INITIALIZED, // storage (009)
+                IsSetupAlreadyRunning, // UI core (012): terms confirmed, setup goes on
+                AccountCreated, // UI core (012): a cloud account was created on this device
+                MylifeOnlineSyncLogout // UI core (012): the profiles were logged out of the cloud for the 2018 terms
             }
             #endregion
 
@@ -133,7 +136,8 @@ namespace Valrolin.mylife.Apps.Resources.Constants
                 UseMobileData,
                 IsLastCloudSyncSuccessful,
                 HasBeenLoggedInIntoCloud,
-                CheckOldestEventFromVersion153 // not used, flag is set in global bool key value
+                CheckOldestEventFromVersion153, // not used, flag is set in global bool key value
+                SetupProcessCompleted // UI core (012): the profile's setup ended with a cloud login
             }
 
             public static class BoolDefaultValues

@@ -32,7 +32,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Factories
 				case eEventType.BasalProfileTemp:
 					return new cBasalProfileTempEventViewModel(poEvent);
 
-				case eEventType.BolusNormal:
+				case eEventType.BolusFast:
 				case eEventType.BolusExtended:
 				case eEventType.BolusCombiExtended:
 					return new cBolusEventViewModel(poEvent);
@@ -67,9 +67,9 @@ namespace Valrolin.mylife.Apps.UI.Core.Factories
     				{
     					switch (poEventType.ValueType)
     					{
-    						case eEventValueType.Decimal:
+    						case eEventValueType.DecimalTwoPlaces:
     							return new cManualDecimalEventViewModel(poEvent, poEventType);
-    						case eEventValueType.Integer:
+    						case eEventValueType.Number:
     							return new cManualIntegerEventViewModel(poEvent, poEventType);
     						default:
     							return new cManualStringEventViewModel(poEvent, poEventType);

@@ -13,10 +13,10 @@ namespace Valrolin.mylife.Apps.UI.Core.Model
 
 			switch (peBloodGlucoseUnit)
 			{
-				case eBloodGlucoseUnit.MG_DL:
+				case eBloodGlucoseUnit.BasedOnWeight:
 					DisplayName = MylifeTranslation.mgdl;
 					break;
-				case eBloodGlucoseUnit.MMOL_L:
+				case eBloodGlucoseUnit.BasedOnMolarity:
 					DisplayName = MylifeTranslation.mmolL;
 
 					break;

@@ -106,9 +106,9 @@ namespace Valrolin.mylife.Apps.UI.Core.Services
         {
             iStorageService voStorage = new cStorageServiceInitialize(moPathService, moFileService);
             int viCurrentDBVersion = await moDatabaseCreatorService.GetCurrentDBVersion(voStorage);
-            bool vbBackupDone = viCurrentDBVersion < Constants.DATABASE_VERSION ? BackupDatabases() : false;
+            bool vbBackupDone = viCurrentDBVersion < Valrolin.mylife.Apps.Services.Storage.Constants.DATABASE_VERSION ? BackupDatabases() : false;
             //Create and/or migrate database
-            await moDatabaseCreatorService.PrepareDatabaseAsync(voStorage, Constants.DATABASE_VERSION, moPCLFrameworkService.GetKeys);
+            await moDatabaseCreatorService.PrepareDatabaseAsync(voStorage, Valrolin.mylife.Apps.Services.Storage.Constants.DATABASE_VERSION, moPCLFrameworkService.GetKeys);
         }
 
         private bool BackupDatabases()

@@ -169,7 +169,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 }
 
                 //save setting
-                await moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.WasShowTutorialOnFirstStart, true);
+                await moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TutorialDisplayed, true);
 
                 moResourceService.ClearBackStackAndNavigateToLastValues();
             }

@@ -3,6 +3,7 @@ using System.Linq;
 using IxraRel.CommonDataModel;
 using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.Services.Common.Converters;
+using Valrolin.mylife.Apps.Services.Common.Entities.Event;
 using Valrolin.mylife.Apps.UI.Converters;
 using Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event;
 using System;
@@ -26,7 +27,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
 		public static BasalrateValue ToBasalRateValue(this aEventViewModel value)
 		{
-			if (value.EventTypeId == (int)eEventTypes.BasalChange)
+			if (value.EventTypeId == (int)eEventType.BasalRate)
 			{
 				var basalRate = (cBasalRateEventViewModel)value;
 				var b = new BasalrateValue(cDecimalStringConverter.ToDecimal(basalRate.Value) ?? 0, basalRate.DateTime, basalRate.Notes, basalRate.IsTemporary());
@@ -71,30 +72,30 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 		{
 			switch (peMarker)
 			{
-				case eMarker.NightMeasurement:
-					return MyLifeMarkerType.NightMeasurement;
-				case eMarker.AfterMeal:
-					return MyLifeMarkerType.AfterMeal;
-				case eMarker.BeforeSleeping:
-					return MyLifeMarkerType.BeforeSleeping;
-				case eMarker.BeforeMeal:
-					return MyLifeMarkerType.BeforeMeal;
-				case eMarker.AfterSport:
-					return MyLifeMarkerType.AfterSport;
-				case eMarker.DiabetesRelated:
-					return MyLifeMarkerType.DiabetesRelated;
+				case eMarker.MissedMeal:
+					return MyLifeMarkerType.MissedMeal;
+				case eMarker.PostMeal:
+					return MyLifeMarkerType.PostMeal;
+				case eMarker.PreBedtime:
+					return MyLifeMarkerType.PreBedtime;
+				case eMarker.PreMeal:
+					return MyLifeMarkerType.PreMeal;
+				case eMarker.Exercise:
+					return MyLifeMarkerType.Exercise;
+				case eMarker.MissedBolus:
+					return MyLifeMarkerType.MissedBolus;
 				case eMarker.Stress:
 					return MyLifeMarkerType.Stress;
-				case eMarker.Control:
-					return MyLifeMarkerType.Control;
-				case eMarker.Other:
-					return MyLifeMarkerType.Other;
-				case eMarker.IllOrUnwell:
-					return MyLifeMarkerType.IllOrUnwell;
-				case eMarker.BeforeSport:
-					return MyLifeMarkerType.BeforeSport;
-				case eMarker.PeriodOrTemperature:
-					return MyLifeMarkerType.PeriodOrTemperature;
+				case eMarker.Ketones:
+					return MyLifeMarkerType.Ketones;
+				case eMarker.SpecialEvent:
+					return MyLifeMarkerType.SpecialEvent;
+				case eMarker.Sickness:
+					return MyLifeMarkerType.Sickness;
+				case eMarker.Alcohol:
+					return MyLifeMarkerType.Alcohol;
+				case eMarker.Menstruation:
+					return MyLifeMarkerType.Menstruation;
 			}
 			return null;
 		}

@@ -57,7 +57,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Helper
 
       if (!String.IsNullOrWhiteSpace(ltMessage))
       {
-        await poDialogService.MessageDialogAsync(new cMessageDialogModel(ltMessage, MessageDialogIcon.Information, MylifeTranslation.UI_Close, buttonColor: MessageButtonColor.Highlighted));
+        await poDialogService.MessageDialogAsync(new cMessageDialogModel(ltMessage, MessageDialogIcon.Information, MylifeTranslation.UI_Close, MessageButtonColor.Highlighted));
       }
     }
   }

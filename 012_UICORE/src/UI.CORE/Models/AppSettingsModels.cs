@@ -6,6 +6,7 @@ using Valrolin.mylife.Apps.UI.Core.ViewModels;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Services.Logging;
 using Valrolin.mylife.Apps.UI.Converters;
+using cPatientDevice = Valrolin.mylife.Apps.Services.UIService.Entities.cPatientDevice;
 
 namespace Valrolin.mylife.Apps.UI.Core.Models
 {
@@ -81,7 +82,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
 
         public bool IsGarvodor {
             get {
-                return DeviceTypeId == (int) eDeviceType.GARVODOR;
+                return DeviceTypeId == (int) eDeviceType.GarvoDor;
             }
         }
     }

@@ -94,7 +94,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
             decimal ldLowerBolusValue;
             decimal ldUpperBolusValue;
             decimal ldStepSize;
-            if (poSettings.BloodGlucoseUnit == eBloodGlucoseUnit.MMOLL)
+            if (poSettings.BloodGlucoseUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
                 ldLowerBolusValue = pdLowerMMolL;
                 ldUpperBolusValue = pdUpperMMolL;

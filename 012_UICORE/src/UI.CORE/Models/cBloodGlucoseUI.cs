@@ -9,13 +9,13 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
     {
         /// <summary>
         /// Constant for the number of decimal digits used for rounding when <c>cBloodGlucoseUI</c> is created from or
-        /// converted into <c>eBloodGlucoseUnit.MMOLL</c>
+        /// converted into <c>eBloodGlucoseUnit.BasedOnMolarity</c>
         /// </summary>
         public const int MMOLL_DECIMALS = 1;
 
         /// <summary>
         /// Constant for the number of decimal digits used for rounding when <c>cBloodGlucoseUI</c> is created from or
-        /// converted into <c>eBloodGlucoseUnit.MGDL</c>
+        /// converted into <c>eBloodGlucoseUnit.BasedOnWeight</c>
         /// </summary>
         public const int MGDL_DECIMALS = 0;
         private decimal? mdMgDl;
@@ -136,7 +136,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
         /// <param name="pdMmolL">A nullable decimal representing a value in the value's native unit.</param>
         public static cBloodGlucoseUI From(decimal? pdBGValue, eBloodGlucoseUnit peBGUnit)
         {
-            if (peBGUnit == eBloodGlucoseUnit.MMOLL)
+            if (peBGUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
                 return cBloodGlucoseUI.FromMmolL (pdBGValue);
             }
@@ -223,9 +223,9 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
             }
             switch(peBloodGlucoseUnit)
             {
-                case eBloodGlucoseUnit.MGDL:
+                case eBloodGlucoseUnit.BasedOnWeight:
                     return peSelf.AsMgDl;
-                case eBloodGlucoseUnit.MMOLL:
+                case eBloodGlucoseUnit.BasedOnMolarity:
                     return peSelf.AsMmolL;
                 default:
                     throw new ArgumentOutOfRangeException("peBloodGlucoseUnit", peBloodGlucoseUnit, null);

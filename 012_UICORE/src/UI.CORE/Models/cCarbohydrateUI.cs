@@ -69,7 +69,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
         /// <returns>An instance of <c>sCarbohydrateUI</c>. </returns>
         public static sCarbohydrateUI FromCarbohydrates(Decimal? pdCarbohydrates)
         {
-            return new sCarbohydrateUI(pdCarbohydrates, eNutritionUnit.CARBOHYDRATES);
+            return new sCarbohydrateUI(pdCarbohydrates, eNutritionUnit.Carbohydrates);
         }
     }
 
@@ -134,7 +134,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
             this sCarbohydrateUI peSelf, 
             eNutritionUnit peNutritionUnit) 
         {
-            if (peNutritionUnit == eNutritionUnit.CARBOHYDRATES)
+            if (peNutritionUnit == eNutritionUnit.Carbohydrates)
             {
                 return peSelf.AsCarbohydrates;
             }

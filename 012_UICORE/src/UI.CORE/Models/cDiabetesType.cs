@@ -18,23 +18,23 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
         {
             get
             {
-                if (DiabetesType == eDiabetesType.UNDEFINED)
+                if (DiabetesType == eDiabetesType.NotSpecified)
                 {
                     return MylifeTranslation.UI_NotSet;
                 }
-                else if (DiabetesType == eDiabetesType.GESTATION)
+                else if (DiabetesType == eDiabetesType.Gestation)
                 {
                     return MylifeTranslation.UI_Gestation;
                 }
-                else if (DiabetesType == eDiabetesType.OTHER)
+                else if (DiabetesType == eDiabetesType.Other)
                 {
                     return MylifeTranslation.UI_Other;
                 }
-                else if (DiabetesType == eDiabetesType.TYPE1)
+                else if (DiabetesType == eDiabetesType.Type1)
                 {
                     return MylifeTranslation.UI_Type1;
                 }
-                else if (DiabetesType == eDiabetesType.TYPE2)
+                else if (DiabetesType == eDiabetesType.Type2)
                 {
                     return MylifeTranslation.UI_Type2;
                 }

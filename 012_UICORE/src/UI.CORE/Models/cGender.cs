@@ -14,11 +14,11 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
             get 
             {
                 switch (Gender) {
-                    case eGender.UNDEFINED:
+                    case eGender.NotSpecified:
                         return MylifeTranslation.UI_NotSet;
-                    case eGender.FEMALE:
+                    case eGender.Female:
                         return MylifeTranslation.UI_Female;
-                    case eGender.MALE:
+                    case eGender.Male:
                         return MylifeTranslation.UI_Male;
                     default:
                         return " ";

@@ -18,15 +18,15 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
         {
             get
             {
-                if (TherapyType == eDiabetesTherapyType.UNDEFINED)
+                if (TherapyType == eDiabetesTherapyType.NotSpecified)
                 {
                     return MylifeTranslation.UI_NotSet;
                 }
-                else if (TherapyType == eDiabetesTherapyType.PUMP)
+                else if (TherapyType == eDiabetesTherapyType.CSII)
                 {
                     return MylifeTranslation.UI_PumpCSII;
                 }
-                else if (TherapyType == eDiabetesTherapyType.PENS)
+                else if (TherapyType == eDiabetesTherapyType.MDI)
                 {
                     return MylifeTranslation.UI_PenMDI;
                 }

@@ -170,7 +170,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
         private async Task SetFirstAGBView()
         {
-            var loTerms = await this.moSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TermsPrivacyDummy, false);
+            var loTerms = await this.moSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TermsAccepted2018, false);
 
             if (loTerms)
             {
@@ -398,12 +398,12 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
         private async Task SetTermsAccepted()
         {
-            await this.moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TermsPrivacyDummy, true);
+            await this.moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TermsAccepted2018, true);
         }
 
         private async Task SetPrivacyAccepted(string ptParameterMail)
         {
-            await this.moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.GeneralPrivacyDummy, true);
+            await this.moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.PrivacyAccepted2018, true);
 
             var laMails = new List<string>();
                        
@@ -513,8 +513,8 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 var loProfileId = loAccount.ProfileId;
 
                 // logout online profile
-                await this.moSettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.OnlineToken, loProfileId, string.Empty, false);
-                this.moSettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.OnlineToken.ToString(), loProfileId);
+                await this.moSettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.PASSWORD, loProfileId, string.Empty, false);
+                this.moSettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.PASSWORD.ToString(), loProfileId);
             }
         }
         #endregion

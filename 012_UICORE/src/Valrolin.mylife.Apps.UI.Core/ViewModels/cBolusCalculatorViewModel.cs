@@ -68,8 +68,8 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         private decimal? mdSuggestedBolus;
         private bool mbResetCalculation;
         private bool mbAlreadySet = true;
-        private eNutritionUnit meNutritionUnit = eNutritionUnit.Gram;
-        private eBloodGlucoseUnit meBloodGlucoseUnit = eBloodGlucoseUnit.mmolPerL;
+        private eNutritionUnit meNutritionUnit = eNutritionUnit.Carbohydrates;
+        private eBloodGlucoseUnit meBloodGlucoseUnit = eBloodGlucoseUnit.BasedOnMolarity;
         private bool mbNoDataToCalculate = true;
 
         public cBolusCalculatorViewModel(iUIBolusCalcService poUIBolusCalcService,
@@ -148,7 +148,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             {
                 try
                 {
-                    if (this.moPatientType.GarvodorVersion == eGarvoDorVersion.GarvoDor10)
+                    if (this.moPatientType.GarvodorVersion == eGarvoDorVersion.GarvoDor_10)
                     {
                         lbReadoutSucceeded = await this.moGarvodorImportService.StartReading(this.Settings.LastSelectedPatient);
                         if (!lbReadoutSucceeded)
@@ -157,9 +157,9 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         }
                     }
 
-                    if (this.moPatientType.GarvodorVersion == eGarvoDorVersion.GarvoDor20)
+                    if (this.moPatientType.GarvodorVersion == eGarvoDorVersion.GarvoDorV2)
                     {
-                        if (leConnectionState != eConnectionState.Disconnected)
+                        if (leConnectionState != eConnectionState.NotConnected)
                         {
                             lbReadoutSucceeded = true;
                         }
@@ -169,7 +169,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         }
                     }
 
-                    while (!lbReadoutSucceeded && poPatientType.GarvodorVersion == eGarvoDorVersion.GarvoDor20)
+                    while (!lbReadoutSucceeded && poPatientType.GarvodorVersion == eGarvoDorVersion.GarvoDorV2)
                     {
                         eGarvoDorConnectToBolusCalcResult leConnectResult = await this.moDialogService.GarvoDorNotConnectedToBolusCalcAsync();
                         if (leConnectResult == eGarvoDorConnectToBolusCalcResult.Connect)
@@ -231,10 +231,10 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
         private bool IsGarvoDor15WithTimeDifference()
         {
-            if (this.moPatientType.IsPumpUser && this.moPatientType.GarvodorVersion == eGarvoDorVersion.GarvoDor20)
+            if (this.moPatientType.IsPumpUser && this.moPatientType.GarvodorVersion == eGarvoDorVersion.GarvoDorV2)
             {
                 Tuple<eConnectionState, Guid> loConnectionState = this.moUIGarvoDorConnectionStateService.GetConnectionState();
-                if (loConnectionState.Item1 == eConnectionState.Connected || loConnectionState.Item1 == eConnectionState.Synchronizing)
+                if (loConnectionState.Item1 == eConnectionState.ConnectedLessThan5Min || loConnectionState.Item1 == eConnectionState.Connecting)
                 {
                     if (loConnectionState.Item2 == this.Settings.LastSelectedPatient)
                     {
@@ -264,12 +264,12 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
             await base.InitializeAsync();
 
-            if (this.Settings.BloodGlucoseUnit == eBloodGlucoseUnit.mmolPerL)
-                this.BGEntryType = eEntryTypes.Glucose_mmolL;
+            if (this.Settings.BloodGlucoseUnit == eBloodGlucoseUnit.BasedOnMolarity)
+                this.BGEntryType = eEntryTypes.BloodGlucose_MmolL;
             else
-                this.BGEntryType = eEntryTypes.Glucose_mgdL;
+                this.BGEntryType = eEntryTypes.Bloodglucose_MgDl;
 
-            this.CarbEntryType = eEntryTypes.CalculatedCarb;
+            this.CarbEntryType = eEntryTypes.Carbohydrates;
 
             this.moPatientType = await this.moPatientService.GetPatientType(this.Settings.LastSelectedPatient);
             this.moLastValues = await this.moUIEventService.GetLastEventValues(this.Settings.LastSelectedPatient);
@@ -294,7 +294,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 // copy last values back to view
                 if (this.moLastValues.BloodGlucoseInMgDL.HasValue
                     && this.moLastValues.BloodGlucoseValueType.HasValue
-                    && this.moLastValues.BloodGlucoseValueType.Value == cEventBloodGlucose.eBGValueType.Capillary)
+                    && this.moLastValues.BloodGlucoseValueType.Value == cEventBloodGlucose.eBGValueType.REGULAR)
                 {
                     DateTime? ldBGDateTime = this.moLastValues.BloodGlucoseDateTime;
                     if (ldBGDateTime.HasValue && ldBGDateTime.Value.AddMinutes(lnMinutesExpiry) > DateTime.Now)
@@ -657,7 +657,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             lContinue = true;
 
             if ((!string.IsNullOrWhiteSpace(this.BloodGlucoseAsString) && this.BloodGlucose == null)
-                || (!string.IsNullOrWhiteSpace(this.BloodGlucoseAsString) && this.BloodGlucose != null && this.BGUnit == eBloodGlucoseUnit.mgPerDL
+                || (!string.IsNullOrWhiteSpace(this.BloodGlucoseAsString) && this.BloodGlucose != null && this.BGUnit == eBloodGlucoseUnit.BasedOnWeight
                     && (this.BloodGlucoseAsString.Contains(".") || this.BloodGlucoseAsString.Contains(","))))
             {
                 lContinue = false;
@@ -832,16 +832,16 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
             if (this.BloodGlucose.HasValue)
             {
-                cEventBloodGlucose loBloodGlucoseEvent = new cEventBloodGlucose(this.BloodGlucose.Value, cEventBloodGlucose.eBGValueType.Capillary,
+                cEventBloodGlucose loBloodGlucoseEvent = new cEventBloodGlucose(this.BloodGlucose.Value, cEventBloodGlucose.eBGValueType.REGULAR,
                                                                                 this.Settings.LastSelectedPatient, ldEventDateTime, true,
-                                                                                (int)eEntryTypes.Glucose_mgdL, new List<eMarker>(), string.Empty);
+                                                                                (int)eDBSupportedEvent.BloodGlucoseManual, new List<eMarker>(), string.Empty);
                 await this.moUIEventService.AddEvent(loBloodGlucoseEvent);
             }
 
             if (this.Carbohydrates.HasValue)
             {
                 cEventDecimal loCarbsEvent = new cEventDecimal(this.Carbohydrates.Value, this.Settings.LastSelectedPatient, ldEventDateTime, true,
-                                                               (int)eEntryTypes.AbsorbedCarb, new List<eMarker>(), string.Empty);
+                                                               (int)eDBSupportedEvent.Carbs, new List<eMarker>(), string.Empty);
                 await this.moUIEventService.AddEvent(loCarbsEvent);
             }
 
@@ -909,7 +909,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
         public static bool GarvoDorVersionWithAutomaticSync(eGarvoDorVersion peGarvoDorVersion)
         {
-            if (peGarvoDorVersion == eGarvoDorVersion.GarvoDor20)
+            if (peGarvoDorVersion == eGarvoDorVersion.GarvoDorV2)
             {
                 return true;
             }

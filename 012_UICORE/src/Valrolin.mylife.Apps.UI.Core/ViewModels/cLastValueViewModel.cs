@@ -42,7 +42,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 		private int? miBolusEventTypeId = null;
 		private bool? mbBolusIsManuallyEntered = null;
 		private bool mbIsPumpUser = false;
-		private eBloodGlucoseUnit meBloodGlucoseUnit = eBloodGlucoseUnit.Default;
+		private eBloodGlucoseUnit meBloodGlucoseUnit = eBloodGlucoseUnit.BasedOnWeight;
 		private decimal? mdLastBloodGlucose;
 		private DateTime? mdtLastBloodGlucoseTimeStamp;
 		private decimal? mdLastCarbohydrates;
@@ -340,33 +340,33 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 				{
 					IsGarvoDorUser = true;
 					GarvoDorVersion = patientType.GarvodorVersion;
-					if (GarvoDorVersion == eGarvoDorVersion.Version_1_5)
+					if (GarvoDorVersion == eGarvoDorVersion.GarvoDor_15)
 					{
                         var connectionState = moGarvoDorConnectionStateService.GetConnectionState();
 					    if (connectionState != null && connectionState.Item2 == Settings.LastSelectedPatient)
 					    {
-					        if (connectionState.Item1 == eConnectionState.INIT_COMPLETE)
+					        if (connectionState.Item1 == eConnectionState.ConnectedLessThan5Min)
 					        {
-					            CurrentGarvoDorState = cImportResult.eConnectionStatus.Success;
+					            CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedLessThan5Min;
 					            GarvoDorIsConnected = true;
 					        }
-                            else if (connectionState.Item1 == eConnectionState.INIT_INCOMPLETE)
+                            else if (connectionState.Item1 == eConnectionState.ConnectedBetween5MinAnd24h)
                             {
-                                CurrentGarvoDorState = cImportResult.eConnectionStatus.Incomplete;
+                                CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedBetween5MinAnd24h;
                                 GarvoDorIsConnected = true;
 					        }
-					        else if (connectionState.Item1 == eConnectionState.DISCONNECTED)
+					        else if (connectionState.Item1 == eConnectionState.NotConnected)
 					        {
-					            CurrentGarvoDorState = cImportResult.eConnectionStatus.Disconnected;
+					            CurrentGarvoDorState = cImportResult.eConnectionStatus.NotConnected;
 					        }
-					        else if (connectionState.Item1 == eConnectionState.CONNECTED)
+					        else if (connectionState.Item1 == eConnectionState.ConnectedLessThan5Min)
 					        {
-					            CurrentGarvoDorState = cImportResult.eConnectionStatus.Connected;
+					            CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedLessThan5Min;
 					            GarvoDorIsConnected = true;
 					        }
 					        else
 					        {
-                                CurrentGarvoDorState = cImportResult.eConnectionStatus.Initializing;
+                                CurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
 					            GarvoDorIsConnected = false;
 					        }
 					    }
@@ -486,7 +486,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 			{
 				IOB = null; // i.e. display '----'
 			}
-			else if (IsPumpUser && IsGarvoDor1_5 && (mtCurrentGarvoDorState == cImportResult.eConnectionStatus.Success || CurrentGarvoDorState == cImportResult.eConnectionStatus.Disconnected))
+			else if (IsPumpUser && IsGarvoDor1_5 && (mtCurrentGarvoDorState == cImportResult.eConnectionStatus.ConnectedLessThan5Min || CurrentGarvoDorState == cImportResult.eConnectionStatus.NotConnected))
 			{
 				IOB = null; // i.e. display '----'
 			}
@@ -515,7 +515,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 			GarvoDorIsConnected = false;
 			GarvoDorVersion = null;
 			LastGarvodorImport = null;
-			CurrentGarvoDorState = cImportResult.eConnectionStatus.Initializing;
+			CurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
 		}
 
 		#endregion
@@ -561,35 +561,35 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
 		public async Task UpdatePumpConnectionState(eGarvoDorVersion poPumpVersion, eConnectionState poPumpState)
 		{
-			if (GarvoDorVersion == eGarvoDorVersion.Version_1_5)
+			if (GarvoDorVersion == eGarvoDorVersion.GarvoDor_15)
 			{
-				if (poPumpState == eConnectionState.CONNECTED)
+				if (poPumpState == eConnectionState.ConnectedLessThan5Min)
 				{
 					GarvoDorIsConnected = true;
 				}
-				else if (poPumpState == eConnectionState.NOT_CONNECTED)
+				else if (poPumpState == eConnectionState.NotConnected)
 				{
 					GarvoDorIsConnected = false;
 				}
-				if (poPumpState == eConnectionState.INIT_COMPLETE)
+				if (poPumpState == eConnectionState.ConnectedLessThan5Min)
 				{
-					CurrentGarvoDorState = cImportResult.eConnectionStatus.Success;
+					CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedLessThan5Min;
 				}
-				else if (poPumpState == eConnectionState.INIT_INCOMPLETE)
+				else if (poPumpState == eConnectionState.ConnectedBetween5MinAnd24h)
 				{
-					CurrentGarvoDorState = cImportResult.eConnectionStatus.Incomplete;
+					CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedBetween5MinAnd24h;
 				}
-				else if (poPumpState == eConnectionState.DISCONNECTED)
+				else if (poPumpState == eConnectionState.NotConnected)
 				{
-					CurrentGarvoDorState = cImportResult.eConnectionStatus.Disconnected;
+					CurrentGarvoDorState = cImportResult.eConnectionStatus.NotConnected;
 				}
-				else if (poPumpState == eConnectionState.CONNECTED)
+				else if (poPumpState == eConnectionState.ConnectedLessThan5Min)
 				{
-					CurrentGarvoDorState = cImportResult.eConnectionStatus.Connected;
+					CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedLessThan5Min;
 				}
 				else
 				{
-					CurrentGarvoDorState = cImportResult.eConnectionStatus.Initializing;
+					CurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
 				}
 			}
 			await CalculateAndSetIOB();
@@ -634,7 +634,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 		{
 			get 
 			{
-				return (GarvoDorVersion != null && GarvoDorVersion == eGarvoDorVersion.Version_1_0 ? true : false);
+				return (GarvoDorVersion != null && GarvoDorVersion == eGarvoDorVersion.GarvoDor_10 ? true : false);
 			}
 		}
 
@@ -642,11 +642,11 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 		{
 			get
 			{
-				return (GarvoDorVersion != null && GarvoDorVersion == eGarvoDorVersion.Version_1_5 ? true : false);
+				return (GarvoDorVersion != null && GarvoDorVersion == eGarvoDorVersion.GarvoDor_15 ? true : false);
 			}
 		}
 
-		private cImportResult.eConnectionStatus mtCurrentGarvoDorState = cImportResult.eConnectionStatus.Initializing;
+		private cImportResult.eConnectionStatus mtCurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
 		public cImportResult.eConnectionStatus CurrentGarvoDorState { get { return mtCurrentGarvoDorState; } set { mtCurrentGarvoDorState = value; RaisePropertyChanged("CurrentGarvoDorState"); } }
 		#endregion
 	}

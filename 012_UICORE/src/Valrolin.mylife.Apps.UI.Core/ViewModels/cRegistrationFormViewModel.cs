@@ -310,7 +310,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             string ltCountry = await moCountrySelectionService.SelectedCountryAsync(poAppProfileId);
             if (String.IsNullOrEmpty(ltCountry))
-                ltCountry = await moUISettingsService.GetProfileSetting(cSettingKeys.ProfileSettings.String.Country, poAppProfileId);
+                ltCountry = await moUISettingsService.GetProfileSetting(cSettingKeys.ProfileSettings.String.CountryLocal, poAppProfileId, null);
 
             return ltCountry;
         }

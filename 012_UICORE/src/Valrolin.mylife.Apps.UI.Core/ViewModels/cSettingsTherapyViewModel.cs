@@ -160,11 +160,11 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             {
                 if (!mcolDiabetesTypes.Any())
                 {
-                    mcolDiabetesTypes.Add(new cDiabetesTypeSpinnerModel(eDiabetesType.DiabetesNotSelected));
-                    mcolDiabetesTypes.Add(new cDiabetesTypeSpinnerModel(eDiabetesType.DiabetesType2));
-                    mcolDiabetesTypes.Add(new cDiabetesTypeSpinnerModel(eDiabetesType.DiabetesGestational));
-                    mcolDiabetesTypes.Add(new cDiabetesTypeSpinnerModel(eDiabetesType.DiabetesType1));
-                    mcolDiabetesTypes.Add(new cDiabetesTypeSpinnerModel(eDiabetesType.InsulinSensitive));
+                    mcolDiabetesTypes.Add(new cDiabetesTypeSpinnerModel(eDiabetesType.NotSpecified));
+                    mcolDiabetesTypes.Add(new cDiabetesTypeSpinnerModel(eDiabetesType.Type2));
+                    mcolDiabetesTypes.Add(new cDiabetesTypeSpinnerModel(eDiabetesType.Gestation));
+                    mcolDiabetesTypes.Add(new cDiabetesTypeSpinnerModel(eDiabetesType.Type1));
+                    mcolDiabetesTypes.Add(new cDiabetesTypeSpinnerModel(eDiabetesType.Other));
                 }
 
                 return mcolDiabetesTypes;
@@ -289,9 +289,9 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             {
                 if (!mcolTherapyTypes.Any())
                 {
-                    mcolTherapyTypes.Add(new cTherapyTypeSpinnerModel(eDiabetesTherapyType.TherapyNotSelected));
-                    mcolTherapyTypes.Add(new cTherapyTypeSpinnerModel(eDiabetesTherapyType.TherapyInjection));
-                    mcolTherapyTypes.Add(new cTherapyTypeSpinnerModel(eDiabetesTherapyType.TherapyOralMedication));
+                    mcolTherapyTypes.Add(new cTherapyTypeSpinnerModel(eDiabetesTherapyType.NotSpecified));
+                    mcolTherapyTypes.Add(new cTherapyTypeSpinnerModel(eDiabetesTherapyType.MDI));
+                    mcolTherapyTypes.Add(new cTherapyTypeSpinnerModel(eDiabetesTherapyType.CSII));
                 }
 
                 return mcolTherapyTypes;
@@ -576,7 +576,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             if (Validate())
             {
                 //if setup then ask the user if the GarvodorShould be added
-                if (IsSetupMode && SelectedTherapyType.TherapyType  == eDiabetesTherapyType.TherapyInjection)
+                if (IsSetupMode && SelectedTherapyType.TherapyType  == eDiabetesTherapyType.MDI)
                 {
                     mbAddGarvodor = await moDialogService.DoYouWantToAddGarvodorAsync();
 
@@ -593,7 +593,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                     }
                 }
                 //if not in setup mode ask the user if he wants to insert an garvodor
-                else if (!IsSetupMode && meTherapyTypeBackup != eDiabetesTherapyType.TherapyInjection && SelectedTherapyType.TherapyType == eDiabetesTherapyType.TherapyInjection )
+                else if (!IsSetupMode && meTherapyTypeBackup != eDiabetesTherapyType.MDI && SelectedTherapyType.TherapyType == eDiabetesTherapyType.MDI )
                 {
                     mbAddGarvodor = await moDialogService.DoYouWantToAddGarvodorAsync();
 
@@ -792,7 +792,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             var lsEmptyFields = "";
 
             if (moSelectedTherapyType == null ||
-              moSelectedTherapyType.TherapyType == eDiabetesTherapyType.TherapyNotSelected)
+              moSelectedTherapyType.TherapyType == eDiabetesTherapyType.NotSpecified)
             {
                 lbValuesPopulated = false;
                 lsEmptyFields = lsEmptyFields + " " + MylifeTranslation.UI_TherapyWithAsterisk;

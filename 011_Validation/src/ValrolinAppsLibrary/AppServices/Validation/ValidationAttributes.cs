@@ -4,7 +4,7 @@ using Valrolin.mylife.Apps.Resources.AppLanguage;
 
 namespace Valrolin.mylife.Apps.Services.Validation
 {
-    [AttributeUsage(AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public class cBloodGlucoseValidationAttribute : ValidationAttribute
     {
         protected override ValidationResult IsValid(object value, ValidationContext validationContext)
@@ -17,7 +17,7 @@ namespace Valrolin.mylife.Apps.Services.Validation
         }
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
     public class cBolusValueValidationAttribute : ValidationAttribute
     {
         protected override ValidationResult IsValid(object poValue, ValidationContext poValidationContext)

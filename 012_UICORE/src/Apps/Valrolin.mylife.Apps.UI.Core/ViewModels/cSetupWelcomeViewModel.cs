@@ -33,7 +33,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
         private async void NavigateToSetupSelection()
         {
-            if (!await moSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TermsAndConditionsAccepted, false))
+            if (!await moSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TermsAccepted, false))
             {
                 ShowViewModel<cTermsAndConditionsViewModel>();
             }

@@ -197,7 +197,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 {
                     // enable BT Adapter
                     var loEnableResult = await this.moGarvodorImportService.EnableBluetooth();
-                    if (loEnableResult == eEnableBluetoothResult.Ok)
+                    if (loEnableResult == eEnableBluetoothResult.Success)
                     {
                         // Discover available pumps
                         var loFoundDevices = await this.moGarvodorImportService.DiscoverDevices(this.Settings.LastSelectedPatient);

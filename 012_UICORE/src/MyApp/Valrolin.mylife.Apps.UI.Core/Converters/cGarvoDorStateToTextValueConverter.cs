@@ -10,22 +10,22 @@ namespace Valrolin.mylife.Apps.UI.Core.Converters
     {
         protected override string Convert(eConnectionState value, Type targetType, object parameter, CultureInfo culture)
         {
-            if (value == eConnectionState.CONNECTED)
+            if (value == eConnectionState.ConnectedLessThan5Min)
             {
                 return MylifeTranslation.UI_GarvoDorCurrentlyConnected;
             }
 
-            if(value == eConnectionState.CONNECTEDWITHTIMEDIFF || value == eConnectionState.HISTORYAVAILABLE)
+            if(value == eConnectionState.ConnectedBetween5MinAnd24h || value == eConnectionState.ConnectedMoreThan24h)
             {
 				return MylifeTranslation.UI_GarvoDorCurrentlyConnectedWithTimeDiff;
 		    }
 
-            if(value == eConnectionState.DISCONNECTED)
+            if(value == eConnectionState.NotConnected)
             {
 				return MylifeTranslation.UI_GarvoDorCurrentlyNotConnected;
 			}
 
-            if (value == eConnectionState.CONNECTING)
+            if (value == eConnectionState.Connecting)
             {
                 return MylifeTranslation.UI_GarvoDorIsConnecting;
             }

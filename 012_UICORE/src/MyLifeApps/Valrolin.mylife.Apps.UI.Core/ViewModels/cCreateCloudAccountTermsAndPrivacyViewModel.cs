@@ -181,7 +181,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 			}
 			else if (!IsAGBView && SensitiveDataProessingConfirmed)
 			{                
-                var lsCountry = await moSettingsService.GetGlobalSetting(GlobalSettings.String.DevLocale, "en-GB");
+                var lsCountry = await moSettingsService.GetGlobalSetting(GlobalSettings.String.Locale, "en-GB");
                 var loAccount = new cNewAccountEntity
 				{
 					LoginName = Parameter.Email,
@@ -197,7 +197,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
 				if (lbSuccessCreatingAccount)
 				{
-					await moSettingsService.SetGlobalSetting(GlobalSettings.Bool.AgreedTermsAndPrivacyDone2018, true);
+					await moSettingsService.SetGlobalSetting(GlobalSettings.Bool.PrivacyAccepted2018, true);
 					await moSettingsService.SetGlobalSetting(GlobalSettings.Bool.AccountCreated, true);                    
                     await SetPrivacyAccepted(Parameter.Email);
 					try
@@ -207,7 +207,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 					catch
 					{
 					}
-					await moSettingsService.SaveAccountStoreSettingForProfile(cAccountStoreSettings.String.UserName, Guid.Parse(Parameter.ProfileId), Parameter.Email);
+					await moSettingsService.SaveAccountStoreSettingForProfile(cAccountStoreSettings.String.LOGIN, Guid.Parse(Parameter.ProfileId), Parameter.Email);
 
 					var loPatientId = Guid.Parse(Parameter.PatientIt);
 					var loPatient = await moUIPatientService.GetPatient(loPatientId);			        
@@ -237,7 +237,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 						                                                ldDateOfBirth,														        
 						                                                eGender.Female);
 						await moSettingsService
-								.SetProfileSetting(cSettingKeys.ProfileSettings.String.Country,
+								.SetProfileSetting(cSettingKeys.ProfileSettings.String.CountryLocal,
 								           Guid.Parse(Parameter.ProfileId),										         
 								           Parameter
 										          .Country);

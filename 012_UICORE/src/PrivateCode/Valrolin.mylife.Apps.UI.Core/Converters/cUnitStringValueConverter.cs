@@ -26,10 +26,10 @@ namespace Valrolin.mylife.Apps.UI.Core.Converters
             string ptUnit = string.Empty;
             switch (peBloodGlucoseUnit)
             {
-                case eBloodGlucoseUnit.MG_DL:
+                case eBloodGlucoseUnit.BasedOnWeight:
                     ptUnit = MylifeTranslation.UI_Unit_MgDL;
                     break;
-                case eBloodGlucoseUnit.MMOL_L:
+                case eBloodGlucoseUnit.BasedOnMolarity:
                     ptUnit = MylifeTranslation.UI_Unit_MMolL;
                     break;
             }

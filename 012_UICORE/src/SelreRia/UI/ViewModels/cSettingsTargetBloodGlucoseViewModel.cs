@@ -131,11 +131,11 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                     {
                         Bg = targetBgs,
                         Timeslot = (iTimeslotValidateable)new cBGTargetTimeSlot(
-                            tsStart: targetBgs.StartTime,
-                            tsEnd: targetBgs.EndTime,
-                            pdValueInMgPerDl: targetBgs.TargetBGValueInMgPerDl,
-                            poUnit: Settings.BloodGlucoseUnit,
-                            id: Guid.NewGuid())
+                            targetBgs.StartTime,
+                            targetBgs.EndTime,
+                            targetBgs.TargetBGValueInMgPerDl,
+                            Settings.BloodGlucoseUnit,
+                            Guid.NewGuid())
                     }
                         into m
                     where m.Timeslot.Valid

@@ -1,7 +1,7 @@
 using MvvmCross.Core.ViewModels;
 using System.Threading.Tasks;
 using Valrolin.mylife.Apps.Resources.AppLanguage;
-using Valrolin.mylife.Apps.Resources.Constants.cSettingKeys;
+using static Valrolin.mylife.Apps.Resources.Constants.cSettingKeys;
 using Valrolin.mylife.Apps.Services.UIService;
 
 namespace Valrolin.mylife.Apps.UI.Core.ViewModels
@@ -282,7 +282,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             await base.InitializeAsync();
 
-            mtEmailAdress = await moUISettingsService.GetAccountStoreSettingForProfile(cAccountStoreSettings.String.Settings_Email, Settings.LastSelectedAppProfile);
+            mtEmailAdress = await moUISettingsService.GetAccountStoreSettingForProfile(cAccountStoreSettings.String.LOGIN, Settings.LastSelectedAppProfile);
 
             RaiseAllPropertiesChanged();
         }
@@ -326,7 +326,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
             if (lbResult == true)
             {
-                await moUISettingsService.UpdateAccountSetting(cAccountStoreSettings.String.Setttings_Password, Settings.LastSelectedAppProfile, NewPassword);
+                await moUISettingsService.UpdateAccountSetting(cAccountStoreSettings.String.PASSWORD, Settings.LastSelectedAppProfile, NewPassword);
                 ShowViewModelAsRoot<cLastValueViewModel>();
             }
         }

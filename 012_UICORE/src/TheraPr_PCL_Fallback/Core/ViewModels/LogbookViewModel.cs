@@ -54,8 +54,8 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             this.mbAllDataLoaded = false;
         }
 
-        public bool IsGarvoDor1_0 => this.GarvoDorVersion == eGarvoDorVersion.Version_1_0;
-        public bool IsGarvoDor1_5 => this.GarvoDorVersion == eGarvoDorVersion.Version_1_5;
+        public bool IsGarvoDor1_0 => this.GarvoDorVersion == eGarvoDorVersion.GarvoDor_10;
+        public bool IsGarvoDor1_5 => this.GarvoDorVersion == eGarvoDorVersion.GarvoDor_15;
 
         public eGarvoDorVersion? GarvoDorVersion
         {
@@ -146,7 +146,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             await base.InitializeAsync();
 
             if (!string.IsNullOrWhiteSpace(await this.moUISettingService.
-                GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.UserName,
+                GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.LOGIN,
                              this.Settings.LastSelectedAppProfile)))
                 this.IsCloudAccountOwner = true;
             else this.IsCloudAccountOwner = false;
@@ -154,7 +154,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             await this.moUISyncService.StartRestrictedAutomaticSync(this.Settings.LastSelectedPatient);
             var loLastEvents = await this.moUIEventService.GetLastEventValues(this.Settings.LastSelectedPatient);
             if (!string.IsNullOrWhiteSpace(await this.moUISettingService.GetAccountStoreSettingForProfile(
-                cSettingKeys.cAccountStoreSettings.String.UserName, this.Settings.LastSelectedAppProfile)))
+                cSettingKeys.cAccountStoreSettings.String.LOGIN, this.Settings.LastSelectedAppProfile)))
             {
                 if (await this.moUISettingService.IsConnectedToCloud(this.Settings.LastSelectedAppProfile) &&
                     loLastEvents.IsLastCloudSyncSuccessful.HasValue && loLastEvents.IsLastCloudSyncSuccessful.Value)
@@ -173,24 +173,24 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             {
                 this.GarvoDorVersion = loCurrentPatient.GarvodorVersion;
 
-                if (this.GarvoDorVersion == eGarvoDorVersion.Version_1_5)
+                if (this.GarvoDorVersion == eGarvoDorVersion.GarvoDor_15)
                 {
                     var lCurrentConnectionState = this.moGarvoDorConnectionStateService.GetConnectionState();
 
                     if (lCurrentConnectionState != null && lCurrentConnectionState.Item2 == this.Settings.LastSelectedPatient)
                     {
-                        if (lCurrentConnectionState.Item1 == eConnectionState.Connected)
+                        if (lCurrentConnectionState.Item1 == eConnectionState.ConnectedLessThan5Min)
                             this.GarvoDorIsConnected = true;
 
-                        if (lCurrentConnectionState.Item1 == eConnectionState.InProgress)
-                            this.CurrentGarvoDorState = cImportResult.eConnectionStatus.InProgress;
-                        else if (lCurrentConnectionState.Item1 == eConnectionState.UpToDate)
-                            this.CurrentGarvoDorState = cImportResult.eConnectionStatus.UpToDate;
-                        else if (lCurrentConnectionState.Item1 == eConnectionState.Received)
-                            this.CurrentGarvoDorState = cImportResult.eConnectionStatus.Received;
-                        else if (lCurrentConnectionState.Item1 == eConnectionState.Connected)
-                            this.CurrentGarvoDorState = cImportResult.eConnectionStatus.Connected;
-                        else this.CurrentGarvoDorState = cImportResult.eConnectionStatus.Delegated;
+                        if (lCurrentConnectionState.Item1 == eConnectionState.Connecting)
+                            this.CurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
+                        else if (lCurrentConnectionState.Item1 == eConnectionState.ConnectedLessThan5Min)
+                            this.CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedLessThan5Min;
+                        else if (lCurrentConnectionState.Item1 == eConnectionState.ConnectedBetween5MinAnd24h)
+                            this.CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedBetween5MinAnd24h;
+                        else if (lCurrentConnectionState.Item1 == eConnectionState.ConnectedLessThan5Min)
+                            this.CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedLessThan5Min;
+                        else this.CurrentGarvoDorState = cImportResult.eConnectionStatus.NotConnected;
                     }
                 }
             }
@@ -219,22 +219,22 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
         public async Task UpdatePumpConnectionState(eGarvoDorVersion poPumpVersion, eConnectionState poPumpState)
         {
-            if (poPumpVersion == eGarvoDorVersion.Version_1_5)
+            if (poPumpVersion == eGarvoDorVersion.GarvoDor_15)
             {
-                if (poPumpState == eConnectionState.Connected)
+                if (poPumpState == eConnectionState.ConnectedLessThan5Min)
                     this.GarvoDorIsConnected = true;
-                else if (poPumpState == eConnectionState.Disconnected)
+                else if (poPumpState == eConnectionState.NotConnected)
                     this.GarvoDorIsConnected = false;
 
-                if (poPumpState == eConnectionState.InProgress)
-                    this.CurrentGarvoDorState = cImportResult.eConnectionStatus.InProgress;
-                else if (poPumpState == eConnectionState.UpToDate)
-                    this.CurrentGarvoDorState = cImportResult.eConnectionStatus.UpToDate;
-                else if (poPumpState == eConnectionState.Received)
-                    this.CurrentGarvoDorState = cImportResult.eConnectionStatus.Received;
-                else if (poPumpState == eConnectionState.Connected)
-                    this.CurrentGarvoDorState = cImportResult.eConnectionStatus.Connected;
-                else this.CurrentGarvoDorState = cImportResult.eConnectionStatus.Delegated;
+                if (poPumpState == eConnectionState.Connecting)
+                    this.CurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
+                else if (poPumpState == eConnectionState.ConnectedLessThan5Min)
+                    this.CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedLessThan5Min;
+                else if (poPumpState == eConnectionState.ConnectedBetween5MinAnd24h)
+                    this.CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedBetween5MinAnd24h;
+                else if (poPumpState == eConnectionState.ConnectedLessThan5Min)
+                    this.CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedLessThan5Min;
+                else this.CurrentGarvoDorState = cImportResult.eConnectionStatus.NotConnected;
             }
         }
 

@@ -6,6 +6,7 @@ using MvvmCross.Core.ViewModels;
 using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.Services.Logging;
 using Valrolin.mylife.Apps.Services.UIService;
+using UIOnlineAccountService = Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService;
 using Valrolin.mylife.Apps.UI.Core.Helper;
 using Valrolin.mylife.Apps.UI.Core.Models;
 using Mylife_UI_Resources = Valrolin.mylife.Apps.Resources.AppLanguage;
@@ -259,8 +260,8 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 					}
 					if (eStateOnline is UIOnlineAccountService.eLoginState.Disconnected or UIOnlineAccountService.eLoginState.Scheduled)
 					{
-						await moUISettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.StayLogged, Settings.LastSelectedAppProfile, string.Empty);
-						moUISettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.StayLogged.ToString(), Settings.LastSelectedAppProfile);
+						await moUISettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.PASSWORD, Settings.LastSelectedAppProfile, string.Empty);
+						moUISettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.PASSWORD.ToString(), Settings.LastSelectedAppProfile);
 						return;
 					}
 				}
@@ -289,8 +290,8 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 				await cLogger.LogException(this, e);
 
 				//if anything went wrong we reset user to corrent login data
-				moUISettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.StayLogged.ToString(), profileId);
-				await moUISettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.StayLogged, profileId, "");
+				moUISettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.PASSWORD.ToString(), profileId);
+				await moUISettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.PASSWORD, profileId, "");
 
 				ShowCriticalDialog();
 			}
@@ -300,13 +301,13 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 		{
 			if (StorePassword)
 			{
-				await moUISettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.StayLogged, poProfileId, Password);
+				await moUISettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.PASSWORD, poProfileId, Password);
 			}
 			else
 			{
-				moUISettingsService.SetTransientSetting(cSettingKeys.cAccountStoreSettings.String.StayLogged.ToString(), poProfileId, Password);
+				moUISettingsService.SetTransientSetting(cSettingKeys.cAccountStoreSettings.String.PASSWORD.ToString(), poProfileId, Password);
 			}
-			await moUISettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.UserName, poProfileId, EmailAdress);
+			await moUISettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.LOGIN, poProfileId, EmailAdress);
 		}
 
 		private void CancelClicked()
@@ -399,7 +400,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
 		protected async Task<bool> HasConfirmedNewPrivacy(iUIOnlineAccountService pAccountService, iUISettingsService pUiSettingsService, string poEmailAddress)
 		{
-			if (await pUiSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.HasConfirmedNewPrivacy, false))
+			if (await pUiSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.PrivacyAccepted2018, false))
 			{
 				return true;
 			}
@@ -407,7 +408,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 			{
 				if (await pAccountService.HasAcceptedTerms2018(poEmailAddress))
 				{
-					await pUiSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.HasConfirmedNewPrivacy, true);
+					await pUiSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.PrivacyAccepted2018, true);
 					return true;
 				}
 			}

@@ -20,7 +20,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         private iTimeslotValidateableDataHolder moDataHolder;
         private int miBolusCalcSettingId;
 
-        public String Title { get { return AppLanguage.MylifeTranslation.UI_InsulinToCarbRatio; } }
+        public String Title { get { return MylifeTranslation.UI_InsulinToCarbRatio; } }
         bool mbAlreadySaved = true;
 
 
@@ -148,7 +148,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             if (!mbAlreadySaved)
             {
-                moDialogService.DoYouWantToExit(CancelView, AppLanguage.MylifeTranslation.UI_SettingsWereChanged);
+                moDialogService.DoYouWantToExit(CancelView, MylifeTranslation.UI_SettingsWereChanged);
                 return;
             }
             TargetInsulinToCarbs = null;

@@ -30,7 +30,7 @@ namespace Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event
                     return eEventState.Orange;
                 case cEventBloodGlucose.eBGValueType.LOW:
                     return eEventState.Red;
-                case cEventBloodGlucose.eBGValueType.Unknown:
+                case cEventBloodGlucose.eBGValueType.REGULAR:
                 default:
                     if (Event.Value < poPatientProfile?.GlucoseTargetLower)
                         return eEventState.Red;
@@ -53,7 +53,7 @@ namespace Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event
                     return MylifeTranslation.UI_BloodGlucoseValueType_HIGH;
                 case cEventBloodGlucose.eBGValueType.LOW:
                     return MylifeTranslation.UI_BloodGlucoseValueType_LOW;
-                case cEventBloodGlucose.eBGValueType.Unknown:
+                case cEventBloodGlucose.eBGValueType.REGULAR:
                     return cBGUnitValueConverter.ConvertFromMgDLToString(Event.Value, Settings.BloodGlucoseUnit, Settings.DecimalFormatProvider);
                 default:
                     return string.Empty;
@@ -62,7 +62,7 @@ namespace Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event
 
         protected override string GetUnit()
         {
-            if (Event.BGValueType == cEventBloodGlucose.eBGValueType.Unknown)
+            if (Event.BGValueType == cEventBloodGlucose.eBGValueType.REGULAR)
             {
                 return cBGValueAndUnitToStringConverter.GetUnit(Settings.BloodGlucoseUnit);
             }

@@ -18,8 +18,8 @@ namespace Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event
 
         protected override bool AdditionalInformationAvailable()
         {
-            return EventTypeId == (int) eEventType.DualBolus
-                || EventTypeId == (int)eEventType.ExtendedBolus
+            return EventTypeId == (int) eEventType.BolusCombiExtended
+                || EventTypeId == (int)eEventType.BolusExtended
                 || Event.Value.Calculated;
         }
 
@@ -29,12 +29,12 @@ namespace Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event
             NumberFormatInfo loFormatInfo = Settings.DecimalFormatProvider;
             string lsDetails = "";
 
-            if (EventTypeId == (int)eEventType.DualBolus)
+            if (EventTypeId == (int)eEventType.BolusCombiExtended)
             {
                 string lsImmediateBolus = ltBolus.AmountOfImmediateBolusInU.ToString("N2", loFormatInfo);
                 lsDetails = string.Format(MylifeTranslation.Msg_Bolus_ImmediatePortion, lsImmediateBolus) + "\n";
             }
-            if (EventTypeId == (int)eEventType.DualBolus || EventTypeId == (int)eEventType.ExtendedBolus)
+            if (EventTypeId == (int)eEventType.BolusCombiExtended || EventTypeId == (int)eEventType.BolusExtended)
             {
                 int minutes = ltBolus.DurationInMin % 60;
                 int hours = (ltBolus.DurationInMin - minutes) / 60;
@@ -93,7 +93,7 @@ namespace Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event
         {
             get
             {
-                return EventTypeId == (int)eEventType.StandardBolus && Event.EventSourceIsManualEntry ? base.EventIconPath + MANUAL_BOLUS_ICON_SUFFIX : base.EventIconPath;
+                return EventTypeId == (int)eEventType.BolusFast && Event.EventSourceIsManualEntry ? base.EventIconPath + MANUAL_BOLUS_ICON_SUFFIX : base.EventIconPath;
             }
         }
 

@@ -353,7 +353,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
                 await this.moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_SetupCompleted, MessageDialogIcon.Information, MylifeTranslation.UI_OK, MessageButtonColor.Red));
 
-                await this.moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastPatientAndCalcProfileIds, this.moSetupAppProfileId.ToString());
+                await this.moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, this.moSetupAppProfileId.ToString());
 
                 this.Settings.LastSelectedAppProfile = this.moSetupAppProfileId;
                 this.Settings.LastSelectedPatient = this.moSetupPatientId;

@@ -17,6 +17,7 @@ using Valrolin.mylife.Apps.Services.UIService;
 using Valrolin.mylife.Apps.Services.UIService.Entities;
 using Valrolin.mylife.Apps.Services.UIService.Entities.BolusCalc;
 using Valrolin.mylife.Apps.UI.Core.Services;
+using cAppProfile = Valrolin.mylife.Apps.Services.UIService.Entities.cAppProfile;
 
 namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 {
@@ -115,12 +116,12 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 				var loDeviceInformationService = Mvx.Resolve<iDeviceInformationService>();
 
 				//don't make any http request if offline
-				if (loDeviceInformationService.getDeviceNetworkState() == eNetworkState.Offline)
+				if (loDeviceInformationService.getDeviceNetworkState() == eNetworkState.None)
 					return; //------------------------------------------------------------------============>>
 
 				if (!mdtAppVersionBlockedCheckedLastTimeInUTC.HasValue)
 				{
-					long? ldtLastCheckTicks = (long)await loUISettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.CHECK_IF_APP_VERSION_IS_BLOCKED_LAST_TIME, 0);
+					long? ldtLastCheckTicks = (long)await loUISettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.AppVersionBlockedLastCheckedTicks, 0);
 
 					if (ldtLastCheckTicks > 0)
 						mdtAppVersionBlockedCheckedLastTimeInUTC = new DateTime(ldtLastCheckTicks.Value, DateTimeKind.Utc);
@@ -159,7 +160,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 				finally
 				{
 					mdtAppVersionBlockedCheckedLastTimeInUTC = DateTime.UtcNow;
-					await loUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.CHECK_IF_APP_VERSION_IS_BLOCKED_LAST_TIME, mdtAppVersionBlockedCheckedLastTimeInUTC.Value.Ticks);
+					await loUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.AppVersionBlockedLastCheckedTicks, mdtAppVersionBlockedCheckedLastTimeInUTC.Value.Ticks);
 				}
 
 
@@ -189,7 +190,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
 						//save in UISettings
 						bool lbIsBlocked = lbAppVersionBlockedResult;
-						await loUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.IS_APP_VERSION_BLOCKED, lbIsBlocked);
+						await loUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.AppIsBlocked, lbIsBlocked);
 
 						//app ist gesperrt
 						if (lbIsBlocked)
@@ -212,7 +213,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 				}
 
 				//Wenn App gesperrt, anzeigen
-				if (await loUISettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.IS_APP_VERSION_BLOCKED, false))
+				if (await loUISettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.AppIsBlocked, false))
 				{
 					ShowViewModel<cAppIsBlockedViewModel>();
 					return;
@@ -330,7 +331,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 			var loSettings = await loUISettingsService.GetFrequentlyUsedSettings();
 
 			//Prüfen, wann zuletzt die App blockiert wurde!
-			long? ldtLastCheckTicks = (long)await loUISettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.CHECK_IF_APP_VERSION_IS_BLOCKED_LAST_TIME, 0);
+			long? ldtLastCheckTicks = (long)await loUISettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.AppVersionBlockedLastCheckedTicks, 0);
 
 			if (ldtLastCheckTicks > 0)
 				mdtAppVersionBlockedCheckedLastTimeInUTC = new DateTime(ldtLastCheckTicks.Value, DateTimeKind.Utc);
@@ -449,7 +450,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 			if (loPatient.OnlineId == Guid.Empty)
 				return Task.FromResult<string>(null);
 
-			return moUISettingsService.GetPatientSetting(cSettingKeys.cAccountStoreSettings.String.LT_ACCOUNT_STORE, loPatient.Id, null);
+			return moUISettingsService.GetPatientSetting(cSettingKeys.cAccountStoreSettings.String.LOGIN, loPatient.Id, null);
 		}
 
 		protected async Task<string[]> GetValidProfileMailsAsync(iUIPatientService pUiPatientService, System.Collections.Generic.List<cAppProfile> poProfiles)

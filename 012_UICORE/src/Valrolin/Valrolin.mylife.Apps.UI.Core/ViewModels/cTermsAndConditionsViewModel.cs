@@ -114,8 +114,8 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             if(AGBConfirmed)
             {
-                await moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.AGBConfirmed, AGBConfirmed);
-                await moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.IsFirstStart, true);
+                await moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TermsAccepted, AGBConfirmed);
+                await moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.FirstLaunch, true);
 
                 await moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.IsSetupAlreadyRunning, false);
                 ShowViewModel<cSetupSelectionViewModel>();

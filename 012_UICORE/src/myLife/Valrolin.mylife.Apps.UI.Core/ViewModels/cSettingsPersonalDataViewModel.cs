@@ -195,7 +195,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 return loGender;
             }
 
-            return new cGender(eGender.eUnknown);
+            return new cGender(eGender.NotSpecified);
         }
         #endregion Genders
 
@@ -357,8 +357,8 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 loAppProfileId = Settings.LastSelectedAppProfile;
             }
 
-            await moUISettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.Password, loAppProfileId, "", false);
-            moUISettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.Password.ToString(), loAppProfileId);
+            await moUISettingsService.SaveAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.PASSWORD, loAppProfileId, "", false);
+            moUISettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.PASSWORD.ToString(), loAppProfileId);
             bool isconnected = await moUISettingsService.IsConnectedToCloud(loAppProfileId);
             IsConnectedToCloud = isconnected;
 
@@ -412,7 +412,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             }
             else
             {
-                ShowViewModel<cSetupSelectionViewModel>(new cSetupNavigationParameter<string>(true.ToString()));
+                ShowViewModel<cSetupSelectionViewModel>(new { pbDisplayCancel = true.ToString() });
             }
         }
         #endregion CreateNewProfileCommand
@@ -433,7 +433,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
                 if (await moDialogService.DeleteProfileAsync(new cSelectProfileModel(loProfile.Name,Settings.LastSelectedAppProfile,loProfile.ImagePath)))
                 {
-                    string ltToken = await moUISettingsService.GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.Token, Settings.LastSelectedAppProfile, "");
+                    string ltToken = await moUISettingsService.GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.PASSWORD, Settings.LastSelectedAppProfile, "");
                     if (await moUIAppProfileService.DeleteAppProfile(Settings.LastSelectedAppProfile))
                     {
                         await moUISettingsService.RemoveAccountStoreAccount(loProfile.ProfileId);
@@ -441,19 +441,19 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         {
                             moGarvodorImportService.DisconectPump(Settings.LastSelectedPatient, true);
                         }
-                        moUISettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.Token.ToString(), Settings.LastSelectedAppProfile);
+                        moUISettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.PASSWORD.ToString(), Settings.LastSelectedAppProfile);
 
                         if(!string.IsNullOrWhiteSpace(ltToken))
                         {
                             await moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_DeleteOnlineAccountOnline, MessageDialogIcon.eSelect, MylifeTranslation.UI_OK));
                         }
 
-                        List<Services.UIService.Entities.cAppProfile> loAppProfiles = await moUIAppProfileService.GetAppProfilesAndPatients(true);
+                        List<Valrolin.mylife.Apps.Services.UIService.Entities.cAppProfile> loAppProfiles = await moUIAppProfileService.GetAppProfilesAndPatients(true);
                         if (loAppProfiles is object && loAppProfiles.Any())
                         {
                             if (loAppProfiles.Count > 1)
                             {
-                                await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastSelectedAppProfile, Guid.Empty.ToString());
+                                await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, Guid.Empty.ToString());
                                 Settings.LastSelectedAppProfile = Guid.Empty;
                                 Settings.LastSelectedPatient = Guid.Empty;
                                 moMessenger.Publish(new cSelectedProfileMessage(this, new cProfile()));
@@ -461,7 +461,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                             }
                             else
                             {
-                                await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastSelectedAppProfile, loAppProfiles.First().ProfileId.ToString());
+                                await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, loAppProfiles.First().ProfileId.ToString());
                                 Settings.LastSelectedAppProfile = loAppProfiles.First().ProfileId;
                                 Settings.LastSelectedPatient = loAppProfiles.First().PatientId;
                                 moMessenger.Publish(new cSelectedProfileMessage(this, new cProfile(loAppProfiles.First(), true)));
@@ -470,7 +470,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         }
                         else
                         {
-                            await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastSelectedAppProfile, Guid.Empty.ToString());
+                            await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, Guid.Empty.ToString());
                             Settings.LastSelectedAppProfile = Guid.Empty;
                             Settings.LastSelectedPatient = Guid.Empty;
                             moMessenger.Publish(new cSelectedProfileMessage(this, new cProfile()));
@@ -504,7 +504,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
         private async Task SetProfile(cProfile poGuid)
         {
-            await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastSelectedAppProfile, poGuid.Id.ToString());
+            await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, poGuid.Id.ToString());
             Settings.LastSelectedAppProfile = poGuid.Id;
             Settings.LastSelectedPatient = poGuid.PatientId;
             moMessenger.Publish(new cSelectedProfileMessage(this, poGuid));
@@ -635,7 +635,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                     var appProfileId = await ProfileId;
                     var patientId = await PatientId;
 
-                    await moUISettingsService.SetProfileSetting(cSettingKeys.ProfileSettings.String.LastSelectedCountry, appProfileId, SelectedCountry.Country);
+                    await moUISettingsService.SetProfileSetting(cSettingKeys.ProfileSettings.String.CountryLocal, appProfileId, SelectedCountry.Country);
                     await moUISettingsService.SetProfileSetting(cSettingKeys.ProfileSettings.Bool.UseMobileData, loAppProfileId, mbUseMobileData);
 
                     var loProfiles = await moUIAppProfileService.GetAppProfileAndPatient(appProfileId);
@@ -643,7 +643,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
                     if(!this.IsSetupMode)
                     {
-                        moDialogService.ToastNotification(MylifeTranslation.Msg_ValuesSaved, Services.UIService.ToastDuration.eShort);
+                        moDialogService.ToastNotification(MylifeTranslation.Msg_ValuesSaved, Valrolin.mylife.Apps.Services.UIService.ToastDuration.Short);
                         CancelView(true);
                     }
                     else
@@ -702,7 +702,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 lsEmpty = lsEmpty + Environment.NewLine + MylifeTranslation.UI_LastNameWithAsterisk;
             }
 
-            if (meSelectedGender == null || meSelectedGender.Gender == eGender.eUnknown)
+            if (meSelectedGender == null || meSelectedGender.Gender == eGender.NotSpecified)
             {
                 lbValidationOk = false;
                 lsEmpty = lsEmpty + Environment.NewLine + MylifeTranslation.UI_Gender;
@@ -778,7 +778,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             }
             else
             {
-                return await moUISettingsService.GetProfileSetting<string>(cSettingKeys.ProfileSettings.String.LastSelectedCountry, poAppProfileId, null);
+                return await moUISettingsService.GetProfileSetting(cSettingKeys.ProfileSettings.String.CountryLocal, poAppProfileId, null);
             }
         }
     }

@@ -140,11 +140,11 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         loTargetBG,
                         loTimeSlot =
                             new cCorrectionFactorTimeSlot(
-                                startTime: loTargetBG.StartTime,
-                                endTime: loTargetBG.EndTime,
-                                value: loTargetBG.CorrectionFactorValueInMgPerDlPerU,
-                                displayUnit: Settings.BloodGlucoseUnit,
-                                id: Guid.NewGuid())
+                                loTargetBG.StartTime,
+                                loTargetBG.EndTime,
+                                loTargetBG.CorrectionFactorValueInMgPerDlPerU,
+                                Settings.BloodGlucoseUnit,
+                                Guid.NewGuid())
 
                                 as iTimeslotValidateable
                     }

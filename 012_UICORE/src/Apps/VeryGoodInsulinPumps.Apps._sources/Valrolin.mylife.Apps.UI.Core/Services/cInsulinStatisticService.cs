@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Valrolin.mylife.Apps.Resources.AppLanguage;
 using Valrolin.mylife.Apps.Services.Common.Converters;
+using Valrolin.mylife.Apps.Services.Common.Entities.Event;
 using Valrolin.mylife.Apps.UI.Core.Factories;
 using Valrolin.mylife.Apps.UI.Core.Model;
 using Valrolin.mylife.Apps.UI.Core.Models;
@@ -81,30 +82,30 @@ namespace Valrolin.mylife.Apps.UI.Core.Services
                 {
                     await EventModel.EnsureInitialized();
 
-                    switch ((EEventViewModelType)EventModel.EventTypeId)
+                    switch ((eEventType)EventModel.EventTypeId)
                     {
-                        case EEventViewModelType.ManualTBREvent:
+                        case eEventType.BasalProfileTemp:
                             currentBasalRates.Add(new KeyValuePair<DateTime, decimal>(EventModel.DateTime, 0));
                             break;
-                        case EEventViewModelType.ManualTBRAbsoluteEvent:
+                        case eEventType.ManualTBRAbsoluteEvent:
                             currentBasalRates.Add(new KeyValuePair<DateTime, decimal>(EventModel.DateTime, 0));
                             break;
-                        case EEventViewModelType.OverallDailyAmount:
+                        case eEventType.TotalDailyInsulinDose:
                             vlndBasalAmount += cDecimalStringConverter.ToDecimal(EventModel.Value).Value;
                             break;
-                        case EEventViewModelType.BasalRateEvent:
+                        case eEventType.BasalRate:
                             currentBasalRates.Add(new KeyValuePair<DateTime, decimal>(EventModel.DateTime, cDecimalStringConverter.ToDecimal(EventModel.Value).Value));
                             break;
-                        case EEventViewModelType.Bolus:
+                        case eEventType.BolusFast:
                             vlndBolusAmount += cDecimalStringConverter.ToDecimal(EventModel.Value).Value;
                             break;
-                        case EEventViewModelType.SquareBolus:
+                        case eEventType.BolusExtended:
                             vlndBolusAmount += cDecimalStringConverter.ToDecimal(EventModel.Value).Value;
                             break;
-                        case EEventViewModelType.MultipleWaveBolus:
+                        case eEventType.BolusCombiExtended:
                             vlndBolusAmount += cDecimalStringConverter.ToDecimal(EventModel.Value).Value;
                             break;
-                        case EEventViewModelType.CarbohydrateIntake:
+                        case eEventType.CarbohydrateMeal:
                             vlndCarbsAmount += cDecimalStringConverter.ToDecimal(EventModel.Value).Value;
                             break;
 

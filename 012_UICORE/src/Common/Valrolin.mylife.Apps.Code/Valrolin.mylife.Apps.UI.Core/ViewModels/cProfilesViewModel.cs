@@ -86,7 +86,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
             foreach (var loAppProfile in await moUIAppProfileService.GetAppProfilesAndPatients())
             {
-                var loProfile = new cProfile(loAppProfile);
+                var loProfile = new cProfile(loAppProfile, false);
 
                 loProfiles.Add(loProfile);
 
@@ -143,7 +143,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             {
                 if (await moDialogService.SelectProfileAsync(new cSelectProfileModel(poProfile.ProfileName, poProfile.Id, poProfile.ImagePath)))
                 {
-                    moUISettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.AccessToken.ToString(), Settings.LastSelectedAppProfile);
+                    moUISettingsService.RemoveTransientSetting(cSettingKeys.cAccountStoreSettings.String.PASSWORD.ToString(), Settings.LastSelectedAppProfile);
 
                     Profiles.Where(x => x.IsItemSelected).All(x => x.IsItemSelected = false);
                     loProfile.IsItemSelected = true;
@@ -152,7 +152,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
                     Settings.LastSelectedAppProfile = loProfile.Id;
                     Settings.LastSelectedPatient = loProfile.PatientId;
-                    await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastSelectedAppProfile, loProfile.Id.ToString());
+                    await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, loProfile.Id.ToString());
 
                     await moCountrySelectionService.SwitchProfile(loProfile.Id);
 
@@ -162,7 +162,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         var loTherapySettings = await moPatientService.GetTherapySettings(Settings.LastSelectedPatient);
                         var loDiabetesTherapyType = loTherapySettings.DiabetesTherapyType;
 
-                        if (loPatient.Version == eGarvoDorVersion.GarvoDorV2 && loDiabetesTherapyType == eDiabetesTherapyType.External)
+                        if (loPatient.Version == eGarvoDorVersion.GarvoDorV2 && loDiabetesTherapyType == eDiabetesTherapyType.CSII)
                         {
                             this.moGarvoDorConnectionStateService.DoNotConnectPump = false;
                         }

@@ -4,13 +4,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using Valrolin.mylife.Apps.Resources.AppLanguage;
 using Valrolin.mylife.Apps.Services.UIService;
-using Valrolin.mylife.Apps.UI.Core.Events;
-using Valrolin.mylife.Apps.UI.Core.Events.Data;
 using Valrolin.mylife.Apps.UI.Core.Models;
 using Valrolin.mylife.Apps.UI.Core.Services;
 using MvvmCross.Plugins.Messenger;
 using Valrolin.mylife.Apps.Services.Validation;
-using Valrolin.mylife.Apps.UI.Core.Extensions;
 using MvvmCross.Core.ViewModels;
 
 namespace Valrolin.mylife.Apps.UI.Core.ViewModels

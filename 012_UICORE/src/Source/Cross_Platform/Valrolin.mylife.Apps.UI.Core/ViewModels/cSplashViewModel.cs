@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
+using Valrolin.mylife.Apps.Common.Entities;
 using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.Services.Common;
 using Valrolin.mylife.Apps.Services.UIService;
@@ -80,14 +81,14 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         public async void Init()
         {
             await Mvx.Resolve<iViewModelBaseService>().WaitForSettingsAsync();
-            var loProfiles = await mUiAppProfileService.GetAppProfilesAndPatients(pForce: true);
+            var loProfiles = await mUiAppProfileService.GetAppProfilesAndPatients(true);
             var loSettings = await this.mUiSettingsService.GetFrequentlyUsedSettings();
             var loIsFirstLaunch = loProfiles.Count == 0;
             var loIsAnyProfileSelected = loSettings.LastSelectedAppProfile == Guid.Empty && loSettings.LastSelectedPatient == Guid.Empty;
-            var lIsTutorialShown = await this.mUiSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TutorialShown, false);
+            var lIsTutorialShown = await this.mUiSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TutorialDisplayed, false);
 
             await SetupMainViewModelOwnerHolderIfIos();
-            var lIsAppBlocked = await this.mUiSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.Blocked, false);
+            var lIsAppBlocked = await this.mUiSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.AppIsBlocked, false);
 
             if (lIsAppBlocked)
             {
@@ -164,13 +165,13 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 return true;
             }
 
-            var lbMigrationToGdpr = await this.mUiSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.MigrationToGdpr, false);
+            var lbMigrationToGdpr = await this.mUiSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.PrivacyAccepted2018, false);
             if (lbMigrationToGdpr)
             {
                 return true;
             }
 
-            var lbAboutMyLifeConfirmed = await this.mUiSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.AboutMyLifeConfirmedDate, false);
+            var lbAboutMyLifeConfirmed = await this.mUiSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.PrivacyAccepted2018, false);
             if (lbAboutMyLifeConfirmed)
             {
                 return true;
@@ -182,15 +183,15 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 return false;
             }
 
-            if (this.mDeviceInformationService.getDeviceNetworkState() != cDeviceNetworkState.OFFLINE && loMails.Any())
+            if (this.mDeviceInformationService.getDeviceNetworkState() != eNetworkState.None && loMails.Any())
             {
                 var lbOnline = await this.mAccountService.HasAcceptedTerms2018(loMails.ToArray());
 
                 if (lbOnline)
                 {
-                    await this.mUiSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.MigrationToGdpr, true);
+                    await this.mUiSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.PrivacyAccepted2018, true);
 
-                    await this.mUiSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.AboutMyLifeConfirmedDate, true);
+                    await this.mUiSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.PrivacyAccepted2018, true);
 
                     return true;
                 }

@@ -7,14 +7,11 @@ using System.Threading.Tasks;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using Valrolin.mylife.Apps.Services.UIService;
-using Valrolin.mylife.Apps.Services.UIService.TherapyData;
-using Valrolin.mylife.Apps.Services.UIService.Reporting;
-using Valrolin.mylife.Apps.Services.UIService.Entities.TherapyDay;
+using UIEventService = Valrolin.mylife.Apps.Services.UIService.UIEventService;
 using Valrolin.mylife.Apps.Services.UIService.Entities.Patient;
 using Valrolin.mylife.Apps.Resources.AppLanguage;
 using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.UI.Core.Services;
-using Valrolin.mylife.Apps.Services.Storage.DataAccess.Adapters;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 
 
@@ -59,7 +56,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             await base.InitializeAsync();
 
-            string lsPwd = await moSettingsService.GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String, Settings.LastSelectedAppProfile);
+            string lsPwd = await moSettingsService.GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.PASSWORD, Settings.LastSelectedAppProfile);
             if (!String.IsNullOrWhiteSpace(lsPwd))
                 IsCloudAccountOwner = true;
             else
@@ -69,7 +66,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
 
             UIEventService.cLastValues loLastValues = await moUIEventService.GetLastEventValues(Settings.LastSelectedPatient);
-            string pwd = await moSettingsService.GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String, Settings.LastSelectedAppProfile);
+            string pwd = await moSettingsService.GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.PASSWORD, Settings.LastSelectedAppProfile);
                 if (!string.IsNullOrWhiteSpace(pwd))
                 {
                     IsCloudAccountOwner = true;
@@ -99,35 +96,35 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             else
                 GarvoDorVersion = null;
 
-            if (GarvoDorVersion == eGarvoDorVersion.Version1_5)
+            if (GarvoDorVersion == eGarvoDorVersion.GarvoDor_15)
             {
                 var poResult = moGarvoDorConnectionStateService.GetConnectionState();
                 if (poResult != null)
                 {
                     if (poResult.Item2 == this.Settings.LastSelectedPatient)
                     {
-                        if (poResult.Item1 == eConnectionState.CONNECTED)
+                        if (poResult.Item1 == eConnectionState.ConnectedLessThan5Min)
                         {
-                            CurrentGarvoDorState = cImportResult.eConnectionStatus.CONNECTED;
+                            CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedLessThan5Min;
                             GarvoDorIsConnected = true;
                         }
-                        else if (poResult.Item1 == eConnectionState.CONNECTING)
+                        else if (poResult.Item1 == eConnectionState.Connecting)
                         {
-                            CurrentGarvoDorState = cImportResult.eConnectionStatus.CONNECTING;
+                            CurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
                             GarvoDorIsConnected = true;
                         }
-                        else if (poResult.Item1 == eConnectionState.NOT_PAIRED)
+                        else if (poResult.Item1 == eConnectionState.NotConnected)
                         {
-                            CurrentGarvoDorState = cImportResult.eConnectionStatus.NOT_PAIRED;
+                            CurrentGarvoDorState = cImportResult.eConnectionStatus.NotConnected;
                         }
-                        else if (poResult.Item1 == eConnectionState.ENABLING)
+                        else if (poResult.Item1 == eConnectionState.Connecting)
                         {
-                            CurrentGarvoDorState = cImportResult.eConnectionStatus.ENABLING;
+                            CurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
                             GarvoDorIsConnected = true;
                         }
                         else
                         {
-                            CurrentGarvoDorState = cImportResult.eConnectionStatus.NONE;
+                            CurrentGarvoDorState = cImportResult.eConnectionStatus.NotConnected;
                             GarvoDorIsConnected = false;
                         }
                     }
@@ -176,18 +173,18 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
         public async Task UpdatePumpConnectionState(eGarvoDorVersion poPumpVersion, eConnectionState poPumpState)
         {
-            if (poPumpVersion == eGarvoDorVersion.Version1_5)
+            if (poPumpVersion == eGarvoDorVersion.GarvoDor_15)
             {
-                if (poPumpState == eConnectionState.CONNECTED)
-                    CurrentGarvoDorState = cImportResult.eConnectionStatus.CONNECTED;
-                else if (poPumpState == eConnectionState.CONNECTING)
-                    CurrentGarvoDorState = cImportResult.eConnectionStatus.CONNECTING;
-                else if (poPumpState == eConnectionState.NOT_PAIRED)
-                    CurrentGarvoDorState = cImportResult.eConnectionStatus.NOT_PAIRED;
-                else if (poPumpState == eConnectionState.ENABLING)
-                    CurrentGarvoDorState = cImportResult.eConnectionStatus.ENABLING;
+                if (poPumpState == eConnectionState.ConnectedLessThan5Min)
+                    CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedLessThan5Min;
+                else if (poPumpState == eConnectionState.Connecting)
+                    CurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
+                else if (poPumpState == eConnectionState.NotConnected)
+                    CurrentGarvoDorState = cImportResult.eConnectionStatus.NotConnected;
+                else if (poPumpState == eConnectionState.Connecting)
+                    CurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
                 else
-                    CurrentGarvoDorState = cImportResult.eConnectionStatus.NONE;
+                    CurrentGarvoDorState = cImportResult.eConnectionStatus.NotConnected;
             }
         }
 
@@ -195,14 +192,14 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             get
             {
-                return GarvoDorVersion == eGarvoDorVersion.Version1_0;
+                return GarvoDorVersion == eGarvoDorVersion.GarvoDor_10;
             }
         }
         public bool IsGarvoDor1_5
         {
             get
             {
-                return GarvoDorVersion == eGarvoDorVersion.Version1_5;
+                return GarvoDorVersion == eGarvoDorVersion.GarvoDor_15;
             }
         }
 

@@ -11,7 +11,7 @@ namespace Valrolin.mylife.Apps.UI.Core
 
         public aTimeslotValidateable(DateTime pdtFrom, DateTime pdtTo, decimal pdValue, Guid poID)
         {
-            From = new cTimeModel(pdtFrom);
+            From = new cTimeModel(pdtFrom, false);
             To = new cTimeModel(pdtTo, true);
             Value = pdValue;
             if (poID == Guid.Empty)

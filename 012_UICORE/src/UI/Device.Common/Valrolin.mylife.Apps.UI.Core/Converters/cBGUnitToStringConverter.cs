@@ -10,7 +10,7 @@ namespace Valrolin.mylife.Apps.UI.Converters
     {
         public static string GetUnitAsString(eBloodGlucoseUnit peBloodGlucoseUnit)
         {
-            if (peBloodGlucoseUnit == eBloodGlucoseUnit.MMOL_L)
+            if (peBloodGlucoseUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
                 return MylifeTranslation.mmolL;
             }

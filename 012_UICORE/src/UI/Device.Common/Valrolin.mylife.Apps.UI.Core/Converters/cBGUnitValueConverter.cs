@@ -30,7 +30,7 @@ namespace Valrolin.mylife.Apps.UI.Converters
 
         public static decimal ConvertFromMgDL(decimal pdMgDL, eBloodGlucoseUnit peUnit)
         {
-            if (peUnit == eBloodGlucoseUnit.MMOL_L)
+            if (peUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
                 return MgDLToMMolL(pdMgDL);
             }
@@ -39,7 +39,7 @@ namespace Valrolin.mylife.Apps.UI.Converters
 
         public static decimal ConvertToMgDL(decimal pdValue, eBloodGlucoseUnit peUnit)
         {
-            if (peUnit == eBloodGlucoseUnit.MMOL_L)
+            if (peUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
                 return MMolLToMgDL(pdValue);
             }
@@ -49,7 +49,7 @@ namespace Valrolin.mylife.Apps.UI.Converters
         public static string ConvertFromMgDLToString(decimal pdMgDL, eBloodGlucoseUnit peUnit,
             IFormatProvider poFormatProvider)
         {
-            if (peUnit == eBloodGlucoseUnit.MMOL_L)
+            if (peUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
                 return MgDLToMMolL(pdMgDL).ToString(MMOLL_FORMAT, poFormatProvider);
             }

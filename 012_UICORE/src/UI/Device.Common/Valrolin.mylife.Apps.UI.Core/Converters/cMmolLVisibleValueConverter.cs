@@ -10,7 +10,7 @@ namespace Valrolin.mylife.Apps.UI.Converters
     {
         protected override bool Convert(cBGUnit value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value.BloodGlucoseUnit == eBloodGlucoseUnit.MMOL_L;
+            return value.BloodGlucoseUnit == eBloodGlucoseUnit.BasedOnMolarity;
         }
     }
 }

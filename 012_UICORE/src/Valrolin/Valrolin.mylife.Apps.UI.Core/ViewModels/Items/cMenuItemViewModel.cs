@@ -4,7 +4,6 @@ using System.Windows.Input;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Platform;
 using Valrolin.mylife.Apps.Services.Logging;
-using Valrolin.mylife.Apps.UI.Core.EntityViewModels.DeviceCommunication;
 using Valrolin.mylife.Apps.UI.Core.Platform;
 
 namespace Valrolin.mylife.Apps.UI.Core.ViewModels.Items

@@ -206,7 +206,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Services
 
         private string GetUnitForDisplay()
         {
-            if (moSettings.BloodGlucoseUnit == eBloodGlucoseUnit.MM_L)
+            if (moSettings.BloodGlucoseUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
                 return " [" + MylifeTranslation.UI_Unit_MMolL + "]";
             }

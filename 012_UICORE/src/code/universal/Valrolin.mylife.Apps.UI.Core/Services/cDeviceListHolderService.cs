@@ -7,7 +7,6 @@ using Valrolin.mylife.Apps.UI.Core.Services;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.Resources.AppLanguage;
-using Valrolin.mylife.Apps.Services.Common.Enumerations;
 using Valrolin.mylife.Apps.Services.UIService;
 
 

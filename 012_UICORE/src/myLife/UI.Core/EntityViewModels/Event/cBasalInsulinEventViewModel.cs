@@ -1,6 +1,5 @@
 using Valrolin.mylife.Apps.Resources.AppLanguage;
 using Valrolin.mylife.Apps.Services.Common.Entities.Event;
-using Valrolin.mylife.Apps.UI.Core.Entity;
 
 namespace Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event
 {

@@ -1,7 +1,6 @@
 using Valrolin.mylife.Apps.Resources.AppLanguage;
 using Valrolin.mylife.Apps.Services.Common.Entities.Event;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
-using Valrolin.mylife.Apps.UI.Core.Entity;
 
 namespace Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event
 {

@@ -12,7 +12,7 @@ using Valrolin.mylife.Apps.Services.Common.Converters;
 using Valrolin.mylife.Apps.Services.Logging;
 using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.Services.UIService;
-using Valrolin.mylife.Apps.Services.UIService.Entities.Events;
+using cMarker = Valrolin.mylife.Apps.UI.Core.Models.cMarker;
 using Valrolin.mylife.Apps.Services.UIService.Entities.Patient;
 using Valrolin.mylife.Apps.Services.Validation;
 using Valrolin.mylife.Apps.UI.Converters;
@@ -147,16 +147,16 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             BGUnit = Settings.BloodGlucoseUnit;
             SetNoteEditable();
 
-            if (Settings.BloodGlucoseUnit == eBloodGlucoseUnit.Mmol)
+            if (Settings.BloodGlucoseUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
-                BGEntryType = eEntryTypes.BGMmol;
+                BGEntryType = eEntryTypes.BloodGlucose_MmolL;
             }
             else
             {
-                BGEntryType = eEntryTypes.BGMgdl;
+                BGEntryType = eEntryTypes.Bloodglucose_MgDl;
             }
 
-            CarbsEntryType = eEntryTypes.Carbs;
+            CarbsEntryType = eEntryTypes.Carbohydrates;
             BasalEntryType = eEntryTypes.Basal;
             BolusEntryType = eEntryTypes.Bolus;
         }
@@ -277,7 +277,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             if (!string.IsNullOrWhiteSpace(BloodGlucoseAsString)
                 && (!BloodGlucose.HasValue
                     ||
-                    (!string.IsNullOrWhiteSpace(BloodGlucoseAsString) && BloodGlucose != null && BGUnit == eBloodGlucoseUnit.Mgdl && (BloodGlucoseAsString.Contains(".") || BloodGlucoseAsString.Contains(",")))
+                    (!string.IsNullOrWhiteSpace(BloodGlucoseAsString) && BloodGlucose != null && BGUnit == eBloodGlucoseUnit.BasedOnWeight && (BloodGlucoseAsString.Contains(".") || BloodGlucoseAsString.Contains(",")))
                 ))
             {
                 blValid = false;

@@ -87,7 +87,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
                 if (!Device.IsActiveDevice)
                 {
-                    var lbIsVersionUnknown = Device.IsGarvodor && Device.GarvoDorVersion == eGarvoDorVersion.eUnknown;
+                    var lbIsVersionUnknown = Device.IsGarvodor && Device.GarvoDorVersion == eGarvoDorVersion.Unknown;
 
                     moGarvodorImportService.DisconectPump(lPatientId, false);
 
@@ -105,7 +105,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         {
                             // not found
                         }
-                        if (lsVersion != null && Device.GarvoDorVersion == eGarvoDorVersion.eUnknown)
+                        if (lsVersion != null && Device.GarvoDorVersion == eGarvoDorVersion.Unknown)
                         {
                             await moUIPatientService.UpdateSoftwareVersion(
                                 lPatientId,
@@ -116,7 +116,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         await moDialogService.SearchingForGarvodorClose();
 
                         if (moGarvoDorConnectionStateService.GetConnectionState().Item1 ==
-                            eConnectionState.eConnected && lsVersion != null)
+                            eConnectionState.ConnectedLessThan5Min && lsVersion != null)
                         {
                             Close(this);
                             moGarvoDorConnectionStateService.ForceConnectPump = true;
@@ -125,7 +125,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                     }
 
                     if (mDeviceInformationService.getAppPlattform() == (int)ePlattform.ePlattformConnectedDevice
-                        && Device.GarvoDorVersion == eGarvoDorVersion.eV2)
+                        && Device.GarvoDorVersion == eGarvoDorVersion.GarvoDorV2)
                     {
                         Close(this);
                         moGarvoDorConnectionStateService.ForceConnectPump = true;
@@ -164,7 +164,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
 				if (lbAskActiveDevice)
 				{
-					if (Device.IsActiveDevice && Device.GarvoDorVersion == eGarvoDorVersion.eV2)
+					if (Device.IsActiveDevice && Device.GarvoDorVersion == eGarvoDorVersion.GarvoDorV2)
 					{
 						moGarvodorImportService.DisconectPump(Settings.LastSelectedPatient, false);
 					}

@@ -182,7 +182,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 		private void SetTargetCFs()
 		{
 			var lcolCFs = new List<cCorrectionFactorSpinnerModel>();
-			if (Settings.BloodGlucoseUnit != eBloodGlucoseUnit.un_mmol)
+			if (Settings.BloodGlucoseUnit != eBloodGlucoseUnit.BasedOnMolarity)
 			{
 				for (decimal i = 2; i <= 400; i += 1)
 				{

@@ -4,22 +4,18 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Threading.Tasks;
 using Valrolin.mylife.Apps.Services.UIService;
+using UIEventService = Valrolin.mylife.Apps.Services.UIService.UIEventService;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.Resources.AppLanguage;
 using Valrolin.mylife.Apps.UI.Core;
-using Valrolin.mylife.Apps.UI.Core.Resources;
 using Valrolin.mylife.Apps.UI.Core.Model;
 using Valrolin.mylife.Apps.UI.Core.Services;
 using MvvmCross.Core.ViewModels;
-using Valrolin.mylife.Apps.UI.Core.Controls;
 using Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event;
 using Valrolin.mylife.Apps.UI.Core.Factories;
 using IxraRel.CommonDataModel;
 using MvvmCross.Plugins.File;
-using IxraRel.Infographic;
-using IxraRel.Therapy;
-using Valrolin.mylife.Apps.Services.PCL.Storage;
 using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.UI.Core.Models;
 using Valrolin.mylife.Apps.UI.Core.Converters;
@@ -95,10 +91,10 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             IEnumerable<BasalrateValue> lcolInsulinRate = new List<BasalrateValue>();
             IEnumerable<ExerciseDurationValue> lcolExerciseDurationValues = new List<ExerciseDurationValue>();
 
-            BgUnit lBGUnit = BgUnit.MgPerDl;
-            if (this.Settings.BloodGlucoseUnit == eBloodGlucoseUnit.mmolPerLiter)
+            BgUnit lBGUnit = BgUnit.MgPerDeciliter;
+            if (this.Settings.BloodGlucoseUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
-                lBGUnit = BgUnit.MmolPerL;
+                lBGUnit = BgUnit.MmolPerLiter;
             }
 
             DateTime loStartDate = this.SelectedTimeFrame.FromDate;
@@ -106,18 +102,18 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
             cLocale loUILocale = new cLocale(Settings.Locale);
 
-            string laDiabetesTherapeutischerAnsatz = await moUISettingsService.GetProfileSetting(cSettingKeys.ProfileSettings.String.DIABETES_THERAPEUTISCHER_ANSATZ, Settings.LastSelectedAppProfile, "");
+            string laDiabetesTherapeutischerAnsatz = await moUISettingsService.GetProfileSetting(cSettingKeys.ProfileSettings.String.CountryLocal, Settings.LastSelectedAppProfile, "");
             eCountryRestrictedURL loCountryRestrictedURLType = GetRestrictedCountry(laDiabetesTherapeutischerAnsatz);
 
             cPatientTherapy loPatientTherapy = await moUIPatientService.GetTherapySettings(this.Settings.LastSelectedPatient);
             TherapyType ltTherapyType;
             if (loPatientTherapy.DiabetesTherapyType == eDiabetesTherapyType.MDI)
             {
-                ltTherapyType = TherapyType.MDI;
+                ltTherapyType = TherapyType.Pen;
             }
             else
             {
-                ltTherapyType = TherapyType.Basal;
+                ltTherapyType = TherapyType.Pump;
             }
 
             //alle Event für sie Periode erhalten, dann nach Typ sortieren
@@ -231,18 +227,18 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             if (string.IsNullOrWhiteSpace(lcCountry))
             {
-                return eCountryRestrictedURL.Normal;
+                return eCountryRestrictedURL.None;
             }
             else
             {
 
                 if (lcCountry.ToLower().Contains("fr"))
                 {
-                    return eCountryRestrictedURL.French;
+                    return eCountryRestrictedURL.FR;
                 }
             }
 
-            return eCountryRestrictedURL.Normal;
+            return eCountryRestrictedURL.None;
 
         }
 

@@ -6,6 +6,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 	using MvvmCross.Plugins.Messenger;
 
 	using Valrolin.mylife.Apps.Services.UIService;
+	using UIOnlineAccountService = Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService;
 	using Valrolin.mylife.Apps.UI.Core.Messages;
 	using Valrolin.mylife.Apps.UI.Core.Model;
 

@@ -8,6 +8,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 	using Valrolin.mylife.Apps.Resources.Constants;
 	using Valrolin.mylife.Apps.UI.Core.Messages;
 	using Valrolin.mylife.Apps.UI.Core.Models;
+	using cMarker = Valrolin.mylife.Apps.UI.Core.Models.cMarker;
 
 	/// <summary>
 	/// Overview viewModel for the marker list.
@@ -53,7 +54,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 					MylifeTranslation.UI_PostMeal, false),
 				new cMarker(eMarker.MissedMeal, "marker_missedmeal_enabled",
 					MylifeTranslation.UI_MissedMeal, false),
-				new cMarker(eMarker.PreBedTime, "marker_prebedtime_enabled",
+				new cMarker(eMarker.PreBedtime, "marker_prebedtime_enabled",
 					MylifeTranslation.UI_Prebedtime, false),
 				new cMarker(eMarker.Exercise, "marker_sport_enabled",
 					MylifeTranslation.UI_Exercise, false),

@@ -64,7 +64,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
             var ltAllDistributors = await moSyncService.GetDistributors();
 
-            string ltCountry = await moUISettingsService.GetProfileSetting(cSettingKeys.ProfileSettings.String.LastSelectedLanguage, Settings.LastSelectedAppProfile);
+            string ltCountry = await moUISettingsService.GetProfileSetting(cSettingKeys.ProfileSettings.String.CountryLocal, Settings.LastSelectedAppProfile, null);
 
             Distributor = ltAllDistributors.FirstOrDefault(x => x.Country == ltCountry);
         }
