@@ -33,6 +33,7 @@ using eType = Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor.cGarvoDorImpor
 
 namespace Valrolin.mylife.Apps.Tests
 {
+    [Collection("Mvx")] // the tests that use the Mvx container run one after the other
     public class cDeviceImportTests
     {
         // the platform services of 001_UI, as the tests hand them in through the project's interfaces
