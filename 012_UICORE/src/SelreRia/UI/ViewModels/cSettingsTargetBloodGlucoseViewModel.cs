@@ -116,7 +116,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         public void NavigateToTargetDetailById(Guid pid)
         {
             moTimeslotHolder.RefreshCollectionWithoutFlagChange(TargetBloodGlucoses);
-            ShowViewModel<cSettingsTargetBloodGlucoseDetailViewModel>(new { pid });
+            ShowViewModel<cSettingsTargetBloodGlucoseDetailViewModel>(new { Id = pid });
         }
 
         public override async Task InitializeAsync()

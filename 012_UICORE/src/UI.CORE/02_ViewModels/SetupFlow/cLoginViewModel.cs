@@ -224,15 +224,15 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 					{
 						ShowViewModel<cNewGdprViewModel>(new
 						{
-							ShowTermsOfUse = true,
-							ShowPrivacyPolicy = true,
-							LoginDirectly = true,
-							ProfileId = profileId.ToString(),
-							PatientId = patientId.ToString(),
-							Login = EmailAdress,
-							AccountCreationPassword = Password,
-							StayLoggedIn = StorePassword,
-							IsSetupMode = IsSetupMode
+							pIsFromLogin = true,
+							pbGoBackOnCancel = true,
+							pbIsLoginDuringSetup = true,
+							ptProfileID = profileId.ToString(),
+							ptPatientID = patientId.ToString(),
+							ptLogin = EmailAdress,
+							ptPassword = Password,
+							pbStorePassword = StorePassword,
+							pbWasInSetupMode = IsSetupMode
 						});
 						return;
 					}
@@ -374,7 +374,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 				{
 					mbWasAlreadyVisible = true;
 					// if the patient hes a onlineId and has not already accepted the gdpr terms then show the gdpr flow
-					ShowViewModel<cNewGdprViewModel>(new { ShowTermsOfUse = true, ShowPrivacyPolicy = true });
+					ShowViewModel<cNewGdprViewModel>(new { pIsFromLogin = true, pbGoBackOnCancel = true });
 					return;
 				}
 				else

@@ -89,7 +89,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             moDataHolder.RefreshCollectionWithoutFlagChange(mcolTargetInsulinToCarbs);
 
-            ShowViewModel<cSettingsTargetICRatioDetailViewModel>(new { id = pid });
+            ShowViewModel<cSettingsTargetICRatioDetailViewModel>(new { Id = pid });
         }
 
         bool mbIsNavigatingBack = false;

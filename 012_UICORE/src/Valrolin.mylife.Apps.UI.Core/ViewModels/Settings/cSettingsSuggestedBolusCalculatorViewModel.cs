@@ -407,7 +407,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             this.ShowViewModel<cSettingsTargetCorrectionFactorViewModel>(new
             {
-                lsBolusCalcSettingId = this.miBolusCalcSettingId
+                piBolusCalcSettingId = this.miBolusCalcSettingId
             });
         }
 
@@ -425,7 +425,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             this.ShowViewModel<cSettingsTargetICRatioViewModel>(new
             {
-                lsBolusCalcSettingId = this.miBolusCalcSettingId
+                piBolusCalcSettingId = this.miBolusCalcSettingId
             });
         }
 
@@ -497,7 +497,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             this.ShowViewModel<cSettingsTargetBloodGlucoseViewModel>(new
             {
-                lsBolusCalcSettingId = this.miBolusCalcSettingId
+                piBolusCalcSettingId = this.miBolusCalcSettingId
             });
         }
     }

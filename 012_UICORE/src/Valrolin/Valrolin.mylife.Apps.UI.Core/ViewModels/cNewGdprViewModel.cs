@@ -74,11 +74,11 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             if (!mbIsLoginDuringSetupWithoutNewPricay)
             {
-                ShowViewModel<cAGBAndTermsViewModel>(new { fromLogin = moIsFromLogin });
+                ShowViewModel<cAGBAndTermsViewModel>(new { pIsFromLogin = moIsFromLogin });
             }
             else
             {
-                ShowViewModel<cAGBAndTermsViewModel>(new { fromLogin = moIsFromLogin, pbIsLoginDuringSetupWithoutNewPricay = mbIsLoginDuringSetupWithoutNewPricay, ProfileID = mtProfileID, PatientID = mtPAtientID, Login = mtLogin, Password = mtPassword, StorePassword = mbStorePassword, WasInSetupMode = mbWasInSetupMode});
+                ShowViewModel<cAGBAndTermsViewModel>(new { pIsFromLogin = moIsFromLogin, pbIsLoginDuringSetupWithoutPrivacy = mbIsLoginDuringSetupWithoutNewPricay, ptProfileId = mtProfileID, ptPatientId = mtPAtientID, ptLogin = mtLogin, ptPassword = mtPassword, pbStorePassword = mbStorePassword, pbWasInSetupMode = mbWasInSetupMode});
             }
 
         }

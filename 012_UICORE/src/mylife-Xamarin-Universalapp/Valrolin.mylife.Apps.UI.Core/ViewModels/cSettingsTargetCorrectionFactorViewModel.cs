@@ -121,7 +121,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         public void NavigateToTargetDetailById(Guid pid)
         {
             moDataHolder.RefreshCollectionWithoutFlagChange(TargetCorrectionFactors);
-            ShowViewModel<cSettingsTargetCorrectionFactorDetailViewModel>(new { id = pid });
+            ShowViewModel<cSettingsTargetCorrectionFactorDetailViewModel>(new { Id = pid });
         }
 
         public override async Task InitializeAsync()

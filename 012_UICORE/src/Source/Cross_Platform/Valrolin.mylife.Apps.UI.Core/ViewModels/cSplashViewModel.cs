@@ -115,7 +115,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
                 if (!isOk)
                 {
-                    this.ShowViewModel<cNewGdprViewModel>(new { PushServices = true });
+                    this.ShowViewModel<cNewGdprViewModel>(new { pIsFirstLaunch = true });
                 }
                 else
                 {

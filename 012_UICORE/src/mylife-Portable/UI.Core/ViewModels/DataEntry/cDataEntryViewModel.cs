@@ -262,7 +262,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 lsMarkers += marker.Id + "/";
             }
 
-            ShowViewModel<cMarkersViewModel>(new { SelectedMarkers = lsMarkers});
+            ShowViewModel<cMarkersViewModel>(new { idList = lsMarkers});
         }
         #endregion "ToolbarButtons"
 

@@ -331,7 +331,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             base.ShowViewModel<cPDFReportDetailViewModel>(new
             {
-                Bluetoothdevices = PDFName,
+                poParameter = PDFName,
             });
         }
 

@@ -79,7 +79,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 		{
 			if (this.GoToProfilesIsVisible)
 			{
-				this.ShowViewModel<cProfilesViewModel>(new { profileId = this.SelectedProfile.Id });
+				this.ShowViewModel<cProfilesViewModel>(new { poId = this.SelectedProfile.Id });
 			}
 		}
 
