@@ -5,6 +5,8 @@ using Valrolin.mylife.Apps.Services.Common;
 using Valrolin.mylife.Apps.Services.Common.Services;
 using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.Services.Storage.Services;
+using Valrolin.mylife.Apps.Services.Cloud;
+using Valrolin.mylife.Apps.Services.UIService;
 using Valrolin.mylife.Apps.UI.Core.Services;
 using Valrolin.mylife.Apps.UI.Core.ViewModels;
 
@@ -24,6 +26,7 @@ namespace Valrolin.mylife.Apps.UI.Core
             Mvx.LazyConstructAndRegisterSingleton<iTaskUtilService, cTaskUtil>();
             Mvx.LazyConstructAndRegisterSingleton<iTransactionService, cTransaction>();
             Mvx.LazyConstructAndRegisterSingleton<iDatabaseCreatorService, cDatabaseCreatorAsync>();
+            Mvx.LazyConstructAndRegisterSingleton<iWebServiceHostAddressProvider, cWebServiceHostAddressProvider>();
 
             RegisterAppStart(new AppStart());
         }

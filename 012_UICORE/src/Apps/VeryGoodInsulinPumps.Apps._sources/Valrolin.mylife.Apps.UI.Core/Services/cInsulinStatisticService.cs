@@ -84,13 +84,13 @@ namespace Valrolin.mylife.Apps.UI.Core.Services
 
                     switch ((eEventType)EventModel.EventTypeId)
                     {
+                        case eEventType.Suspend:
+                            currentBasalRates.Add(new KeyValuePair<DateTime, decimal>(EventModel.DateTime, 0));
+                            break;
                         case eEventType.BasalProfileTemp:
                             currentBasalRates.Add(new KeyValuePair<DateTime, decimal>(EventModel.DateTime, 0));
                             break;
-                        case eEventType.ManualTBRAbsoluteEvent:
-                            currentBasalRates.Add(new KeyValuePair<DateTime, decimal>(EventModel.DateTime, 0));
-                            break;
-                        case eEventType.TotalDailyInsulinDose:
+                        case eEventType.InsulinBasal:
                             vlndBasalAmount += cDecimalStringConverter.ToDecimal(EventModel.Value).Value;
                             break;
                         case eEventType.BasalRate:

@@ -40,7 +40,6 @@ namespace Valrolin.mylife.Apps.Services.Common.Entities.Event
         CartridgeRemoved,
         BolusInfo,
         Suspend_Resolvable,
-        Suspend_Stopped,
-        ManualTBRAbsoluteEvent
+        Suspend_Stopped
     }
 }
