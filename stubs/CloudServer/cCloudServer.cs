@@ -178,10 +178,13 @@ namespace Valrolin.mylife.CloudServer
                 }
             }
 
+            MethodInfo loMethod = poService.GetType().GetMethod(ltOperation);
+            if (loMethod == null)
+                throw new cSoapFault("ActionNotSupported", ltOperation + " is not served: no proxy of the app calls it");
             object loResult;
             lock (moLock)
             {
-                loResult = poService.GetType().GetMethod(ltOperation).Invoke(poService, laArguments);
+                loResult = loMethod.Invoke(poService, laArguments);
             }
             poWriter.WriteStartElement(ltOperation + "Response", TEMPURI);
             if (loResultType != typeof(void))
