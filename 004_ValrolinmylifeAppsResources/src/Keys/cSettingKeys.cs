@@ -89,7 +89,8 @@ namespace Valrolin.mylife.Apps.Resources.Constants
                 WeightUnit,
                 MinDurationForYpsompumpImportInMinutes,
                 DatabasePatchLevel,
-                DB_VERSION // storage (009): the db version the databases were created with
+                DB_VERSION, // storage (009): the db version the databases were created with
+                PatientSoftwareTracingInterval // UI services (010): minutes a pump readout counts as current
             }                   
             public static class IntegerDefaultValues
             {
@@ -133,7 +134,10 @@ namespace Valrolin.mylife.Apps.Resources.Constants
                 UseMobileData,
                 IsLastCloudSyncSuccessful,
                 HasBeenLoggedInIntoCloud,
-                CheckOldestEventFromVersion153 // not used, flag is set in global bool key value
+                CheckOldestEventFromVersion153, // not used, flag is set in global bool key value; UI services (010): per patient, the check is still due
+                AutomaticSyncEnabled, // UI services (010)
+                FirstSyncCompleted, // UI services (010)
+                AccountLoginIsDirty // UI services (010)
             }
 
             public static class BoolDefaultValues
@@ -156,7 +160,8 @@ namespace Valrolin.mylife.Apps.Resources.Constants
             {
                 CountryLocal, // current selected country
                 CountryRemote, // received from server, important for pump updates and infusion programm                
-                WebServiceUrl
+                WebServiceUrl,
+                CurrentTemporaryPatientId // UI services (010)
             }
 
             public static class StringDefaultValues

@@ -16,6 +16,12 @@ namespace Valrolin.mylife.Apps.Services.Storage.ORM
 
         public const string COLUMN_EventDateTime = "EventDateTime";
 
+        // UI services (010): the value of an event that ends a pump state (the GarvoDor's DELIVERY_STATUS_CHANGED); the logbook leaves it out
+        public enum eTerminalType
+        {
+            DeliveryStatusChange = 150
+        }
+
         public cEvent()
         {
             mdtLastEditTimeStampUTC = DateTime.UtcNow;

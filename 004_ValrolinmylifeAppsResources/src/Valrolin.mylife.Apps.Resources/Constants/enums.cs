@@ -84,6 +84,27 @@ namespace Valrolin.mylife.Apps.Resources.Constants
         PumpChargerMode = cManufacturerEventTypeId.DELIVERY_STARTED
     }
 
+    // UI services (010): the event type ids data entry writes and the logbook and statistics read; the app's own after the pump's
+    public enum eEvents
+    {
+        BloodGlucose = cManufacturerEventTypeId.DEVICE_BLOOD_GLUCOSE,
+        BloodGlucoseManual = cManufacturerEventTypeId.MANUAL_BLOOD_GLUCOSE,
+        TBR = cManufacturerEventTypeId.TEMPORARY_BASAL_RATE,
+        BolusByPen = cManufacturerEventTypeId.BOLUS,
+        BolusActive = cManufacturerEventTypeId.BOLUS_EXTENDED,
+        CarboHydrate = cManufacturerEventTypeId.CARBOHYDRATES,
+        ExerciseMinutes = cManufacturerEventTypeId.EXERCISE,
+        DeliverySuspension = cManufacturerEventTypeId.DELIVERY_STOPPED,
+        PumpSwitchOffOn = cManufacturerEventTypeId.DELIVERY_STARTED,
+        BasalRate = cManufacturerEventTypeId.BASAL_RATE,
+        InfusionSetChange = cManufacturerEventTypeId.INFUSION_SET_CHANGE,
+        ManualSubstituteBasal = cManufacturerEventTypeId.BASAL,
+        BolusByCarboCalculation = 25,
+        SGlucBGR = 26,
+        IobAtBolusTime = 27,
+        FirstUserDefinedEventTypeId = 1000
+    }
+
     public enum eMarker
     {
         PreMeal = 0,
@@ -148,5 +169,12 @@ namespace Valrolin.mylife.Apps.Resources.Constants
     public enum eDeviceType
     {
         GarvoDor = cCommon.DEVICE_TYPE_ID_GARVODOR
+    }
+
+    // UI services (010): the device types of the pump settings the cloud syncs
+    public enum eCLOUD_DEVICE_TYPE
+    {
+        GARVODOR_V1_X_CASED = cCommon.DEVICE_TYPE_ID_GARVODOR,
+        OMNIPOD = cCommon.DEVICE_TYPE_ID_OMNIPOD
     }
 }

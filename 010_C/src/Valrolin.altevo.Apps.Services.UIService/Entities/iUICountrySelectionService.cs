@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Valrolin.mylife.Apps.Services.Common.Constants;
 using Valrolin.mylife.Apps.Services.UIService.Entities;
 
 namespace Valrolin.mylife.Apps.Services.UIService

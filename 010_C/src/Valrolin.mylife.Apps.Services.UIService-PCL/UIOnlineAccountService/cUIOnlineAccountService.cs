@@ -7,14 +7,12 @@ using Xamarin.Auth;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Valrolin.mylife.Apps.Services.Logging;
-using Valrolin.mylife.Apps.Services.Device;
 using Valrolin.mylife.Apps.Services.Cloud;
 using Valrolin.mylife.Apps.Services.Cloud.Exceptions;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Services.Storage.Repository;
-using Valrolin.mylife.Apps.Services.UIService.UISession;
 using Valrolin.mylife.Apps.Services.UIService.Entities;
 using Valrolin.mylife.Apps.Services.UIService.Entities.Patient;
 using Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService.DataTransporter;
@@ -35,7 +33,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
         private static object moSyncDistributorsLock = new object();
         private static bool mbSyncDistributorsIsRunning = false;
 
-        private enum eSyncProfileResult
+        public enum eSyncProfileResult
         {
             Client = 0,
             Server = 1,

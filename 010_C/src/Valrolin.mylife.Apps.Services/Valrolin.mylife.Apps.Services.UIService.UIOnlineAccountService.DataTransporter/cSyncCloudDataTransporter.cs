@@ -14,6 +14,8 @@ using Valrolin.mylife.Apps.Services.DeviceImport.Helper;
 using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Services.Storage.Repository;
+using cBasalProgram = Valrolin.mylife.Apps.Services.Common.Entities.BasalProgram.cBasalProgram;
+using cDeviceUpload = Valrolin.mylife.Apps.Services.Storage.ORM.cDeviceUpload;
 
 namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService.DataTransporter
 {
@@ -34,7 +36,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService.DataTra
       Int64? loPatientConsentConfirmationDateAsTicks = null;
       if (poPatientOrm.PatientConsentConfirmedDateUTC != null)
       {
-        loPatientConsentConfirmationDateAsTicks = cDateTimeService.ConvertToInstant(poPatientOrm.PatientConsentConfirmedDateUTC.Value).Ticks;
+        loPatientConsentConfirmationDateAsTicks = cDateTimeService.ConvertToInstant(poPatientOrm.PatientConsentConfirmedDateUTC.Value).ToUnixTimeTicks();
       }
 
       var loDto = new cPatientDTO
@@ -335,12 +337,12 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService.DataTra
       Int64? loRemoveDate = null;
       if (poDeviceOrm.RemoveDate != null)
       {
-        loRemoveDate = cDateTimeService.ConvertToInstant(poDeviceOrm.RemoveDate.Value).Ticks;
+        loRemoveDate = cDateTimeService.ConvertToInstant(poDeviceOrm.RemoveDate.Value).ToUnixTimeTicks();
       }
 
       var loDeviceDto = new cDeviceDTO
                         {
-                          AddDate = cDateTimeService.ConvertToInstant(poDeviceOrm.AddDate).Ticks,
+                          AddDate = cDateTimeService.ConvertToInstant(poDeviceOrm.AddDate).ToUnixTimeTicks(),
                           DeviceId = poDeviceOrm.DeviceId,
                           DeviceTypeId = poDeviceOrm.DeviceTypeId,
                           LastDeviceImportId = poDeviceOrm.LastDeviceImportId,
@@ -692,24 +694,24 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService.DataTra
                                 DeviceTypeId = poDeviceUpload.DeviceTypeId,
                                 Id = poDeviceUpload.Id,
                                 PatientId = poDeviceUpload.PatientId,
-                                UploadDateTime = cDateTimeService.ConvertToInstant(poDeviceUpload.UploadDateTime).Ticks,
+                                UploadDateTime = cDateTimeService.ConvertToInstant(poDeviceUpload.UploadDateTime).ToUnixTimeTicks(),
                                 TimeDeltaInSeconds = poDeviceUpload.TimeDeltaInSeconds,
                                 Version = poDeviceUpload.Version
                               };
       if (poDeviceUpload.DeviceSettings != null)
       {
-        if (loDeviceUploadDto.DeviceTypeId.Equals(eCLOUD_DEVICE_TYPE.GARVODOR_V1_X_CASED.ToInt32()))
+        if (loDeviceUploadDto.DeviceTypeId.Equals((int)eCLOUD_DEVICE_TYPE.GARVODOR_V1_X_CASED))
         {
           var loVersion = cDeviceImportHelper.ConvertMasterSoftwareVersion(loDeviceUploadDto.Version, true);
 
-          if (loVersion.Equals(eGarvoDorVersion.NewVersion))
+          if (loVersion.Equals(eGarvoDorVersion.GarvoDor_15))
           {
             var loSettings =  poDeviceUpload.DeviceSettings.JsonDeserialize<cGarvodorSettings15>();
 
             var loEventDTO = await cSyncCloudDataTransporter.GetEvent(loSettings.LastBasalRateEventId, poStorageService);
             loDeviceUploadDto.GarvodorSettings15 = ToGarvodorSettingsDTO(loSettings, loEventDTO);
           }
-          else if (loVersion.Equals(eGarvoDorVersion.OldVersion))
+          else if (loVersion.Equals(eGarvoDorVersion.GarvoDor_10))
           {
             var loSettings = poDeviceUpload.DeviceSettings.JsonDeserialize<cGarvodorSettings11>();
 
@@ -718,7 +720,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService.DataTra
             loDeviceUploadDto.GarvodorSettings11 = ToGarvodorSettingsDTO(loSettings, loEventDTO);
           }
         }
-        else if (loDeviceUploadDto.DeviceTypeId.Equals(eCLOUD_DEVICE_TYPE.OMNIPOD.ToInt32()))
+        else if (loDeviceUploadDto.DeviceTypeId.Equals((int)eCLOUD_DEVICE_TYPE.OMNIPOD))
         {
           loDeviceUploadDto.OmnipodSettings = poDeviceUpload.DeviceSettings.JsonDeserialize<cOmnipodSettingsDTO>();
         }
@@ -749,7 +751,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService.DataTra
                              Version = poDeviceUploadDto.Version
                            };
 
-      if (loDeviceUpload.DeviceTypeId.Equals(eCLOUD_DEVICE_TYPE.GARVODOR_V1_X_CASED.ToInt32()))
+      if (loDeviceUpload.DeviceTypeId.Equals((int)eCLOUD_DEVICE_TYPE.GARVODOR_V1_X_CASED))
       {
         if (poDeviceUploadDto.GarvodorSettings15 != null)
         {
@@ -760,7 +762,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService.DataTra
           loDeviceUpload.DeviceSettings = JsonConvert.SerializeObject(ToGarvodorSettings(poDeviceUploadDto.GarvodorSettings11));
         }
       }
-      else if (loDeviceUpload.DeviceTypeId.Equals(eCLOUD_DEVICE_TYPE.OMNIPOD.ToInt32()))
+      else if (loDeviceUpload.DeviceTypeId.Equals((int)eCLOUD_DEVICE_TYPE.OMNIPOD))
       {
         loDeviceUpload.DeviceSettings = poDeviceUploadDto.OmnipodSettings.JsonSerialize();
       }
@@ -836,12 +838,12 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService.DataTra
                        {
                          BgValueType = poEventOrm.BgValueType,
                          Deleted = poEventOrm.Deleted,
-                         EventDateTime = cDateTimeService.ConvertToInstant(poEventOrm.EventDateTimeUTC).Ticks,
+                         EventDateTime = cDateTimeService.ConvertToInstant(poEventOrm.EventDateTimeUTC).ToUnixTimeTicks(),
                          EventId = poEventOrm.EventId,
                          EventSourceIsManualEntry = poEventOrm.EventSourceIsManualEntry,
                          EventTypeId = poEventOrm.EventTypeId,
                          InformationFromDevice = poEventOrm.InformationFromDevice,
-                         LastEditTimeStamp = cDateTimeService.ConvertToInstant(poEventOrm.LastEditTimeStampUTC).Ticks,
+                         LastEditTimeStamp = cDateTimeService.ConvertToInstant(poEventOrm.LastEditTimeStampUTC).ToUnixTimeTicks(),
                          Marker = poEventOrm.Marker,
                          PatientId = poEventOrm.PatientId,
                          UserComment = poEventOrm.UserComment,

@@ -25,7 +25,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
 
 		public async Task<string> SelectedCountryAsync(Guid piAppProfileId)
 		{
-			return await moUISettingsService.GetProfileSetting(cSettingKeys.ProfileSettings.String.CountryId, piAppProfileId, string.Empty);
+			return await moUISettingsService.GetProfileSetting(cSettingKeys.ProfileSettings.String.CountryLocal, piAppProfileId, string.Empty);
 		}
 
 		public async Task<bool> UserExistsAsync(string ptLogin)
@@ -79,12 +79,12 @@ namespace Valrolin.mylife.Apps.Services.UIService
 		public async Task ResetCountrySelectionAsync(Guid piAppProfileId = default(Guid))
 		{
 			var tsDefaultCountrySelectorBaseUrl = moPclFramework.GetSettingValueByKey("service_host_address");
-			await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.DefaultServiceBaseUrl,
+			await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.WebserviceBaseUrl,
 				 tsDefaultCountrySelectorBaseUrl);
 
 			if (piAppProfileId != default(Guid))
 			{
-				await moUISettingsService.SetProfileSetting(cSettingKeys.ProfileSettings.String.CountryId,
+				await moUISettingsService.SetProfileSetting(cSettingKeys.ProfileSettings.String.CountryLocal,
 					 piAppProfileId,
 					 string.Empty);
 			}
@@ -92,7 +92,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
 
 		public async Task SwitchProfile(Guid piAppProfileId)
 		{
-			var tsServiceBase = await moUISettingsService.GetProfileSetting(cSettingKeys.ProfileSettings.String.LastKnownCountryServiceUrl,
+			var tsServiceBase = await moUISettingsService.GetProfileSetting(cSettingKeys.ProfileSettings.String.WebServiceUrl,
 																															piAppProfileId,
 																															moPclFramework.GetSettingValueByKey("service_host_address"));
 
@@ -101,7 +101,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
 
 		private async Task<string> GetCountrySelectorUrlAsync()
 		{
-			var tsDefaultCountrySelectorBaseUrl = await moUISettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.String.CountrySelectionSelectorBaseUrl, string.Empty);
+			var tsDefaultCountrySelectorBaseUrl = await moUISettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.String.CountrySelectorUrl, string.Empty);
 
 			string tsHostBase;
 
@@ -114,7 +114,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
 				tsHostBase = tsDefaultCountrySelectorBaseUrl;
 			}
 
-			await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.CountrySelectionSelectorBaseUrl, tsHostBase);
+			await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.CountrySelectorUrl, tsHostBase);
 
 			return tsHostBase;
 		}
@@ -132,15 +132,15 @@ namespace Valrolin.mylife.Apps.Services.UIService
 		{
 			var toTasks = new Task[3];
 
-			toTasks[0] = moUISettingsService.SetProfileSetting(cSettingKeys.ProfileSettings.String.CountryId,
+			toTasks[0] = moUISettingsService.SetProfileSetting(cSettingKeys.ProfileSettings.String.CountryLocal,
 															 piAppProfileId,
 															ptUserCountryInfo.Name);
 
-			var toCountryCodeSaveTask = moUISettingsService.SetProfileSetting(cSettingKeys.ProfileSettings.String.CountryCode,
+			var toCountryCodeSaveTask = moUISettingsService.SetProfileSetting(cSettingKeys.ProfileSettings.String.CountryRemote,
 																					 piAppProfileId,
 																					 ptUserCountryInfo.Name);
 
-			var toCountryUrlTask = moUISettingsService.SetProfileSetting(cSettingKeys.ProfileSettings.String.LastKnownCountryServiceUrl,
+			var toCountryUrlTask = moUISettingsService.SetProfileSetting(cSettingKeys.ProfileSettings.String.WebServiceUrl,
 																					piAppProfileId,
 																					ptUserCountryInfo.ServiceUrl);
 

@@ -20,14 +20,14 @@ namespace Valrolin.mylife.Apps.Services.UIService
         public async Task<string> GetWebServiceUrl()
         {
             var loFeatureToggleServicesActivationToggleUserMapping =
-                await moSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.FeatureToggleServicesActivationToggleUserMapping, string.Empty);
+                await moSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, string.Empty);
             if (string.IsNullOrEmpty(loFeatureToggleServicesActivationToggleUserMapping))
             {
              return DefaultWebserviceUrl;   
             }
 
             string lsWebserviceAddress = await moSettingsService.GetProfileSetting(
-                    cSettingKeys.ProfileSettings.WebServiceUrl, Guid.Parse(loFeatureToggleServicesActivationToggleUserMapping), string.Empty);
+                    cSettingKeys.ProfileSettings.String.WebServiceUrl, Guid.Parse(loFeatureToggleServicesActivationToggleUserMapping), string.Empty);
             return string.IsNullOrEmpty(lsWebserviceAddress) ? DefaultWebserviceUrl : lsWebserviceAddress;
         }
 

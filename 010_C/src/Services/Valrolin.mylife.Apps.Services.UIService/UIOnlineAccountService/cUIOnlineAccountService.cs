@@ -4,7 +4,6 @@ using Valrolin.mylife.Apps.Resources.AppLanguage;
 using Valrolin.mylife.Apps.Services.Cloud.DTO;
 using Valrolin.mylife.Apps.Services.Cloud.Exceptions;
 using Valrolin.mylife.Apps.Services.Common;
-using Valrolin.mylife.Apps.Services.DeviceImport.Model;
 using Valrolin.mylife.Apps.Services.Logging;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 
@@ -35,7 +34,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
 
                   return eLoginState.LoginWithoutPatient;
                }
-               else if ( leResult != eAutomaticSyncResult.Failed )
+               else if ( leResult != eAutomaticSyncResult.SuccessfullySynchronized )
                {
                   lbSendPatient = true;
                }

@@ -28,7 +28,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             return gbRes;
         }
 
-        private async Task<cPatientDTO> GetAllPatientData(cPatient poPatient)
+        private async Task<cPatientDTO> GetPatientDTO(cPatient poPatient)
         {
             var gbPatRepository = new cPatientProfileRepository(moStorageService);
             var gbTherRepositoryList = new cPatientTherapyRepository(moStorageService);

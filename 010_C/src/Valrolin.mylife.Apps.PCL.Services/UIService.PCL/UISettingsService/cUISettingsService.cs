@@ -8,7 +8,6 @@ using Xamarin.Auth;
 using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.Services.Common;
 using Valrolin.mylife.Apps.Services.Common.Converters;
-using Valrolin.mylife.Apps.Services.Common.Exceptions;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.Services.Logging;
 using Valrolin.mylife.Apps.Services.Storage;
@@ -192,7 +191,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UISettingsService
 				}
 			}
 
-			var loTransientSettings = moTransientSettings.Where(x => x.Value.Equals(ptEmail) && x.Key != GetConcatenatedProfileKey(cSettingKeys.cAccountStoreSettings.String.USERNAME.ToString(), poGuid));
+			var loTransientSettings = moTransientSettings.Where(x => x.Value.Equals(ptEmail) && x.Key != GetConcatenatedProfileKey(cSettingKeys.cAccountStoreSettings.String.LOGIN.ToString(), poGuid));
 
 			if (loTransientSettings != null || loTransientSettings.Any())
 			{
@@ -542,8 +541,8 @@ namespace Valrolin.mylife.Apps.Services.UIService.UISettingsService
 
 		public async Task<bool> IsConnectedToCloud(Guid poProfileId)
 		{
-			String ltLastName = await GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.LASTNAME, poProfileId, "");
-			String ltEmail = await GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.USERNAME, poProfileId, "");
+			String ltLastName = await GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.PASSWORD, poProfileId, "");
+			String ltEmail = await GetAccountStoreSettingForProfile(cSettingKeys.cAccountStoreSettings.String.LOGIN, poProfileId, "");
 
 			return !String.IsNullOrWhiteSpace(ltLastName) && !String.IsNullOrWhiteSpace(ltEmail);
 		}
@@ -551,9 +550,9 @@ namespace Valrolin.mylife.Apps.Services.UIService.UISettingsService
 		public async Task<eBloodGlucoseUnit> GetBGUnit()
 		{
 			IEnumerable<eBloodGlucoseUnit> loUnits = cMisc.GetEnumValues<eBloodGlucoseUnit>();
-			eBloodGlucoseUnit leDefaultUnit = eBloodGlucoseUnit.mmol_L;
+			eBloodGlucoseUnit leDefaultUnit = eBloodGlucoseUnit.BasedOnMolarity;
 
-			int liBGUnitDB = await GetGlobalSetting(cSettingKeys.GlobalSettings.Integer.BG_UNIT, (int)leDefaultUnit);
+			int liBGUnitDB = await GetGlobalSetting(cSettingKeys.GlobalSettings.Integer.BloodGlucoseUnit, (int)leDefaultUnit);
 
 			foreach (eBloodGlucoseUnit leMatchingUnit in loUnits.Where(loUnit => (int)loUnit == liBGUnitDB))
 			{
@@ -567,7 +566,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UISettingsService
 		{
 			String[] SUPPORTED_LOCALES = Valrolin.mylife.Apps.Resources.Constants.cCommon.SUPPORTED_LOCALES;
 
-			string ltLocale = await GetGlobalSetting(cSettingKeys.GlobalSettings.String.LOCALE, null);
+			string ltLocale = await GetGlobalSetting(cSettingKeys.GlobalSettings.String.Locale, null);
 
 			if (ltLocale == null)
 			{
@@ -599,11 +598,11 @@ namespace Valrolin.mylife.Apps.Services.UIService.UISettingsService
 
 		public async Task<cSettings> GetFrequentlyUsedSettings()
 		{
-			Task<String> loPreferedAppProfileIDTask = GetGlobalSetting(cSettingKeys.GlobalSettings.String.PREFERRED_APPPROFILE_ID, Guid.Empty.ToString());
+			Task<String> loPreferedAppProfileIDTask = GetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, Guid.Empty.ToString());
 			Task<eBloodGlucoseUnit> loBgUnitTask = GetBGUnit();
-			Task<int> loNutritionUnitTask = GetGlobalSetting(cSettingKeys.GlobalSettings.Integer.NUTRITION_UNIT, 1);
-			Task<int> loWeightUnitTask = GetGlobalSetting(cSettingKeys.GlobalSettings.Integer.WEIGHT_UNIT, 1);
-			Task<int> loHeightUnitTask = GetGlobalSetting(cSettingKeys.GlobalSettings.Integer.HEIGHT_UNIT, 1);
+			Task<int> loNutritionUnitTask = GetGlobalSetting(cSettingKeys.GlobalSettings.Integer.NutritionUnit, 1);
+			Task<int> loWeightUnitTask = GetGlobalSetting(cSettingKeys.GlobalSettings.Integer.WeightUnit, 1);
+			Task<int> loHeightUnitTask = GetGlobalSetting(cSettingKeys.GlobalSettings.Integer.HeightUnit, 1);
 
 			String ltPreferedAppProfileID = await loPreferedAppProfileIDTask;
 
@@ -611,7 +610,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UISettingsService
 			//Get PatientId by using the retrieved ProfileId
 			var loUserInfo = await moUIAppProfileService.GetAppProfileAndPatient(PreferedAppProfileID);
 
-			cAppProfile loAppProfile = loUserInfo.FirstOrDefault();
+			Entities.cAppProfile loAppProfile = loUserInfo.FirstOrDefault();
 			Guid loPatientId = Guid.Empty;
 
 			if (loAppProfile == null)

@@ -99,7 +99,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             }
             poBoluscalcSettings.PatientId = poPatientId;
             //default settings here
-            poBoluscalcSettings.MaximumBolus = 25.0;
+            poBoluscalcSettings.MaxBolusInU = 25.0M;
 
             await loBoluscalcSettings.Insert(poBoluscalcSettings);
         }

@@ -45,38 +45,38 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
 
             if (pbInfusionSetChange)
             {
-                var loEvent = new cEventText("", poPatientId, poDateTimeLocal, isLocal: true, eventTypeId: (int)eEvents.InfusionSetChange, loCustomerMarkers, ptNotes);
-                await loEventService.Insert(loEvent.ToORM(), scheduleTransaction: false);
+                var loEvent = new cEventText("", poPatientId, poDateTimeLocal, true, (int)eEvents.InfusionSetChange, loCustomerMarkers, ptNotes);
+                await loEventService.Insert(loEvent.ToORM());
             }
 
             if (pdBloodGlucose != null)
             {
-                var loEvent = new cEventBloodGlucose(pdBloodGlucose.Value, cEventBloodGlucose.eBGValueType.Undefined, poPatientId, poDateTimeLocal, isLocal: true, eventTypeId: (int)eEvents.BloodGlucoseManual, loCustomerMarkers, ptNotes);
-                await loEventService.Insert(loEvent.ToORM(), scheduleTransaction: false);
+                var loEvent = new cEventBloodGlucose(pdBloodGlucose.Value, cEventBloodGlucose.eBGValueType.REGULAR, poPatientId, poDateTimeLocal, true, (int)eEvents.BloodGlucoseManual, loCustomerMarkers, ptNotes);
+                await loEventService.Insert(loEvent.ToORM());
             }
 
             if (pdCarboHydrates != null)
             {
-                var loEvent = new cEventDecimal(pdCarboHydrates.Value, poPatientId, poDateTimeLocal, isLocal: true, eventTypeId: (int)eEvents.CarboHydrate, loCustomerMarkers, ptNotes);
-                await loEventService.Insert(loEvent.ToORM(), scheduleTransaction: false);
+                var loEvent = new cEventDecimal(pdCarboHydrates.Value, poPatientId, poDateTimeLocal, true, (int)eEvents.CarboHydrate, loCustomerMarkers, ptNotes);
+                await loEventService.Insert(loEvent.ToORM());
             }
 
             if (pdBasal != null)
             {
-                var loEvent = new cEventDecimal(pdBasal.Value, poPatientId, poDateTimeLocal, isLocal: true, eventTypeId: (int)eEvents.ManualSubstituteBasal, loCustomerMarkers, ptNotes);
-                await loEventService.Insert(loEvent.ToORM(), scheduleTransaction: false);
+                var loEvent = new cEventDecimal(pdBasal.Value, poPatientId, poDateTimeLocal, true, (int)eEvents.ManualSubstituteBasal, loCustomerMarkers, ptNotes);
+                await loEventService.Insert(loEvent.ToORM());
             }
 
             if (pdBolus != null)
             {
-                var loEvent = new cEventJSONCodec<cBolus>(new cBolus { AmountOfImmediateBolusInU = pdBolus.Value, BolusType = eBolusType.manual, Calculated = false }, poPatientId, poDateTimeLocal, isLocal: true, eventTypeId: (int)eEvents.BolusByPen, loCustomerMarkers, ptNotes);
-                await loEventService.Insert(loEvent.ToORM(), scheduleTransaction: false);
+                var loEvent = new cEventJSONCodec<cBolus>(new cBolus { AmountOfImmediateBolusInU = pdBolus.Value, BolusType = eBolusType.Unknown, Calculated = false }, poPatientId, poDateTimeLocal, true, (int)eEvents.BolusByPen, loCustomerMarkers, ptNotes);
+                await loEventService.Insert(loEvent.ToORM());
             }
 
             if (piExerciseMinutes != null)
             {
-                var loEvent = new cEventDecimal(piExerciseMinutes.Value, poPatientId, poDateTimeLocal, isLocal: true, eventTypeId: (int)eEvents.ExerciseMinutes, loCustomerMarkers, ptNotes);
-                await loEventService.Insert(loEvent.ToORM(), scheduleTransaction: false);
+                var loEvent = new cEventDecimal(piExerciseMinutes.Value, poPatientId, poDateTimeLocal, true, (int)eEvents.ExerciseMinutes, loCustomerMarkers, ptNotes);
+                await loEventService.Insert(loEvent.ToORM());
             }
         }
 
@@ -106,6 +106,12 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             List<cEvent> loEventsOrm = await loEventRepo.GetByInterval(pdtFrom, pdtTo, poPatientId, poWhereList);
             IEnumerable<aEvent> loEvents = loEventsOrm.Select(loEvent => loEvent.ToEntity());
             return await this.ConvertEvents(loEvents, poPatientId, poEventFactory);
+        }
+
+        private async Task<IEnumerable<T>> GetEventsByInterval<T>(DateTime pdtFrom, DateTime pdtTo, Guid poPatientId, EventFactory<T> poEventFactory, bool pbAscending, int[] paEventTypeIds)
+        {
+            IEnumerable<T> loEvents = await this.GetEventsByInterval(pdtFrom, pdtTo, poPatientId, poEventFactory, loE => paEventTypeIds.Contains(loE.EventTypeId));
+            return pbAscending ? loEvents.Reverse() : loEvents;
         }
 
         /// <summary>
@@ -298,7 +304,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
         /// </summary>
         public async Task<Guid> AddEvent(aEvent poEvent)
         {
-            await new cEventRepository(this.moStorageService).Insert(poEvent.ToORM(), scheduleTransaction: false);
+            await new cEventRepository(this.moStorageService).Insert(poEvent.ToORM());
             return poEvent.EventId;
         }
         /// <summary>

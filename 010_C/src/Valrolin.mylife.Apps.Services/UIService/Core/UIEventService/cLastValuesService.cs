@@ -5,22 +5,17 @@ using Valrolin.mylife.Apps.Services.Common.Entities.Event;
 using Valrolin.mylife.Apps.Services.Common.Entities.Event.JSONCodec;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Services.Storage.Repository;
-using Valrolin.mylife.Apps.Services.UIService.Core.PatientCloudSyncService;
 using Valrolin.mylife.Apps.Services.Storage;
 using System.Linq;
 using System.Threading.Tasks;
 using Valrolin.mylife.Apps.Services.Cloud;
-using Valrolin.mylife.Apps.Services.Cloud.DataModel;
-using Valrolin.mylife.Apps.Services.Cloud.DataModel.Settings;
-using Valrolin.mylife.Apps.Services.Cloud.DataModel.SharingData;
 using Valrolin.mylife.Apps.Services.Common.Converters;
-using Valrolin.mylife.Apps.Services.Common.Helper;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.Services.DeviceImport.Entities;
 using Valrolin.mylife.Apps.Services.DeviceImport.Helper;
 using Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor;
 using Valrolin.mylife.Apps.Services.UIService.Entities.Patient;
-using static Valrolin.mylife.Apps.Services.UIService.Entities.Event.cLastValues;
+using static Valrolin.mylife.Apps.Services.UIService.UIEventService.cLastValues;
 using cSettingKeys = Valrolin.mylife.Apps.Resources.Constants.cSettingKeys;
 using cDeviceUpload = Valrolin.mylife.Apps.Services.Storage.ORM.cDeviceUpload;
 
@@ -104,7 +99,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             if (loLastImport == null || loLastImport.UploadDateTime.AddMinutes(30) < DateTime.UtcNow)
             {
                 var loResult =
-                    await loEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.Bolus,
+                    await loEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.BolusFast,
                         (int)eEventType.ExtendedBolus, (int)eEventType.MultiwaveBolus);
                 if (loResult != null && loResult.EventSourceIsManualEntry)
                 {
@@ -124,7 +119,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
                 else
                 {
                     loResult = await loEventRepository.GetLastByPatientIdAndType(poPatientId,
-                        loRow => loRow.EventSourceIsManualEntry == false && loRow.IsRunning, (int)eEventType.Bolus);
+                        loRow => loRow.EventSourceIsManualEntry == false && loRow.IsRunning, (int)eEventType.BolusFast);
                     if (loResult == null)
                     {
                         await ReadLastBolusEventAndIOB(loEventRepository, poPatientId, loLastValues);
@@ -281,7 +276,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
 
         private async Task<bool> IsRunMode(cEventRepository poEventRepository, Guid poPatientId, Guid poDeviceId)
         {
-            var ltPumpModeValueString = cGarvoDorImportEntry.eGarvoDorEventType.Standby.ToString("d");
+            var ltPumpModeValueString = cGarvoDorImportEntry.eGarvoDorEventType.PUMP_MODE_CHANGED.ToString("d");
             var loLastEvent = await poEventRepository.GetLastByPatientIdAndType(poPatientId, 
                 loEvent => loEvent.Value == ltPumpModeValueString && loEvent.DeviceId == poDeviceId,
                 loEvent => loEvent.IndexOnDevice, 
@@ -301,7 +296,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             if (poLastImport.UploadDateTime.Date == pdtNowUTC.Date && poLastImport.UploadDateTime.Hour == pdtNowUTC.Hour)
             {
                 //if last import was successfull get active basal rate program
-                var lbIsRunMode = cDeviceImportHelper.ConvertMasterSoftwareVersion(poActiveDevice) == eGarvoDorVersion.V1_41 ?
+                var lbIsRunMode = cDeviceImportHelper.ConvertMasterSoftwareVersion(poActiveDevice) == eGarvoDorVersion.GarvoDor_10 ?
                     PumpIsOn(poLastImport) :
                     await IsRunMode(poEventRepository, poPatientId, poActiveDevice.DeviceId);
                 var lbPumpIsOn = PumpIsOn(poLastImport);
@@ -313,11 +308,11 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
                     var ldtNow = ldtNowUTC.ToLocalTime();
 
                     var loLastTBREvent = await poEventRepository.GetLastByPatientIdAndType(poPatientId, null,
-                        (int) eEventType.TBR);
+                        (int) eEventType.TemporaryBasalrate);
 
                     cEventJSONCodec<cBasalProfileTemp> loTBR = loLastTBREvent == null ? null : new cEventJSONCodec<cBasalProfileTemp>(loLastTBREvent.ToEntity());
 
-                    DateTime? ldtEndOfTBR = loTBR == null ? null : (DateTime?) loTBR.EventDateTimeLocal.AddMinutes(loTBR.Value.Minutes); 
+                    DateTime? ldtEndOfTBR = loTBR == null ? null : (DateTime?) loTBR.EventDateTimeLocal.AddMinutes((double)loTBR.Value.Minutes); 
 
                     var ldtStartTimeOfCurrentBasalRate = await GetStartTimeOfBasalRate(poEventRepository, poPatientId,
                         ldtNowUTC, ldtNow, ldtEndOfTBR);
@@ -337,7 +332,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
                         if (lbTempBasalIsActive)
                         {
                             ldcBasalRate = ldcBasalRate * (loTBR.Value.Percent / 100M);
-                            if (cDeviceImportHelper.ConvertMasterSoftwareVersion(poActiveDevice) == eGarvoDorVersion.V2_32 && ldcBasalRate < new decimal(0.01))
+                            if (cDeviceImportHelper.ConvertMasterSoftwareVersion(poActiveDevice) == eGarvoDorVersion.GarvoDor_15 && ldcBasalRate < new decimal(0.01))
                             { // pump software version 2.32 delivers no basal below 0.01 U/h
                                 ldcBasalRate = 0.00M;
                             }
@@ -372,7 +367,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             await poEventRepository.GetLastByPatientIdAndType(
                                                               poPatientId,
                                                               null,
-                                                              (int)eEventType.Bolus, 
+                                                              (int)eEventType.BolusFast, 
                                                               (int)eEventType.MultiwaveBolus, 
                                                               (int)eEventType.ExtendedBolus);
 
@@ -401,7 +396,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             loLastValues.PatientId = poPatientId;
 
             loLastValues.IsLastCloudSyncSuccessful =
-                await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.Bool.LastCloudSyncSuccessful, poPatientId, default(bool?));
+                await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.Bool.IsLastCloudSyncSuccessful, poPatientId, default(bool?));
 
             loLastValues.CloudSyncDateTime = await GetLastClientSyncTimeStamp(poPatientId);
 

@@ -18,8 +18,6 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
     {
         private static object soLock = new object();
         private static bool sbSyncIsRunning = false;
-        public static object moSyncDistributorsLock = new object();
-        public static bool mbSyncDistributorsIsRunning = false;
 
         public async Task<bool> IsAutoSyncActive(Guid poPatientId)
         {
@@ -33,7 +31,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
 
         public async Task<bool> SyncAlreadyDone(Guid poPatientId)
         {
-            DateTime? loLastSync = await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.eDateTime.LastSyncTimeStamp, poPatientId, default(DateTime?));
+            DateTime? loLastSync = await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.eDateTime.LastAutoSyncStart, poPatientId, default(DateTime?));
             if (SyncAlreadyDone(loLastSync))
                 return true;
 
@@ -47,7 +45,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             return false;
         }
 
-        public async Task StartAutomaticSyncIfRequired(Guid poPatientId, bool pbCheckTimeSpan)
+        public async Task StartRestrictedAutomaticSync(Guid poPatientId, bool pbCheckTimeSpan)
         {
             if (!await IsAutoSyncActive(poPatientId))
                 return;
@@ -57,15 +55,12 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
                 lbSyncDone = await SyncAlreadyDone(poPatientId);
 
             if (!lbSyncDone)
-                await StartAutomaticSync(poPatientId, false);
+                await StartAutomaticSyncAsync(poPatientId, false);
         }
 
         public async Task<bool> CreateAccount(cNewAccountEntity ptNewAccountEntity)
         {
-            return await this.SendPatient(
-                ptNewAccountEntity.Patient,
-                ptNewAccountEntity.DistributorCode,
-                ptNewAccountEntity.Password).ConfigureAwait(false);
+            return await this.RegisterAccountAsync(ptNewAccountEntity).ConfigureAwait(false);
         }
 
         public async Task<bool> CreatePatient(Guid poPatientId, string ptAccountCreationPassword)
@@ -74,35 +69,35 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             if (!loPatientResult.Success)
                 return false;
 
-            string ltLogin = await moUISettingsService.GetPatientSetting(cSettingKeys.cAccountStoreSettings.String.Login, poPatientId, (string)null).ConfigureAwait(false);
+            string ltLogin = await moUISettingsService.GetPatientSetting(cSettingKeys.cAccountStoreSettings.String.LOGIN, poPatientId, (string)null).ConfigureAwait(false);
             return await this.SendPatient(loPatientResult.Result, ltLogin, ptAccountCreationPassword).ConfigureAwait(false);
         }
 
 
         private async Task<bool> SendPatient(cPatient poPatient, string ptLogin, string ptPassword)
         {
-            return true;
+            return await CreateNewAccountAsync(poPatient, ptLogin, ptPassword);
         }
 
         public async Task<bool> ChangePassword(string ptNewPassword, string ptLanguage, string ptLogin, string ptPassword)
         {
-            return await Task.FromResult(true);
+            return await ChangePasswordForAccountAsync(ptNewPassword, ptLanguage, ptLogin, ptPassword);
         }
 
         public async Task<bool> ResetPassword(string ptLogin, string ptLanguage)
         {
-            return await Task.FromResult(true);
+            return await ResetPasswordForAccountAsync(ptLogin, ptLanguage);
         }
 
         public async Task<eLoginState> LoginDuringSetup(Guid poPatientIdLocal, Guid poAppProfileId, string ptLogin, string ptPassword)
         {
-                return eLoginState.LoginOK;
+                return await LoginExistingAccountAsync(ptLogin, ptPassword, poAppProfileId, poPatientIdLocal);
 
         }
 
         public async Task<eLoginState> LoginFinishedSetup(cPatient poPatientProfile, Guid piAppProfileId, string ptLogin, string ptPassword)
         {
-            return eLoginState.LoginOK;
+            return await LoginExistingAccountAsync(ptLogin, ptPassword, piAppProfileId, poPatientProfile.Id);
         }
 
         public Task<Guid?> GetOnlinePatientId(string ptUserName, string ptPassword)
@@ -112,39 +107,17 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
 
         public async Task<bool> IsUpdateAvailable()
         {
-            return await Task.FromResult(false);
+            return await CheckAndUpdateOnlineModelAsync();
         }
 
         public async Task<bool> IsVersionBlocked()
         {
-            return await Task.FromResult(false);
+            return await IsVersionSupported();
         }
 
         public async Task SynchronizeDistributorList()
         {
-            lock (moSyncDistributorsLock)
-            {
-                if (mbSyncDistributorsIsRunning)
-                    return;
-                else
-                    mbSyncDistributorsIsRunning = true;
-            }
-
-            try
-            {
-
-            }
-            catch (Exception ex)
-            {
-
-            }
-            finally
-            {
-                lock (moSyncDistributorsLock)
-                {
-                    mbSyncDistributorsIsRunning = false;
-                }
-            }
+            await SyncDistributorsAsync();
         }
 
         public async Task CancelAndSuspend(Guid poPatientId)

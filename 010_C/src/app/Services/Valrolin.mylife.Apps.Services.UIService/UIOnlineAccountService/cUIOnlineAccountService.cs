@@ -4,14 +4,9 @@ using System.Linq;
 using System.Threading.Tasks;
 using Valrolin.mylife.Apps.Common.Entities;
 using Valrolin.mylife.Apps.Services.Cloud;
-using Valrolin.mylife.Apps.Services.Cloud.Connector;
-using Valrolin.mylife.Apps.Services.Cloud.DataGateway;
 using Valrolin.mylife.Apps.Services.Cloud.DTO;
 using Valrolin.mylife.Apps.Services.Cloud.Exceptions;
-using Valrolin.mylife.Apps.Services.Cloud.ProxyFactory;
-using Valrolin.mylife.Apps.Services.Cloud.Services;
 using Valrolin.mylife.Apps.Services.Common;
-using Valrolin.mylife.Apps.Services.Common.Contracts;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.Services.Logging;
 using Valrolin.mylife.Apps.Services.Storage;
@@ -26,11 +21,11 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
 
         #region automatic sync and storage preparation
 
-        public async Task<eAutomaticSyncResult> TriggerAutomaticCloudSync(Guid poPatientId)
+        public async Task<eAutomaticSyncResult> StartManualSync(Guid poPatientId)
         {
             try
             {
-                var result = await StartManualSync(poPatientId, async () => await moUISettingsService.GetPatientSetting(cAccountStoreSettings.String.AccountUserName, poPatientId), async () => await moUISettingsService.GetPatientSetting(cAccountStoreSettings.String.AccountUserPassword, poPatientId));
+                var result = await StartManualSync(poPatientId, async () => await moUISettingsService.GetPatientSetting(cAccountStoreSettings.String.LOGIN, poPatientId, null), async () => await moUISettingsService.GetPatientSetting(cAccountStoreSettings.String.PASSWORD, poPatientId, null));
 
                 return result;
             }
@@ -84,7 +79,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
         {
 
             var lbFirstSync = await moUISettingsService.GetPatientSetting(ProfileSettings.Bool.FirstSyncCompleted, poPatientId, true);
-            if (!lbFirstSync && moDeviceInformationService.getDeviceNetworkState() != eNetworkState.WiFi)
+            if (!lbFirstSync && moDeviceInformationService.getDeviceNetworkState() != eNetworkState.Wifi)
             {
                 return eAutomaticSyncResult.NoWiFi;
             }

@@ -7,7 +7,6 @@ using Valrolin.mylife.Apps.Services.Cloud;
 using Valrolin.mylife.Apps.Services.Cloud.DTO._1_0;
 using Valrolin.mylife.Apps.Services.Cloud.Exceptions;
 using Valrolin.mylife.Apps.Services.Common;
-using Valrolin.mylife.Apps.Services.Common.Extensions;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Services.Storage.Repository;
@@ -20,7 +19,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
         public async Task<eAutomaticSyncResult> AutomaticPatientSync(CancellationToken poToken, string ptAuthToken,
                                                                Guid poPatientId, bool pbGetOnly = false)
         {
-            var lo_TaskResult = eAutomaticSyncResult.SyncFailed;
+            var lo_TaskResult = eAutomaticSyncResult.CommonSyncError;
 
             await moLoggingService.LogDebug(this, "start transaction for cloud sync");
             poToken.ThrowIfCancellationRequested();
@@ -38,7 +37,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
                 var lcCloudPatient = await this.GetPatientDTO(loPatientLocal);
                 var lbSyncRequired = loPatientLocal.IsSyncRequired;
                 poToken.ThrowIfCancellationRequested();
-                var loSyncProfileResult = await this.SyncProfile(loStartSync, lcCloudPatient, lbSyncRequired, ptAuthToken);
+                var loSyncProfileResult = await this.SyncProfileDataAtLoginCheck(lcCloudPatient, loStartSync, lbSyncRequired, ptAuthToken);
 
                 if (loSyncProfileResult == eSyncProfileResult.Cancel)
                 {
@@ -94,7 +93,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
                 await this.OverrideLocalEvents(this.loPatientId, laoDistinctOnlineEvents);
 
                 //matching of bolus suggestions
-                loSyncedOnlineEvents.AddRange(await this.MatchBolusSuggestion(laoDistinctOnlineEvents, poPatientId));
+                loSyncedOnlineEvents.AddRange(await this.PrepareBolusSuggestions(poPatientId, laoDistinctOnlineEvents));
             }
 
             poToken.ThrowIfCancellationRequested();

@@ -18,14 +18,14 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             Guid lPatientId = poPatient.Id;
             Guid lOnlinePatientId = poPatient.OnlineId;
 
-            if (!(await moUISettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.AccountNeedsUIUpdate, false))) return false;
+            if (!(await moUISettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.CheckOldestEventFromVersion153, false))) return false;
 
             Boolean llFailed = false;
             try
             {
                 try
                 {
-                    if (!(await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.Bool.IsComplete, lPatientId, true))) return false;
+                    if (!(await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.Bool.CheckOldestEventFromVersion153, lPatientId, true))) return false;
 
                     // Get oldest event timestamp and use it as the timestamp to use with "IsCompleteRequired"
                     DateTime? loOldestEventTimeStamp = await new cEventRepository(moStorageService).GetOldestEventDateTimeUTC(lPatientId);
@@ -39,7 +39,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             {
                 if (!llFailed)
                 {
-                    await moUISettingsService.SetPatientSetting(cSettingKeys.ProfileSettings.Bool.IsComplete, lPatientId, false);
+                    await moUISettingsService.SetPatientSetting(cSettingKeys.ProfileSettings.Bool.CheckOldestEventFromVersion153, lPatientId, false);
 
 
                     Boolean llUpdatedNeededForAnyProfile = true;
@@ -47,7 +47,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
                     {
                         if ( lUserId != lPatientId )
                         {
-                            if ( await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.Bool.IsComplete, lUserId, true) )
+                            if ( await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.Bool.CheckOldestEventFromVersion153, lUserId, true) )
                             {
                                 llUpdatedNeededForAnyProfile = false;
                                 break;
@@ -56,7 +56,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
                     }
 
                     if(llUpdatedNeededForAnyProfile)
-                        await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.AccountNeedsUIUpdate, false);
+                        await moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.CheckOldestEventFromVersion153, false);
                 }
             }
         }

@@ -12,7 +12,6 @@ using Valrolin.mylife.Apps.Services.Logging;
 using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Services.Storage.Repository;
-using Valrolin.mylife.Apps.Services.Storage.Wrappers;
 using Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService.DataTransporter;
 
 
@@ -33,7 +32,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             var updatedSinceLastSync = pbUpdatedSinceLastSync;
             var access = (eUserAccess) poSyncSessionDTO.Access;
 
-            if (access == eUserAccess.None)
+            if (access == eUserAccess.NONE)
             {
                 return eSyncProfileResult.NoRights;
             }
@@ -47,7 +46,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             if (!hasFilesWithChanges && updatedSinceLastSync)
             {
                 // Send the profile only if the role is physician
-                if (access == eUserAccess.Physician)
+                if (access == eUserAccess.READ_WRITE)
                 {
                     await moCloudService.SendPatient(poLocalPatient, ptAuthToken);
                     return eSyncProfileResult.Client;
@@ -59,7 +58,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
 
             if (hasFilesWithChanges && updatedSinceLastSync)
             {
-                if (access == eUserAccess.ReadOnly)
+                if (access == eUserAccess.READ)
                 {
                     if (await moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.Msg_ReadOnlyAccessForProfile, MessageDialogIcon.QuestionMark, MylifeTranslation.UI_OK, MessageButtonColor.Grey, MylifeTranslation.UI_Cancel, MessageButtonColor.Grey)))
                     {
@@ -70,14 +69,14 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
                     return eSyncProfileResult.Cancel;
                     
                 }
-                if (access == eUserAccess.Physician)
+                if (access == eUserAccess.READ_WRITE)
                 {
                     //Show choose profile dialog
                     var keepChoice = await moDialogService.ChooseOnlineOrLocalProfileToKeepAsync();
 
                     switch (keepChoice)
                     {
-                        case ChooseOnlineOrLocalProfileToKeep.Server:
+                        case ChooseOnlineOrLocalProfileToKeep.Online:
                             await OverrideLocalProfile(poLocalPatient, ptAuthToken);
                             return eSyncProfileResult.Server;
 
@@ -116,7 +115,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             var UI_PatientProfileData = cSyncCloudDataTransporter.FromPatientProfileDto(poServerPatientDto.PatientProfile);
             var UI_PatientTherapyData = cSyncCloudDataTransporter.FromPatientTherapyDto(poServerPatientDto.PatientTherapy);
 
-            var loDevices = await CheckForDuplicateGarvodor(poServerPatientDto.Devices, poLocalPatientDto.Id, poServerPatientDto.FirstName + " " + poServerPatientDto.LastName);
+            var loDevices = await FilterOutMappedDevices(poLocalPatientDto.Id, poServerPatientDto.Devices, poServerPatientDto.FirstName + " " + poServerPatientDto.LastName);
             var deviceDuplicateWarningNeeded = loDevices.Count() != poServerPatientDto.Devices.Count();
             var UI_DevicesData = cSyncCloudDataTransporter.FromDeviceDtos(loDevices.ToList());
 
@@ -161,11 +160,11 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             await loPatientProfileRepo.Update(UI_PatientProfileData);
             await loPatientTherapyRepo.Update(UI_PatientTherapyData);
 
-            await SyncLocalDevices(poLocalPatientDto.Id, UI_DevicesData, cSyncCloudDataTransporter.FromDeviceDtos(poLocalPatientDto.Devices.ToList()));
+            await DeleteDeviceUpdate(cSyncCloudDataTransporter.FromDeviceDtos(poLocalPatientDto.Devices.ToList()), UI_DevicesData, poLocalPatientDto.Id);
 
-            await SyncLocalEventTypes(poLocalPatientDto.Id, valrolinAgeEventTypes: valrolinAgeEventTypes.ToList(), physicianEventTypes: poLocalPatientDto.EventTypes.ToList());
+            await SyncLocalEventTypes(poLocalPatientDto.Id, valrolinAgeEventTypes.ToList(), poLocalPatientDto.EventTypes.ToList());
 
-            await SyncLocalBoluscalcSettings(UI_PatientData.Id, UI_cPatientBolusCalcSettingsData, UI_cPatientBolusCalcSettingsCorrectionFactorList, UI_cPatientBolusCalcSettingsICRatioList, UI_cPatientBolusCalcSettingsTargetBGList);
+            await SetBolusCalcSettings(UI_PatientData.Id, UI_cPatientBolusCalcSettingsData, UI_cPatientBolusCalcSettingsCorrectionFactorList, UI_cPatientBolusCalcSettingsICRatioList, UI_cPatientBolusCalcSettingsTargetBGList);
 
             // Return true if a warning needs to be displayed that a pump profile was deleted
             return deviceDuplicateWarningNeeded;

@@ -1,4 +1,3 @@
-using Valrolin.mylife.Apps.Services.Cloud.Entities;
 using Valrolin.mylife.Apps.Services.UIService.Entities;
 
 namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService

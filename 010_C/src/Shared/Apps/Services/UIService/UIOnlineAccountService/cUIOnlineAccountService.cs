@@ -7,8 +7,6 @@ using Valrolin.mylife.Apps.Services.Cloud;
 using Valrolin.mylife.Apps.Services.Cloud.DTO;
 using Valrolin.mylife.Apps.Services.Cloud.Exceptions;
 using Valrolin.mylife.Apps.Services.Common;
-using Valrolin.mylife.Apps.Services.Common.Enums;
-using Valrolin.mylife.Apps.Services.Diagnostics;
 using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Services.Storage.Repository;
@@ -162,14 +160,14 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
                 var loTypeIsContainedInServerList = false;
                 foreach (var loServerType in poServerEventTypeDtos)
                 {
-                    if (loLocalType.EventTypeId == loServerType.EventTypeId)
+                    if (loLocalType.Id == loServerType.Id)
                     {
                         loTypeIsContainedInServerList = true;
                     }
                 }
                 if (!loTypeIsContainedInServerList)
                 {
-                    if (loLocalType.EventTypeId != null) loIfAddedOnServerList.Add((int)loLocalType.EventTypeId);
+                    if (loLocalType.Id != null) loIfAddedOnServerList.Add((int)loLocalType.Id);
                 }
             }
             foreach (var loEntryTypeId in loIfAddedOnServerList)

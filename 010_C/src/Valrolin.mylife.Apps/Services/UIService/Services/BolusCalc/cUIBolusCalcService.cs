@@ -292,9 +292,9 @@ namespace Valrolin.mylife.Apps.Services.UIService
 
         private decimal GetAdjustedTargetBGValueInMgPerDl(decimal pdCurrentValue, eBloodGlucoseUnit peCurrentBloodGlucoseUnit)
         {
-            if (peCurrentBloodGlucoseUnit == eBloodGlucoseUnit.mmolPerL)
+            if (peCurrentBloodGlucoseUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
-                return cBGValueConverter.ConvertToMgDL(SelectNearest(cBGValueConverter.ConvertFromMgDL(pdCurrentValue, peCurrentBloodGlucoseUnit), 3.9m, 11.1m, 0.1m), eBloodGlucoseUnit.mmolPerL);
+                return cBGValueConverter.ConvertToMgDL(SelectNearest(cBGValueConverter.ConvertFromMgDL(pdCurrentValue, peCurrentBloodGlucoseUnit), 3.9m, 11.1m, 0.1m), eBloodGlucoseUnit.BasedOnMolarity);
             }
             else
             {
@@ -304,9 +304,9 @@ namespace Valrolin.mylife.Apps.Services.UIService
 
         private decimal GetAdjustedCorrectionFactorValueInMgPerDl(decimal pdCurrentValue, eBloodGlucoseUnit peCurrentBloodGlucoseUnit)
         {
-            if (peCurrentBloodGlucoseUnit == eBloodGlucoseUnit.mmolPerL)
+            if (peCurrentBloodGlucoseUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
-                return cBGValueConverter.ConvertToMgDL(SelectNearest(cBGValueConverter.ConvertFromMgDL(pdCurrentValue, peCurrentBloodGlucoseUnit), 0.1m, 22.2m, 0.1m), eBloodGlucoseUnit.mmolPerL);
+                return cBGValueConverter.ConvertToMgDL(SelectNearest(cBGValueConverter.ConvertFromMgDL(pdCurrentValue, peCurrentBloodGlucoseUnit), 0.1m, 22.2m, 0.1m), eBloodGlucoseUnit.BasedOnMolarity);
             }
             else
             {
@@ -389,7 +389,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
 
         public async Task<List<cBolusCalcSuggestion>> GetLastBolusCalcSuggestion(Guid poPatientId)
         {
-            var loSuggestions = await (new cPatientBolusCalcSuggestionsRepository(moStorageService).Get(loRow => loRow.PatientId == poPatientId, SortProperty: loRow => loRow.TimeStamp, bDescending: true, iLimit: 1));
+            var loSuggestions = await (new cPatientBolusCalcSuggestionsRepository(moStorageService).Get(loRow => loRow.PatientId == poPatientId, loRow => loRow.TimeStamp, true, 1));
             return loSuggestions.Select(loSuggestion => new cBolusCalcSuggestion(loSuggestion)).ToList();
         }
 
@@ -407,13 +407,13 @@ namespace Valrolin.mylife.Apps.Services.UIService
 
                 switch (poBolusEvent.EventTypeId)
                 {
-                    case (int)eEventType.eEventTypeImmediateBolus:
+                    case (int)eEventType.BolusFast:
                         var ldtSpanSinceBolus = DateTime.Now - poBolusEvent.EventDateTimeLocal;
                         var liSecondsSinceBolus = (int)(ldtSpanSinceBolus.Ticks / TimeSpan.TicksPerSecond);
                         return loIOBCalc.calculateFromBolus(poBolusEvent.Value.AmountOfImmediateBolusInU, liSecondsSinceBolus);
-                    case (int)eEventType.eEventTypeCombinedBolus:
+                    case (int)eEventType.MultiwaveBolus:
                         return loIOBCalc.calculateFromCombinedBolus(poBolusEvent.Value.AmountOfImmediateBolusInU, poBolusEvent.Value.AmountOfExtendedBolusInU, poBolusEvent.EventDateTimeLocal.ToUniversalTime(), poBolusEvent.Value.DurationInMin * 60);
-                    case (int)eEventType.eEventTypeExtendedBolus:
+                    case (int)eEventType.ExtendedBolus:
                         return loIOBCalc.calculateFromExtendedBolus(poBolusEvent.Value.AmountOfExtendedBolusInU, poBolusEvent.EventDateTimeLocal.ToUniversalTime(), poBolusEvent.Value.DurationInMin * 60);
                 }
             }
@@ -473,9 +473,9 @@ namespace Valrolin.mylife.Apps.Services.UIService
 
             int[] laEventTypes = new int[]
             {
-                (int)eEventType.eEventTypeAlarmReusableError,
-                (int)eEventType.eEventTypeSystemBootUp,
-                (int)eEventType.eEventTypeTimeChanged,
+                (int)eEventType.PumpAlarm,
+                (int)eEventType.SystemBootUp,
+                (int)eEventType.TimeChanged,
             };
 
             var loResult = await loRep.Get(
@@ -485,7 +485,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
             );
             uint? liMaxIndexForReset = loResult.Where(loEvent =>
             {
-                if (loEvent.EventTypeId == (int)eEventType.eEventTypeAlarmReusableError)
+                if (loEvent.EventTypeId == (int)eEventType.PumpAlarm)
                 {
                     var loAlarmUserEvent = new cEventJSONCodec<cFormattedText>(loEvent.ToEntity());
                     if (loAlarmUserEvent.Value.Key == "AlarmReusableError")
@@ -493,11 +493,11 @@ namespace Valrolin.mylife.Apps.Services.UIService
                         return true;
                     }
                 }
-                else if (loEvent.EventTypeId == (int)eEventType.eEventTypeSystemBootUp)
+                else if (loEvent.EventTypeId == (int)eEventType.SystemBootUp)
                 {
                     return true;
                 }
-                else if (loEvent.EventTypeId == (int)eEventType.eEventTypeTimeChanged)
+                else if (loEvent.EventTypeId == (int)eEventType.TimeChanged)
                 {
                     var loTimeChangedEvent = new cEventJSONCodec<cTimeChanged>(loEvent.ToEntity());
                     return loTimeExceeds10MinuesFunc(loTimeChangedEvent);
@@ -510,9 +510,9 @@ namespace Valrolin.mylife.Apps.Services.UIService
                 loRow => loRow.PatientId == poPatientId
                 && new int[]
                 {
-                    (int)eEventType.eEventTypeImmediateBolus,
-                    (int)eEventType.eEventTypeCombinedBolus,
-                    (int)eEventType.eEventTypeExtendedBolus,
+                    (int)eEventType.BolusFast,
+                    (int)eEventType.MultiwaveBolus,
+                    (int)eEventType.ExtendedBolus,
                 }.Contains(loRow.EventTypeId)
                 && loRow.NotForIOB == false
             );
@@ -569,9 +569,9 @@ namespace Valrolin.mylife.Apps.Services.UIService
 
             int[] laEventTypes = new int[]
             {
-                (int)eEventType.eEventTypeAlarmReusableError,
-                (int)eEventType.eEventTypeSystemBootUp,
-                (int)eEventType.eEventTypeTimeChanged,
+                (int)eEventType.PumpAlarm,
+                (int)eEventType.SystemBootUp,
+                (int)eEventType.TimeChanged,
             };
             var loResult = await loRep.Get(
                 loRow => loRow.PatientId == poPatientId
@@ -580,7 +580,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
             );
             uint? liMaxIndexForReset = loResult.Where(loEvent =>
             {
-                if (loEvent.EventTypeId == (int)eEventType.eEventTypeAlarmReusableError)
+                if (loEvent.EventTypeId == (int)eEventType.PumpAlarm)
                 {
                     var loAlarmUserEvent = new cEventJSONCodec<cFormattedText>(loEvent.ToEntity());
                     if (loAlarmUserEvent.Value.Key == "AlarmReusableError")
@@ -588,11 +588,11 @@ namespace Valrolin.mylife.Apps.Services.UIService
                         return true;
                     }
                 }
-                else if (loEvent.EventTypeId == (int)eEventType.eEventTypeSystemBootUp)
+                else if (loEvent.EventTypeId == (int)eEventType.SystemBootUp)
                 {
                     return true;
                 }
-                else if (loEvent.EventTypeId == (int)eEventType.eEventTypeTimeChanged)
+                else if (loEvent.EventTypeId == (int)eEventType.TimeChanged)
                 {
                     var loTimeChangedEvent = new cEventJSONCodec<cTimeChanged>(loEvent.ToEntity());
                     return loTimeExceeds10MinuesFunc(loTimeChangedEvent);
@@ -605,9 +605,9 @@ namespace Valrolin.mylife.Apps.Services.UIService
                 loRow => loRow.PatientId == poPatientId
                 && new int[]
                 {
-                    (int)eEventType.eEventTypeImmediateBolus,
-                    (int)eEventType.eEventTypeCombinedBolus,
-                    (int)eEventType.eEventTypeExtendedBolus,
+                    (int)eEventType.BolusFast,
+                    (int)eEventType.MultiwaveBolus,
+                    (int)eEventType.ExtendedBolus,
                 }.Contains(loRow.EventTypeId)
                 && loRow.NotForIOB == false
             );
@@ -641,11 +641,11 @@ namespace Valrolin.mylife.Apps.Services.UIService
             var lbIsExtendedBolusRunning = loBolusEvents.Any(x =>
             {
                 TimeSpan ts = x.EventDateTimeLocal.AddMinutes(x.Value.DurationInMin) - DateTime.Now;
-                if (x.EventTypeId == (int)eEventType.eEventTypeCombinedBolus)
+                if (x.EventTypeId == (int)eEventType.MultiwaveBolus)
                 {
                     return ts > TimeSpan.FromSeconds(1);
                 }
-                else if (x.EventTypeId == (int)eEventType.eEventTypeExtendedBolus)
+                else if (x.EventTypeId == (int)eEventType.ExtendedBolus)
                 {
                     return ts > TimeSpan.FromSeconds(2);
                 }

@@ -6,16 +6,13 @@ using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Auth;
 using Valrolin.mylife.Apps.Common.Entities;
-using Valrolin.mylife.Apps.Common.Extensions;
 using Valrolin.mylife.Apps.Services.Cloud;
 using Valrolin.mylife.Apps.Services.Cloud.Exceptions;
-using Valrolin.mylife.Apps.Services.Cloud.ServiceAgents.Entities;
 using Valrolin.mylife.Apps.Services.Common;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.Services.Logging;
 using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.Services.UIService;
-using Valrolin.mylife.Apps.Services.UIService.UIUserRightsService;
 using Valrolin.mylife.Apps.Resources.AppLanguage;
 using Valrolin.mylife.Apps.Resources.Constants;
 
@@ -37,9 +34,9 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
         public async Task StartAutomaticSyncAsync(Guid poPatientId, bool pbDisplayErrorMessage = false)
         {
             var leSyncResult = eAutomaticSyncResult.CommonSyncError;
-            var lbAutomaticSyncEnabled = await moUISettingsService.GetPatientSetting<bool>(cSettingKeys.ProfileSettings.Bool.AutomaticSyncEnabled, poPatientId, true);
+            var lbAutomaticSyncEnabled = await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.Bool.AutomaticSyncEnabled, poPatientId, true);
             //check if sync is allowed and user is online
-            if (!lbAutomaticSyncEnabled && moDeviceInformationService.getDeviceNetworkState() != eNetworkState.Available)
+            if (!lbAutomaticSyncEnabled && moDeviceInformationService.getDeviceNetworkState() == eNetworkState.None)
             {
                 return;
             }
@@ -65,7 +62,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             {
                 using (this.moTokenSource)
                 {
-                    leSyncResult = await this.StartSync(poPatientId, this.moTokenSource.Token, GetUsernameAsync, GetPasswordAsync);
+                    leSyncResult = await this.StartSync(poPatientId, this.moTokenSource.Token, () => GetUsernameAsync(poPatientId), () => GetPasswordAsync(poPatientId));
                     OnAutomaticSync?.Invoke(this, leSyncResult);
                 }
             }
@@ -75,18 +72,18 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             }
             catch (cTechnicalException colEx)
             {
-                await moUISettingsService.SetPatientSetting(cSettingKeys.ProfileSettings.Bool.LastSyncSuccessful, poPatientId, false);
+                await moUISettingsService.SetPatientSetting(cSettingKeys.ProfileSettings.Bool.IsLastCloudSyncSuccessful, poPatientId, false);
                 await moLoggingService.LogException(this, colEx);
             }
             catch (Exception colEx)
             {
-                await moUISettingsService.SetPatientSetting(cSettingKeys.ProfileSettings.Bool.LastSyncSuccessful, poPatientId, false);
+                await moUISettingsService.SetPatientSetting(cSettingKeys.ProfileSettings.Bool.IsLastCloudSyncSuccessful, poPatientId, false);
                 await moLoggingService.LogException(this, colEx);
                 throw;
             }
             finally
             {
-                if (leSyncResult != eAutomaticSyncResult.NoError)
+                if (leSyncResult != eAutomaticSyncResult.SuccessfullySynchronized)
                 {
                     await DisplayeAutomationErrorHandling(leSyncResult, moDialogService, pbDisplayErrorMessage);
                 }
@@ -100,14 +97,14 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             }
         }
 
-        private async Task<string> GetUsernameAsync()
+        private async Task<string> GetUsernameAsync(Guid poPatientId)
         {
-            return Username;
+            return await moUISettingsService.GetPatientSetting(cSettingKeys.cAccountStoreSettings.String.LOGIN, poPatientId, null);
         }
 
-        private async Task<string> GetPasswordAsync()
+        private async Task<string> GetPasswordAsync(Guid poPatientId)
         {
-            return Password;
+            return await moUISettingsService.GetPatientSetting(cSettingKeys.cAccountStoreSettings.String.PASSWORD, poPatientId, null);
         }
 
         /// <summary>
@@ -121,7 +118,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
         /// <returns>The result of the synchronization.</returns>
         public async Task<eAutomaticSyncResult> StartSync(Guid poPatientId, CancellationToken poCancellationToken, Func<Task<string>> poGetUsername, Func<Task<string>> poGetPassword, bool pbGetOnly = false)
         {
-            await moUISettingsService.SetPatientSetting(cSettingKeys.ProfileSettings.eDateTime.LastAutomationOfflineSync, poPatientId, DateTime.UtcNow);
+            await moUISettingsService.SetPatientSetting(cSettingKeys.ProfileSettings.eDateTime.LastAutoSyncStart, poPatientId, DateTime.UtcNow);
             var leSyncResult = await Task.Run(async () =>
             {
                 try
@@ -130,7 +127,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
 
                     var password = await poGetPassword();
 
-                    return await moCloudService.AuthenticateAndRun(username, password, ltAuthToken => StartSyncInternalTwice(poPatientId, ltAuthToken, poCancellationToken, pbGetOnly));
+                    return await moCloudService.AuthenticateAndRun(username, password, ltAuthToken => StartSyncWithRetry(poPatientId, ltAuthToken, poCancellationToken, pbGetOnly));
                 }
                 catch(Exception ex)
                 {
@@ -147,8 +144,8 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
                 }
             }, poCancellationToken);
 
-            await moUISettingsService.SetPatientSetting(cSettingKeys.ProfileSettings.Bool.LastSyncSuccessful, poPatientId, leSyncResult == eAutomaticSyncResult.SuccessfullySynchronized);
-            if(leSyncResult == eAutomaticSyncResult.NoError)
+            await moUISettingsService.SetPatientSetting(cSettingKeys.ProfileSettings.Bool.IsLastCloudSyncSuccessful, poPatientId, leSyncResult == eAutomaticSyncResult.SuccessfullySynchronized);
+            if(leSyncResult == eAutomaticSyncResult.SuccessfullySynchronized)
             {
                 await UpdateAppProfileName(poPatientId);
             }
@@ -160,7 +157,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
         {
             var lsMessage = "";
 
-            if (poSyncResult == eAutomaticSyncResult.NoError)
+            if (poSyncResult == eAutomaticSyncResult.SuccessfullySynchronized)
             {
                 poDialogService.ToastNotification(MylifeTranslation.Msg_AutomaticSyncSuccessfull, ToastDuration.Short);
             }

@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using static Valrolin.mylife.Apps.Services.Storage.Repository.cRepository<Valrolin.mylife.Apps.Services.Storage.ORM.cPatient, System.Guid>;
+using cPatientProfile = Valrolin.mylife.Apps.Services.Storage.ORM.cPatientProfile;
 
 namespace Valrolin.mylife.Apps.Services.UIService
 {
@@ -42,7 +43,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
         private async Task CreateNewPatientTask(Guid poPatientId)
         {
             //insert new patient// INSERT
-            await new cPatientRepository(moStorageService).Insert(new cPatient() { Id = poPatientId, Gender = eGender.undefined, DateOfBirthLocalDate = null, IsSyncRequired = true });
+            await new cPatientRepository(moStorageService).Insert(new cPatient() { Id = poPatientId, Gender = eGender.NotSpecified, DateOfBirthLocalDate = null, IsSyncRequired = true });
             //patient bolus calc settings // INSERT
             await new cPatientBolusCalcSettingsRepository(moStorageService).Insert(new cPatientBolusCalcSettings() { PatientId = poPatientId, UseSuggestedBolus = false, DurationOfInsulinActivityInMinutes = cDefaultValues.DEFAULT_INSULIN_DURATION_IN_MINUTES, MaxBolusInU = 10m, MinimumBGForCalculationInMgPerDL = cDefaultValues.DEFAULT_MINIMUM_BG_FOR_CALCULATION_MGDL });
             //therapy settings // INSERT
@@ -323,7 +324,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
         public async Task<cPatientType> GetPatientType(Guid poPatientId)
         {
             cPatientTherapy loTherapy = await new cPatientTherapyRepository(moStorageService).GetByPatientId(poPatientId);
-            var loDiabetesTherapyType = loTherapy?.DiabetesTherapyType ?? eDiabetesTherapyType.NotYetSet;
+            var loDiabetesTherapyType = loTherapy?.DiabetesTherapyType ?? eDiabetesTherapyType.NotSpecified;
 
             var loDevice = await GetActiveDeviceORM(poPatientId);
 
@@ -399,7 +400,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
                 DateTime ldtEventLocalTime = loBolusCalcSuggestions.TimeStamp.ToLocalTime().AddMinutes(1);
                 bool lbCorrection = loBolusCalcSuggestions.CorrectionBolusInU.HasValue && loBolusCalcSuggestions.CorrectionBolusInU.Value > 0;
                 bool lbMeal = loBolusCalcSuggestions.MealBolusInU.HasValue && loBolusCalcSuggestions.MealBolusInU.Value > 0;
-                eBolusType leBolusType = lbCorrection && lbMeal ? eBolusType.CorrectionAndMealBolus : lbCorrection ? eBolusType.CorrectionBolus : lbMeal ? eBolusType.MealBolus : eBolusType.ImmediateBolus;
+                eBolusType leBolusType = lbCorrection && lbMeal ? eBolusType.MealWithCorrection : lbCorrection ? eBolusType.Correction : lbMeal ? eBolusType.Meal : eBolusType.Unknown;
 
                 cEventJSONCodec<cBolus> loBolus = new cEventJSONCodec<cBolus>(new cBolus()
                 {
@@ -419,7 +420,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
                     SuggestedCorrectionBolus = loBolusCalcSuggestions.CorrectionBolusInU,
                     SuggestedMealBolus = loBolusCalcSuggestions.MealBolusInU,
                     SuggestedTotalBolus = loBolusCalcSuggestions.TotalBolusInU
-                }, loPatientId, ldtEventLocalTime, false, (int)cValrolinDefinitions.ImportState.SimulatedImportedData);
+                }, loPatientId, ldtEventLocalTime, false, (int)eEventType.BolusFast);
 
                 cEventRepository loEventRepository = new cEventRepository(moStorageService);
                 await loEventRepository.Insert(loBolus.ToORM(), false, true);

@@ -20,7 +20,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.Entities.Patient
 
         public bool IsPumpUser
         {
-            get { return this.TherapyType == eDiabetesTherapyType.Pump; }
+            get { return this.TherapyType == eDiabetesTherapyType.CSII; }
         }
         public bool IsPenUser
         {
@@ -29,7 +29,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.Entities.Patient
 
         public bool IsGarvodor
         {
-            get { return this.IsPumpUser && (this.GarvodorVersion != eGarvoDorVersion.UNKNOWN); }
+            get { return this.IsPumpUser && (this.GarvodorVersion != eGarvoDorVersion.Unknown); }
         }
 
         public eGarvoDorVersion GarvodorVersion

@@ -4,7 +4,6 @@ using Valrolin.mylife.Apps.Resources.AppLanguage;
 using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.Services.Cloud.DTO;
 using Valrolin.mylife.Apps.Services.Cloud.Exceptions;
-using Valrolin.mylife.Apps.Services.Common.Interfaces;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Services.Storage.Repository;
 using Valrolin.mylife.Apps.Services.UIService.Entities;

@@ -59,6 +59,9 @@ namespace Valrolin.mylife.Apps.Services.Common.Entities.Event.JSONCodec
 
         public Decimal AmountOfTotalBolusInU => AmountOfImmediateBolusInU + AmountOfExtendedBolusInU;
 
+        // UI services (010): the bolus has an immediate (fast) part
+        public Boolean IsFastRunningInsulinBolus => AmountOfImmediateBolusInU > Decimal.Zero;
+
         public Int32 DurationInMin { get; set; }
 
         public Boolean Cancelled { get; set; }

@@ -10,7 +10,6 @@ using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.Services.Storage.Repository;
 using Valrolin.mylife.Apps.Services.Storage.Services;
 using Valrolin.mylife.Apps.Services.UIService.Entities;
-using Valrolin.mylife.Apps.Services.Storage.Data;
 using Valrolin.mylife.Apps.Resources.Constants;
 
 namespace Valrolin.mylife.Apps.Services.UIService
