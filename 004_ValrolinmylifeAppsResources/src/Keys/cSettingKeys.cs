@@ -134,7 +134,7 @@ namespace Valrolin.mylife.Apps.Resources.Constants
                 UseMobileData,
                 IsLastCloudSyncSuccessful,
                 HasBeenLoggedInIntoCloud,
-                CheckOldestEventFromVersion153, // not used, flag is set in global bool key value; UI services (010): per patient, the check is still due
+                CheckOldestEventFromVersion153, // not used, flag is set in global bool key value
                 AutomaticSyncEnabled, // UI services (010)
                 FirstSyncCompleted, // UI services (010)
                 AccountLoginIsDirty // UI services (010)

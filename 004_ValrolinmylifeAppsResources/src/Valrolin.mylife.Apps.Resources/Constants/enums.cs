@@ -84,7 +84,7 @@ namespace Valrolin.mylife.Apps.Resources.Constants
         PumpChargerMode = cManufacturerEventTypeId.DELIVERY_STARTED
     }
 
-    // UI services (010): the event type ids data entry writes and the logbook and statistics read; the app's own after the pump's
+    // UI services (010): the event type ids data entry writes and the logbook and statistics read; the app's own above eEventType's
     public enum eEvents
     {
         BloodGlucose = cManufacturerEventTypeId.DEVICE_BLOOD_GLUCOSE,
@@ -99,9 +99,9 @@ namespace Valrolin.mylife.Apps.Resources.Constants
         BasalRate = cManufacturerEventTypeId.BASAL_RATE,
         InfusionSetChange = cManufacturerEventTypeId.INFUSION_SET_CHANGE,
         ManualSubstituteBasal = cManufacturerEventTypeId.BASAL,
-        BolusByCarboCalculation = 25,
-        SGlucBGR = 26,
-        IobAtBolusTime = 27,
+        BolusByCarboCalculation = 40,
+        SGlucBGR = 41,
+        IobAtBolusTime = 42,
         FirstUserDefinedEventTypeId = 1000
     }
 

@@ -100,7 +100,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             {
                 var loResult =
                     await loEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.BolusFast,
-                        (int)eEventType.ExtendedBolus, (int)eEventType.MultiwaveBolus);
+                        (int)eEventType.BolusExtended, (int)eEventType.BolusCombiExtended);
                 if (loResult != null && loResult.EventSourceIsManualEntry)
                 {
                     loLastValues.BolusEvent = new cEventJSONCodec<cBolus>(loResult.ToEntity());
@@ -109,8 +109,8 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             else
             {
                 var loResult = await loEventRepository.GetLastByPatientIdAndType(poPatientId,
-                    loRow => loRow.EventSourceIsManualEntry == false && loRow.IsRunning, (int)eEventType.ExtendedBolus,
-                    (int)eEventType.MultiwaveBolus);
+                    loRow => loRow.EventSourceIsManualEntry == false && loRow.IsRunning, (int)eEventType.BolusExtended,
+                    (int)eEventType.BolusCombiExtended);
 
                 if (loResult != null)
                 {
@@ -168,7 +168,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             cEventRepository poEventRepository, Guid poPatientId, cLastValues poResult)
         {
             var loResult =
-             await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.SBG, (int)eEventType.CBG);
+             await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.BgAfterMeal, (int)eEventType.BgBeforeMeal);
 
             if (loResult != null)
                 poResult.BloodGlucoseEvent =
@@ -180,7 +180,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             cEventRepository poEventRepository, Guid poPatientId, cLastValues poResult)
         {
             var loResult =
-            await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.Carb);
+            await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.CarbohydrateMeal);
 
             if (loResult != null)
             {
@@ -195,7 +195,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             cEventRepository poEventRepository, Guid poPatientId, cLastValues poResult)
         {
             var loResult =
-            await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.Basal);
+            await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.InsulinBasal);
 
             if (loResult != null)
                 poResult.BasalEvent = new cEventDecimal(loResult.ToEntity());
@@ -241,7 +241,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             var ldtCurrentHour = cDateTimeService.Trim(pdtNowLocal, TimeSpan.TicksPerHour);
 
             var loResult = await poEventRepository.Get(loEvent => loEvent.PatientId == poPatientId &&
-                                                                            loEvent.EventTypeId == (int)eEventType.AdaptiveBasalrate &&
+                                                                            loEvent.EventTypeId == (int)eEventType.BasalRate &&
                                                                             loEvent.EventDateTimeUTC <= pdtNowUTC &&
                                                                             loEvent.Deleted == false, loEvent => loEvent.EventDateTimeUTC, true, 1);
 
@@ -261,7 +261,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             var ldtNextHour = ldtCurrentHour.AddHours(1);
 
             var loResult = await poEventRepository.Get(loEvent => loEvent.PatientId == poPatientId &&
-                                                                            loEvent.EventTypeId == (int)eEventType.AdaptiveBasalrate &&
+                                                                            loEvent.EventTypeId == (int)eEventType.BasalRate &&
                                                                             loEvent.EventDateTimeUTC > pdtNowUTC &&
                                                                             loEvent.Deleted == false, loEvent => loEvent.EventDateTimeUTC, false, 1);
 
@@ -280,9 +280,9 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             var loLastEvent = await poEventRepository.GetLastByPatientIdAndType(poPatientId, 
                 loEvent => loEvent.Value == ltPumpModeValueString && loEvent.DeviceId == poDeviceId,
                 loEvent => loEvent.IndexOnDevice, 
-                (int) eEventType.PumpStatus, 
-                (int) eEventType.TemporaryBasalrate);
-            return loLastEvent?.EventTypeId == (int) eEventType.TemporaryBasalrate;
+                (int) eEventType.Suspend, 
+                (int) eEventType.BasalProfileTemp);
+            return loLastEvent?.EventTypeId == (int) eEventType.BasalProfileTemp;
         }
 
         protected async Task ReadCurrentBasalRate(
@@ -308,7 +308,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
                     var ldtNow = ldtNowUTC.ToLocalTime();
 
                     var loLastTBREvent = await poEventRepository.GetLastByPatientIdAndType(poPatientId, null,
-                        (int) eEventType.TemporaryBasalrate);
+                        (int) eEventType.BasalProfileTemp);
 
                     cEventJSONCodec<cBasalProfileTemp> loTBR = loLastTBREvent == null ? null : new cEventJSONCodec<cBasalProfileTemp>(loLastTBREvent.ToEntity());
 
@@ -368,8 +368,8 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
                                                               poPatientId,
                                                               null,
                                                               (int)eEventType.BolusFast, 
-                                                              (int)eEventType.MultiwaveBolus, 
-                                                              (int)eEventType.ExtendedBolus);
+                                                              (int)eEventType.BolusCombiExtended, 
+                                                              (int)eEventType.BolusExtended);
 
             if (loResult != null)
                 poResult.BolusEvent = new cEventJSONCodec<cBolus>(loResult.ToEntity());

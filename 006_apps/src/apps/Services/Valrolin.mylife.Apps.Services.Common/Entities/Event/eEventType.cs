@@ -8,18 +8,40 @@ namespace Valrolin.mylife.Apps.Services.Common.Entities.Event
     public enum eEventType
     {
         BolusFast = cManufacturerEventTypeId.BOLUS,
-        // UI services (010): last values and the bolus calculator's insulin on board
-        ExtendedBolus = cManufacturerEventTypeId.BOLUS_EXTENDED,
-        MultiwaveBolus = cManufacturerEventTypeId.BOLUS_COMBINED,
-        SBG = cManufacturerEventTypeId.MANUAL_BLOOD_GLUCOSE,
-        CBG = cManufacturerEventTypeId.DEVICE_BLOOD_GLUCOSE,
-        Carb = cManufacturerEventTypeId.CARBOHYDRATES,
-        Basal = cManufacturerEventTypeId.BASAL,
-        AdaptiveBasalrate = cManufacturerEventTypeId.BASAL_RATE,
-        TemporaryBasalrate = cManufacturerEventTypeId.TEMPORARY_BASAL_RATE,
-        PumpStatus = cManufacturerEventTypeId.DELIVERY_STOPPED,
+
+        // UI core (012): the event types the logbook, the statistics and the report tell apart
+        NONE = cManufacturerEventTypeId.INVALID,
+        BgBeforeMeal = cManufacturerEventTypeId.DEVICE_BLOOD_GLUCOSE,
+        BgAfterMeal = cManufacturerEventTypeId.MANUAL_BLOOD_GLUCOSE,
+        TotalDailyInsulinDose = cManufacturerEventTypeId.TOTAL_DAILY_INSULIN,
+        BasalProfileTemp = cManufacturerEventTypeId.TEMPORARY_BASAL_RATE,
+        BolusExtended = cManufacturerEventTypeId.BOLUS_EXTENDED,
+        BolusCombiExtended = cManufacturerEventTypeId.BOLUS_COMBINED,
+        CarbohydrateMeal = cManufacturerEventTypeId.CARBOHYDRATES,
+        Exercise = cManufacturerEventTypeId.EXERCISE,
+        Suspend = cManufacturerEventTypeId.DELIVERY_STOPPED,
+        Suspend_Resolved = cManufacturerEventTypeId.DELIVERY_STARTED,
         PumpAlarm = cManufacturerEventTypeId.ALARM,
+        DateChanged = cManufacturerEventTypeId.CHANGED_DATE,
         TimeChanged = cManufacturerEventTypeId.CHANGED_TIME,
-        SystemBootUp = 28 // no readout gives it: after the app's own ids (eEvents)
+        BasalRate = cManufacturerEventTypeId.BASAL_RATE,
+        PumpWarning = cManufacturerEventTypeId.INDICATIONS,
+        InfusionSetChange = cManufacturerEventTypeId.INFUSION_SET_CHANGE,
+        PrimingManual = cManufacturerEventTypeId.PRIMING,
+        PumpStopOrPause = cManufacturerEventTypeId.REWIND,
+        InsulinBasal = cManufacturerEventTypeId.BASAL,
+        PrimingAutomatic = cManufacturerEventTypeId.TUBE_PRIMING,
+        PrimingCatheter = cManufacturerEventTypeId.NEEDLE_PRIMING,
+
+        // UI core (012): event types of other pumps, which no readout or entry of this app gives
+        PumpInfo,
+        PumpSettingsChanged,
+        AmountLow,
+        CartridgeRemoved,
+        BolusInfo,
+        Suspend_Resolvable,
+        Suspend_Stopped,
+        ManualTBRAbsoluteEvent,
+        SystemBootUp // UI services (010): the bolus calculator's insulin on board starts after it
     }
 }

@@ -411,9 +411,9 @@ namespace Valrolin.mylife.Apps.Services.UIService
                         var ldtSpanSinceBolus = DateTime.Now - poBolusEvent.EventDateTimeLocal;
                         var liSecondsSinceBolus = (int)(ldtSpanSinceBolus.Ticks / TimeSpan.TicksPerSecond);
                         return loIOBCalc.calculateFromBolus(poBolusEvent.Value.AmountOfImmediateBolusInU, liSecondsSinceBolus);
-                    case (int)eEventType.MultiwaveBolus:
+                    case (int)eEventType.BolusCombiExtended:
                         return loIOBCalc.calculateFromCombinedBolus(poBolusEvent.Value.AmountOfImmediateBolusInU, poBolusEvent.Value.AmountOfExtendedBolusInU, poBolusEvent.EventDateTimeLocal.ToUniversalTime(), poBolusEvent.Value.DurationInMin * 60);
-                    case (int)eEventType.ExtendedBolus:
+                    case (int)eEventType.BolusExtended:
                         return loIOBCalc.calculateFromExtendedBolus(poBolusEvent.Value.AmountOfExtendedBolusInU, poBolusEvent.EventDateTimeLocal.ToUniversalTime(), poBolusEvent.Value.DurationInMin * 60);
                 }
             }
@@ -511,8 +511,8 @@ namespace Valrolin.mylife.Apps.Services.UIService
                 && new int[]
                 {
                     (int)eEventType.BolusFast,
-                    (int)eEventType.MultiwaveBolus,
-                    (int)eEventType.ExtendedBolus,
+                    (int)eEventType.BolusCombiExtended,
+                    (int)eEventType.BolusExtended,
                 }.Contains(loRow.EventTypeId)
                 && loRow.NotForIOB == false
             );
@@ -606,8 +606,8 @@ namespace Valrolin.mylife.Apps.Services.UIService
                 && new int[]
                 {
                     (int)eEventType.BolusFast,
-                    (int)eEventType.MultiwaveBolus,
-                    (int)eEventType.ExtendedBolus,
+                    (int)eEventType.BolusCombiExtended,
+                    (int)eEventType.BolusExtended,
                 }.Contains(loRow.EventTypeId)
                 && loRow.NotForIOB == false
             );
@@ -641,11 +641,11 @@ namespace Valrolin.mylife.Apps.Services.UIService
             var lbIsExtendedBolusRunning = loBolusEvents.Any(x =>
             {
                 TimeSpan ts = x.EventDateTimeLocal.AddMinutes(x.Value.DurationInMin) - DateTime.Now;
-                if (x.EventTypeId == (int)eEventType.MultiwaveBolus)
+                if (x.EventTypeId == (int)eEventType.BolusCombiExtended)
                 {
                     return ts > TimeSpan.FromSeconds(1);
                 }
-                else if (x.EventTypeId == (int)eEventType.ExtendedBolus)
+                else if (x.EventTypeId == (int)eEventType.BolusExtended)
                 {
                     return ts > TimeSpan.FromSeconds(2);
                 }
