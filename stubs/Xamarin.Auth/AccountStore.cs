@@ -13,7 +13,7 @@ namespace Xamarin.Auth
         static readonly object soLock = new object();
 
         // service id -> user name -> properties
-        readonly string mtFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mylife.accounts");
+        readonly string mtFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "mylife", "accounts.json");
 
         public static AccountStore Create() => new AccountStore();
 

@@ -45,7 +45,7 @@ namespace Valrolin.mylife.Apps.Services.Storage.Repository
             var loTryResult = await TryGetByKey(ptKey, poProfileId);
             var loIter = loTryResult.GetEnumerator();
 
-            return loIter.MoveNext() ? new cTryResult<cSettingsAppProfile>(!loIter.MoveNext(), loIter.Current) : new cTryResult<cSettingsAppProfile>();
+            return loIter.MoveNext() ? new cTryResult<cSettingsAppProfile>(loTryResult.Count == 1, loIter.Current) : new cTryResult<cSettingsAppProfile>();
         }
         #endregion
 
