@@ -76,7 +76,24 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
 
         private async Task<bool> SendPatient(cPatient poPatient, string ptLogin, string ptPassword)
         {
-            return await CreateNewAccountAsync(poPatient, ptLogin, ptPassword);
+            try
+            {
+                var loCreated = await moCloudService.CreatePatient(await GetPatientDTO(poPatient), ptLogin, ptPassword);
+                poPatient.OnlineId = loCreated.OnlinePatientId;
+                poPatient.OnlineUserId = loCreated.OnlineUserId;
+                await moUIPatientService.UpdatePatient(poPatient);
+                return await new cPatientRepository(moStorageService).UpdatePatientLastSyncDate(poPatient.Id, null, loCreated.ServerDateTimeAfterCreationUTC);
+            }
+            catch (cCloudServiceExecutionException loException)
+            {
+                await moLoggingService.LogException(this, loException);
+            }
+            catch (cTechnicalException loException)
+            {
+                await moLoggingService.LogException(this, loException);
+            }
+
+            return false;
         }
 
         public async Task<bool> ChangePassword(string ptNewPassword, string ptLanguage, string ptLogin, string ptPassword)
