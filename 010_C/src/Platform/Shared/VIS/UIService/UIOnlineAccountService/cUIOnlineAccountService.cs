@@ -148,7 +148,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
 
 
             UI_PatientData.Id = poLocalPatientDto.Id;
-            UI_PatientData.OnlineId = poServerPatientDto.Id;
+            UI_PatientData.OnlineId = poServerPatientDto.OnlineId;
             UI_PatientData.LastClientSyncTimeStampUTC = poLocalPatientDto.LastClientSyncTimeStamp;
             UI_PatientData.LastServerSyncTimeStampUTC = poLocalPatientDto.LastServerSyncTimeStamp;
 
