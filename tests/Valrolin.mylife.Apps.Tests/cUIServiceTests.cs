@@ -4,17 +4,24 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Resources;
 using System.Threading.Tasks;
 using MvvmCross.Plugins.File;
+using Valrolin.mylife.CloudServer;
 using Valrolin.mylife.Apps.Common.Entities;
 using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.Services.Common;
+using Valrolin.mylife.Apps.Services.Cloud;
 using Valrolin.mylife.Apps.Services.Common.Entities.Event;
+using Valrolin.mylife.Apps.Services.DeviceImport;
+using Valrolin.mylife.Apps.Services.Logging;
 using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.Services.Storage.Services;
 using Valrolin.mylife.Apps.Services.UIService;
+using Valrolin.mylife.Apps.Services.UIService.Entities;
 using Valrolin.mylife.Apps.Services.UIService.Entities.BolusCalc;
+using Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService;
 using Valrolin.mylife.Apps.Services.UIService.UIEventService;
 using Valrolin.mylife.Apps.Services.UIService.UISettingsService;
 using Valrolin.mylife.Apps.UI.Core.Services;
@@ -49,37 +56,72 @@ namespace Valrolin.mylife.Apps.Tests
             public string ConvertToDeviceDateTimeFormat(DateTime poDateTime) => poDateTime.ToString();
         }
 
-        readonly cPlatform moPlatform = new cPlatform();
-        readonly cStorageService moStorage;
-        readonly cTransaction moTransaction = new cTransaction();
-        readonly cUIPatientService moPatients;
-        readonly cUIAppProfileService moProfiles;
-
-        public cUIServiceTests()
+        // the platform's dialogs (001_UI cDroidDialogService): each is answered with its default, the sync dialog closes
+        public class cDialogs : DispatchProxy
         {
-            moStorage = new cStorageService(moPlatform, new MvxFileStore(moPlatform.Folder), null, new cDatabaseCreatorAsync(moTransaction), moPlatform, moPlatform);
-            moPatients = new cUIPatientService(moStorage, moTransaction);
-            moProfiles = new cUIAppProfileService(moStorage, moPatients, moTransaction);
+            protected override object Invoke(MethodInfo poMethod, object[] paArgs)
+            {
+                Type loType = poMethod.ReturnType;
+                if (loType == typeof(IDisposable)) return new MemoryStream();
+                if (loType == typeof(Task)) return Task.CompletedTask;
+                if (loType.IsGenericType && loType.GetGenericTypeDefinition() == typeof(Task<>))
+                {
+                    Type loResult = loType.GenericTypeArguments[0];
+                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(loResult).Invoke(null, new[] { loResult.IsValueType ? Activator.CreateInstance(loResult) : null });
+                }
+                return null;
+            }
         }
 
-        cUISettingsService Settings() => new cUISettingsService(moStorage, moProfiles, moPlatform, moPlatform);
+        // one phone: its platform, its databases and the UI services joined as the app's start joins them
+        class cPhone
+        {
+            public readonly cPlatform Platform = new cPlatform();
+            public readonly cTransaction Transaction = new cTransaction();
+            public readonly cStorageService Storage;
+            public readonly cUIPatientService Patients;
+            public readonly cUIAppProfileService Profiles;
+            public readonly cUISettingsService Settings;
+            public readonly cCloudService Cloud;
+            public readonly cUiCountrySelectionService Countries;
+            public readonly cUIOnlineAccountService Account;
+            public readonly cUIEventService Events;
+
+            public cPhone(string ptCloudUrl = null)
+            {
+                Platform.ServiceHostAddress = ptCloudUrl;
+                Storage = new cStorageService(Platform, new MvxFileStore(Platform.Folder), null, new cDatabaseCreatorAsync(Transaction), Platform, Platform);
+                Patients = new cUIPatientService(Storage, Transaction);
+                Profiles = new cUIAppProfileService(Storage, Patients, Transaction);
+                Settings = new cUISettingsService(Storage, Profiles, Platform, Platform);
+                var loDialogs = DispatchProxy.Create<iUIDialogService, cDialogs>();
+                Cloud = new cCloudService(Platform, new cWebServiceHostAddressProvider(Platform, Settings));
+                Countries = new cUiCountrySelectionService(Settings, Cloud, loDialogs, Platform);
+                Account = new cUIOnlineAccountService(Storage, Platform, Cloud, Settings, loDialogs, new cLoggingService(Storage), Patients, Transaction, null, new cGarvoDorConnectionStateService(), Countries, new cUIBolusCalcService(Storage, Transaction));
+                Events = new cUIEventService(Storage, Account, Settings, Patients, Transaction);
+            }
+        }
+
+        readonly cPhone moPhone = new cPhone();
+
+        cUISettingsService Settings() => new cUISettingsService(moPhone.Storage, moPhone.Profiles, moPhone.Platform, moPhone.Platform);
 
         [Fact]
         public async Task AProfileIsCreatedWithItsPatientAndListed()
         {
-            Guid[] laIds = await moProfiles.CreateAppProfileAndPatient();
+            Guid[] laIds = await moPhone.Profiles.CreateAppProfileAndPatient();
 
-            var loProfile = Assert.Single(await moProfiles.GetAppProfilesAndPatients());
+            var loProfile = Assert.Single(await moPhone.Profiles.GetAppProfilesAndPatients());
             Assert.Equal((laIds[0], laIds[1]), (loProfile.ProfileId, loProfile.PatientId));
-            Assert.Equal(laIds[1], (await moPatients.GetPatient(laIds[1])).Id);
-            Assert.NotNull(await new cUIBolusCalcService(moStorage, moTransaction).GetBolusCalcSettings(laIds[1]));
+            Assert.Equal(laIds[1], (await moPhone.Patients.GetPatient(laIds[1])).Id);
+            Assert.NotNull(await new cUIBolusCalcService(moPhone.Storage, moPhone.Transaction).GetBolusCalcSettings(laIds[1]));
         }
 
         [Fact]
         public async Task SettingsRoundTripGloballyPerProfileThroughThePatientAndInTheAccountStore()
         {
-            Guid[] laIds = await moProfiles.CreateAppProfileAndPatient();
-            cUISettingsService loSettings = Settings();
+            Guid[] laIds = await moPhone.Profiles.CreateAppProfileAndPatient();
+            cUISettingsService loSettings = moPhone.Settings;
 
             Assert.Equal(eBloodGlucoseUnit.BasedOnMolarity, await loSettings.GetBGUnit());
             await loSettings.SetGlobalSetting(GlobalSettings.Integer.BloodGlucoseUnit, (int)eBloodGlucoseUnit.BasedOnWeight);
@@ -105,8 +147,8 @@ namespace Valrolin.mylife.Apps.Tests
         [Fact]
         public async Task EnteredEventsComeBackForTheLogbookNewestFirstPageByPageAndADeletedOneIsGone()
         {
-            Guid[] laIds = await moProfiles.CreateAppProfileAndPatient();
-            var loEvents = new cUIEventService(moStorage, null, Settings(), moPatients, moTransaction);
+            Guid[] laIds = await moPhone.Profiles.CreateAppProfileAndPatient();
+            cUIEventService loEvents = moPhone.Events;
             DateTime ldtMorning = DateTime.Today.AddHours(8), ldtNoon = DateTime.Today.AddHours(12);
             await loEvents.EnterEventData(laIds[1], ldtMorning, 120m, 60m, null, 6m, null, "breakfast", new[] { eMarker.PreMeal }, false);
             await loEvents.EnterEventData(laIds[1], ldtNoon, 95m, null, null, null, 30, "", new eMarker[0], true);
@@ -130,8 +172,8 @@ namespace Valrolin.mylife.Apps.Tests
         [Fact]
         public async Task TheBolusCalculatorTakesTheTimeSlotOfTheTimeOfDay()
         {
-            Guid loPatientId = (await moProfiles.CreateAppProfileAndPatient())[1];
-            var loCalc = new cUIBolusCalcService(moStorage, moTransaction);
+            Guid loPatientId = (await moPhone.Profiles.CreateAppProfileAndPatient())[1];
+            var loCalc = new cUIBolusCalcService(moPhone.Storage, moPhone.Transaction);
             int liId = (await loCalc.GetBolusCalcSettings(loPatientId)).Id.Value;
             TimeSpan loNoon = TimeSpan.FromHours(12);
             await loCalc.SetBolusCalcSettingsTargetBG(liId, new[] { new cBolusCalcSettingsTargetBG { EndTime = loNoon, TargetBGValueInMgPerDl = 100 }, new cBolusCalcSettingsTargetBG { StartTime = loNoon, TargetBGValueInMgPerDl = 120 } });
@@ -145,6 +187,59 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal(lbMorning ? 10m : 12m, loResult.CurrentTimeslotSettings.ICRatioValueInGCarbs);
             Assert.Equal(lbMorning ? (2m, 6m) : (2m, 5m), (loResult.CalculatedCorrectionBolus.Value, loResult.CalculatedMealBolus.Value));
             Assert.False((await loCalc.CalculateBolus(Guid.NewGuid(), eBloodGlucoseUnit.BasedOnWeight, 200m, 60m, 0m)).CalculationSucceeded);
+        }
+
+        static cCloudServer Cloud() => new cCloudServer(0, Path.Combine(Path.GetTempPath(), "mylife-tests", "cloud-" + Guid.NewGuid()));
+
+        [Fact]
+        public async Task TheChosenCountrysServerBecomesTheCloudHost()
+        {
+            using cCloudServer loDefault = Cloud(), loSelector = Cloud();
+            var loPhone = new cPhone(loDefault.Url);
+            Guid loProfileId = (await loPhone.Profiles.CreateAppProfileAndPatient())[0];
+            await loPhone.Settings.SetGlobalSetting(GlobalSettings.String.LastProfileId, loProfileId.ToString());
+            await loPhone.Settings.SetGlobalSetting(GlobalSettings.String.CountrySelectorUrl, loSelector.Url);
+            Assert.True(await loPhone.Cloud.CreateAccount("ben@mylife.example", "Secret123", "Germany", "Ben", "Muster", "de-DE"));
+
+            Assert.True(await loPhone.Countries.TrySelectCountryForNewAccountAsync("ben@mylife.example", "Italy", loProfileId));
+
+            Assert.Equal("Italy", await loPhone.Countries.SelectedCountryAsync(loProfileId));
+            Assert.Equal(loSelector.Url, await new cWebServiceHostAddressProvider(loPhone.Platform, loPhone.Settings).GetWebServiceUrl());
+            Assert.True(await loPhone.Cloud.CreateAccount("ben@mylife.example", "Secret123", "Italy", "Ben", "Muster", "it-IT"));
+        }
+
+        [Fact]
+        public async Task AnAccountIsCreatedLoggedIntoOnASecondPhoneAndItsEventsSyncBothWays()
+        {
+            const string LOGIN = "anna@mylife.example", PASSWORD = "Secret123";
+            using cCloudServer loServer = Cloud();
+            cPhone loFirst = new cPhone(loServer.Url), loSecond = new cPhone(loServer.Url);
+            Guid[] laFirst = await loFirst.Profiles.CreateAppProfileAndPatient(), laSecond = await loSecond.Profiles.CreateAppProfileAndPatient();
+            EventFactory<aEvent> loFactory = (loEvent, leBGValueType, loEventType, loProfile) => loEvent;
+            async Task<List<int>> Logbook(cPhone poPhone, Guid poPatientId) =>
+                (await poPhone.Events.GetEventsForLogbook(DateTime.Today, DateTime.Today.AddDays(1), poPatientId, loFactory)).Select(loE => loE.EventTypeId).OrderBy(li => li).ToList();
+
+            // the account as cCreateCloudAccountTermsAndPrivacyViewModel creates it, then its patient
+            Assert.True(await loFirst.Account.CreateAccount(new cNewAccountEntity { LoginName = LOGIN, Password = PASSWORD, Country = "Germany", Firstname = "Anna", Lastname = "Muster", Language = "de-DE", ProfileId = laFirst[0] }));
+            await loFirst.Settings.SaveAccountStoreSettingForProfile(cAccountStoreSettings.String.LOGIN, laFirst[0], LOGIN);
+            await loFirst.Settings.SaveAccountStoreSettingForProfile(cAccountStoreSettings.String.PASSWORD, laFirst[0], PASSWORD);
+            Assert.True(await loFirst.Account.CreatePatient(laFirst[1], PASSWORD));
+            await loFirst.Events.EnterEventData(laFirst[1], DateTime.Today.AddHours(8), 120m, 60m, null, null, null, "", new eMarker[0], false);
+            Assert.Equal(eAutomaticSyncResult.SuccessfullySynchronized, await loFirst.Account.StartManualSync(laFirst[1]));
+
+            Assert.Equal(eLoginState.Succesful, await loSecond.Account.LoginDuringSetup(laSecond[1], laSecond[0], LOGIN, PASSWORD));
+            Assert.Equal(new[] { (int)eEvents.BloodGlucoseManual, (int)eEvents.CarboHydrate }, await Logbook(loSecond, laSecond[1]));
+
+            await loSecond.Settings.SaveAccountStoreSettingForProfile(cAccountStoreSettings.String.LOGIN, laSecond[0], LOGIN);
+            await loSecond.Settings.SaveAccountStoreSettingForProfile(cAccountStoreSettings.String.PASSWORD, laSecond[0], PASSWORD);
+            await loSecond.Events.EnterEventData(laSecond[1], DateTime.Today.AddHours(9), null, null, null, 4m, null, "", new eMarker[0], false);
+            Assert.Equal(eAutomaticSyncResult.SuccessfullySynchronized, await loSecond.Account.StartManualSync(laSecond[1]));
+            var laAutomatic = new List<eAutomaticSyncResult>();
+            loFirst.Account.OnAutomaticSync += (poSender, peResult) => laAutomatic.Add(peResult);
+            await loFirst.Account.StartRestrictedAutomaticSync(laFirst[1], false);
+            Assert.Equal(new[] { eAutomaticSyncResult.SuccessfullySynchronized }, laAutomatic);
+            Assert.Equal(new[] { (int)eEvents.BloodGlucoseManual, (int)eEvents.BolusByPen, (int)eEvents.CarboHydrate }, await Logbook(loFirst, laFirst[1]));
+            Assert.Equal(eLoginState.FailedSendPatient, await loSecond.Account.LoginFinishedSetup(await loSecond.Patients.GetPatient(laSecond[1]), laSecond[0], LOGIN, "Wrong1234"));
         }
     }
 }
