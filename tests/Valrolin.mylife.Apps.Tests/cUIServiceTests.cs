@@ -192,6 +192,20 @@ namespace Valrolin.mylife.Apps.Tests
         static cCloudServer Cloud() => new cCloudServer(0, Path.Combine(Path.GetTempPath(), "mylife-tests", "cloud-" + Guid.NewGuid()));
 
         [Fact]
+        public async Task TheCloudDecidesWhetherThisVersionIsBlockedAndGivesTheDistributors()
+        {
+            string ltState = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "mylife-tests", "cloud-" + Guid.NewGuid())).FullName;
+            File.WriteAllText(Path.Combine(ltState, "settings.json"), "{ \"BlockedVersions\": [ { \"Platform\": 2, \"Version\": \"1.0\" } ] }");
+            using var loServer = new cCloudServer(0, ltState);
+            var loPhone = new cPhone(loServer.Url);
+
+            Assert.True(await loPhone.Account.IsVersionBlocked());
+            Assert.False(await loPhone.Account.IsUpdateAvailable());
+            await loPhone.Account.SynchronizeDistributorList();
+            Assert.NotEmpty(await loPhone.Account.GetDistributors());
+        }
+
+        [Fact]
         public async Task TheChosenCountrysServerBecomesTheCloudHost()
         {
             using cCloudServer loDefault = Cloud(), loSelector = Cloud();
