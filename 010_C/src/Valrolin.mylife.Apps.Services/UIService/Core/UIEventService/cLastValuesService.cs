@@ -5,22 +5,17 @@ using Valrolin.mylife.Apps.Services.Common.Entities.Event;
 using Valrolin.mylife.Apps.Services.Common.Entities.Event.JSONCodec;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
 using Valrolin.mylife.Apps.Services.Storage.Repository;
-using Valrolin.mylife.Apps.Services.UIService.Core.PatientCloudSyncService;
 using Valrolin.mylife.Apps.Services.Storage;
 using System.Linq;
 using System.Threading.Tasks;
 using Valrolin.mylife.Apps.Services.Cloud;
-using Valrolin.mylife.Apps.Services.Cloud.DataModel;
-using Valrolin.mylife.Apps.Services.Cloud.DataModel.Settings;
-using Valrolin.mylife.Apps.Services.Cloud.DataModel.SharingData;
 using Valrolin.mylife.Apps.Services.Common.Converters;
-using Valrolin.mylife.Apps.Services.Common.Helper;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.Services.DeviceImport.Entities;
 using Valrolin.mylife.Apps.Services.DeviceImport.Helper;
 using Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor;
 using Valrolin.mylife.Apps.Services.UIService.Entities.Patient;
-using static Valrolin.mylife.Apps.Services.UIService.Entities.Event.cLastValues;
+using static Valrolin.mylife.Apps.Services.UIService.UIEventService.cLastValues;
 using cSettingKeys = Valrolin.mylife.Apps.Resources.Constants.cSettingKeys;
 using cDeviceUpload = Valrolin.mylife.Apps.Services.Storage.ORM.cDeviceUpload;
 
@@ -104,8 +99,8 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             if (loLastImport == null || loLastImport.UploadDateTime.AddMinutes(30) < DateTime.UtcNow)
             {
                 var loResult =
-                    await loEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.Bolus,
-                        (int)eEventType.ExtendedBolus, (int)eEventType.MultiwaveBolus);
+                    await loEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.BolusFast,
+                        (int)eEventType.BolusExtended, (int)eEventType.BolusCombiExtended);
                 if (loResult != null && loResult.EventSourceIsManualEntry)
                 {
                     loLastValues.BolusEvent = new cEventJSONCodec<cBolus>(loResult.ToEntity());
@@ -114,8 +109,8 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             else
             {
                 var loResult = await loEventRepository.GetLastByPatientIdAndType(poPatientId,
-                    loRow => loRow.EventSourceIsManualEntry == false && loRow.IsRunning, (int)eEventType.ExtendedBolus,
-                    (int)eEventType.MultiwaveBolus);
+                    loRow => loRow.EventSourceIsManualEntry == false && loRow.IsRunning, (int)eEventType.BolusExtended,
+                    (int)eEventType.BolusCombiExtended);
 
                 if (loResult != null)
                 {
@@ -124,7 +119,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
                 else
                 {
                     loResult = await loEventRepository.GetLastByPatientIdAndType(poPatientId,
-                        loRow => loRow.EventSourceIsManualEntry == false && loRow.IsRunning, (int)eEventType.Bolus);
+                        loRow => loRow.EventSourceIsManualEntry == false && loRow.IsRunning, (int)eEventType.BolusFast);
                     if (loResult == null)
                     {
                         await ReadLastBolusEventAndIOB(loEventRepository, poPatientId, loLastValues);
@@ -173,7 +168,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             cEventRepository poEventRepository, Guid poPatientId, cLastValues poResult)
         {
             var loResult =
-             await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.SBG, (int)eEventType.CBG);
+             await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.BgAfterMeal, (int)eEventType.BgBeforeMeal);
 
             if (loResult != null)
                 poResult.BloodGlucoseEvent =
@@ -185,7 +180,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             cEventRepository poEventRepository, Guid poPatientId, cLastValues poResult)
         {
             var loResult =
-            await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.Carb);
+            await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.CarbohydrateMeal);
 
             if (loResult != null)
             {
@@ -200,7 +195,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             cEventRepository poEventRepository, Guid poPatientId, cLastValues poResult)
         {
             var loResult =
-            await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.Basal);
+            await poEventRepository.GetLastByPatientIdAndType(poPatientId, null, (int)eEventType.InsulinBasal);
 
             if (loResult != null)
                 poResult.BasalEvent = new cEventDecimal(loResult.ToEntity());
@@ -246,7 +241,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             var ldtCurrentHour = cDateTimeService.Trim(pdtNowLocal, TimeSpan.TicksPerHour);
 
             var loResult = await poEventRepository.Get(loEvent => loEvent.PatientId == poPatientId &&
-                                                                            loEvent.EventTypeId == (int)eEventType.AdaptiveBasalrate &&
+                                                                            loEvent.EventTypeId == (int)eEventType.BasalRate &&
                                                                             loEvent.EventDateTimeUTC <= pdtNowUTC &&
                                                                             loEvent.Deleted == false, loEvent => loEvent.EventDateTimeUTC, true, 1);
 
@@ -266,7 +261,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             var ldtNextHour = ldtCurrentHour.AddHours(1);
 
             var loResult = await poEventRepository.Get(loEvent => loEvent.PatientId == poPatientId &&
-                                                                            loEvent.EventTypeId == (int)eEventType.AdaptiveBasalrate &&
+                                                                            loEvent.EventTypeId == (int)eEventType.BasalRate &&
                                                                             loEvent.EventDateTimeUTC > pdtNowUTC &&
                                                                             loEvent.Deleted == false, loEvent => loEvent.EventDateTimeUTC, false, 1);
 
@@ -281,13 +276,13 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
 
         private async Task<bool> IsRunMode(cEventRepository poEventRepository, Guid poPatientId, Guid poDeviceId)
         {
-            var ltPumpModeValueString = cGarvoDorImportEntry.eGarvoDorEventType.Standby.ToString("d");
+            var ltPumpModeValueString = cGarvoDorImportEntry.eGarvoDorEventType.PUMP_MODE_CHANGED.ToString("d");
             var loLastEvent = await poEventRepository.GetLastByPatientIdAndType(poPatientId, 
                 loEvent => loEvent.Value == ltPumpModeValueString && loEvent.DeviceId == poDeviceId,
                 loEvent => loEvent.IndexOnDevice, 
-                (int) eEventType.PumpStatus, 
-                (int) eEventType.TemporaryBasalrate);
-            return loLastEvent?.EventTypeId == (int) eEventType.TemporaryBasalrate;
+                (int) eEventType.Suspend, 
+                (int) eEventType.BasalProfileTemp);
+            return loLastEvent?.EventTypeId == (int) eEventType.BasalProfileTemp;
         }
 
         protected async Task ReadCurrentBasalRate(
@@ -301,7 +296,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             if (poLastImport.UploadDateTime.Date == pdtNowUTC.Date && poLastImport.UploadDateTime.Hour == pdtNowUTC.Hour)
             {
                 //if last import was successfull get active basal rate program
-                var lbIsRunMode = cDeviceImportHelper.ConvertMasterSoftwareVersion(poActiveDevice) == eGarvoDorVersion.V1_41 ?
+                var lbIsRunMode = cDeviceImportHelper.ConvertMasterSoftwareVersion(poActiveDevice) == eGarvoDorVersion.GarvoDor_10 ?
                     PumpIsOn(poLastImport) :
                     await IsRunMode(poEventRepository, poPatientId, poActiveDevice.DeviceId);
                 var lbPumpIsOn = PumpIsOn(poLastImport);
@@ -313,11 +308,11 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
                     var ldtNow = ldtNowUTC.ToLocalTime();
 
                     var loLastTBREvent = await poEventRepository.GetLastByPatientIdAndType(poPatientId, null,
-                        (int) eEventType.TBR);
+                        (int) eEventType.BasalProfileTemp);
 
                     cEventJSONCodec<cBasalProfileTemp> loTBR = loLastTBREvent == null ? null : new cEventJSONCodec<cBasalProfileTemp>(loLastTBREvent.ToEntity());
 
-                    DateTime? ldtEndOfTBR = loTBR == null ? null : (DateTime?) loTBR.EventDateTimeLocal.AddMinutes(loTBR.Value.Minutes); 
+                    DateTime? ldtEndOfTBR = loTBR == null ? null : (DateTime?) loTBR.EventDateTimeLocal.AddMinutes((double)loTBR.Value.Minutes); 
 
                     var ldtStartTimeOfCurrentBasalRate = await GetStartTimeOfBasalRate(poEventRepository, poPatientId,
                         ldtNowUTC, ldtNow, ldtEndOfTBR);
@@ -337,7 +332,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
                         if (lbTempBasalIsActive)
                         {
                             ldcBasalRate = ldcBasalRate * (loTBR.Value.Percent / 100M);
-                            if (cDeviceImportHelper.ConvertMasterSoftwareVersion(poActiveDevice) == eGarvoDorVersion.V2_32 && ldcBasalRate < new decimal(0.01))
+                            if (cDeviceImportHelper.ConvertMasterSoftwareVersion(poActiveDevice) == eGarvoDorVersion.GarvoDor_15 && ldcBasalRate < new decimal(0.01))
                             { // pump software version 2.32 delivers no basal below 0.01 U/h
                                 ldcBasalRate = 0.00M;
                             }
@@ -372,9 +367,9 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             await poEventRepository.GetLastByPatientIdAndType(
                                                               poPatientId,
                                                               null,
-                                                              (int)eEventType.Bolus, 
-                                                              (int)eEventType.MultiwaveBolus, 
-                                                              (int)eEventType.ExtendedBolus);
+                                                              (int)eEventType.BolusFast, 
+                                                              (int)eEventType.BolusCombiExtended, 
+                                                              (int)eEventType.BolusExtended);
 
             if (loResult != null)
                 poResult.BolusEvent = new cEventJSONCodec<cBolus>(loResult.ToEntity());
@@ -401,7 +396,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
             loLastValues.PatientId = poPatientId;
 
             loLastValues.IsLastCloudSyncSuccessful =
-                await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.Bool.LastCloudSyncSuccessful, poPatientId, default(bool?));
+                await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.Bool.IsLastCloudSyncSuccessful, poPatientId, default(bool?));
 
             loLastValues.CloudSyncDateTime = await GetLastClientSyncTimeStamp(poPatientId);
 

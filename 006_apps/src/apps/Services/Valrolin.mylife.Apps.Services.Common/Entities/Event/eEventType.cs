@@ -40,6 +40,7 @@ namespace Valrolin.mylife.Apps.Services.Common.Entities.Event
         CartridgeRemoved,
         BolusInfo,
         Suspend_Resolvable,
-        Suspend_Stopped
+        Suspend_Stopped,
+        SystemBootUp // UI services (010): the bolus calculator's insulin on board starts after it
     }
 }
