@@ -6,7 +6,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
         {
         }
 
-        public cMessageDialogModel(string ptMessage, MessageDialogIcon poIcon, string ptButtonLabel, MessageButtonColor poButtonColor)
+        public cMessageDialogModel(string ptMessage, MessageDialogIcon poIcon, string ptButtonLabel, MessageButtonColor poButtonColor = MessageButtonColor.Grey)
         {
             Message = ptMessage;
             Icon = poIcon;
@@ -16,7 +16,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
         }
 
         public cMessageDialogModel(string ptMessage, MessageDialogIcon poIcon, string ptButtonLabel, MessageButtonColor poButtonColor,
-            string ptSecondButtonLabel, MessageButtonColor peSecondButtonColor)
+            string ptSecondButtonLabel, MessageButtonColor peSecondButtonColor = MessageButtonColor.Grey)
         {
             Message = ptMessage;
             Icon = poIcon;

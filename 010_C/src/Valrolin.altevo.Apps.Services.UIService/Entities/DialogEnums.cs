@@ -26,6 +26,8 @@ namespace Valrolin.mylife.Apps.Services.UIService
         QuestionMark = 1,
         ExclamationMark = 2,
         Warning = 3,
+        Info = 4, // UI core (012)
+        Error = 5, // UI core (012)
     }
 
     public enum PenUserValuesToSave

@@ -86,7 +86,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
         /// </summary>
         /// <param name="ptMessage"></param>
         /// <param name="peToastDuration"></param>
-        void ToastNotification(string ptMessage, ToastDuration peToastDuration);
+        void ToastNotification(string ptMessage, ToastDuration peToastDuration = ToastDuration.Short);
 
         /// <summary>
         /// Lets the user choose the profile for the GarvoDor.

@@ -60,13 +60,13 @@ namespace Valrolin.mylife.Apps.Services.UIService
         /// Fetch the patient's AcceptedTerms2018-flag from the backend.
         /// </summary>
         /// <returns>Does the user have a subscribed account and has he already accepted all terms (agb/dse)?</returns>
-        Task<bool> HasAcceptedTerms2018(string[] ptLogin);
+        Task<bool> HasAcceptedTerms2018(params string[] ptLogin);
 
         /// <summary>
         /// Sends a flag that the user has accepted the new Terms (AGB/DSE) to the backend.
         /// </summary>
         /// <returns>Method has been executed successfully</returns>
-        Task<bool> SetUsersAcceptedTerms2018(string[] ptLogin);
+        Task<bool> SetUsersAcceptedTerms2018(params string[] ptLogin);
 
         /// <summary>
         /// Creates a patient on the online service.

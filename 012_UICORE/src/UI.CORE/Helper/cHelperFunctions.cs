@@ -38,26 +38,26 @@ namespace Valrolin.mylife.Apps.UI.Core.Helper
     {
       String ltMessage = "";
 
-      if(poSyncResult == eAutomaticSyncResult.Success)
+      if(poSyncResult == eAutomaticSyncResult.SuccessfullySynchronized)
       {
         poDialogService.ToastNotification(MylifeTranslation.Msg_AutomaticSyncSuccessfull, ToastDuration.Short);
       }
-      else if ( poSyncResult == eAutomaticSyncResult.NotAuthenticated)
+      else if ( poSyncResult == eAutomaticSyncResult.CorruptedEventData)
       {
         ltMessage = MylifeTranslation.Err_AutomaticSyncDataCorrupted;
       }
-      else if (poSyncResult == eAutomaticSyncResult.Timeout)
+      else if (poSyncResult == eAutomaticSyncResult.NotConnected)
       {
         ltMessage = MylifeTranslation.ERR_AutomaticSyncTimeout;
       }
-      else if (poSyncResult == eAutomaticSyncResult.Error)
+      else if (poSyncResult == eAutomaticSyncResult.CommonSyncError)
       {
         ltMessage = MylifeTranslation.Err_AutoSyncCommonSyncError;
       }
 
       if (!String.IsNullOrWhiteSpace(ltMessage))
       {
-        await poDialogService.MessageDialogAsync(new cMessageDialogModel(ltMessage, MessageDialogIcon.Information, MylifeTranslation.UI_Close, MessageButtonColor.Highlighted));
+        await poDialogService.MessageDialogAsync(new cMessageDialogModel(ltMessage, MessageDialogIcon.Info, MylifeTranslation.UI_Close, MessageButtonColor.Grey));
       }
     }
   }

@@ -481,13 +481,13 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             {
                 await moDIalogService.MessageDialogAsync(
                     new cMessageDialogModel(MylifeTranslation.UI_AGBCouldNotBeLoaded, MessageDialogIcon.Error, MylifeTranslation.UI_OK,
-                        MessageButtonColor.Positive));
+                        MessageButtonColor.Green));
             }
             else if (peError == enmDisplayErrorMessage.Privacy)
             {
                 await moDIalogService.MessageDialogAsync(
                     new cMessageDialogModel(MylifeTranslation.UI_PrivacyCouldNotBeLoaded, MessageDialogIcon.Error, MylifeTranslation.UI_OK,
-                        MessageButtonColor.Positive));
+                        MessageButtonColor.Green));
             }
             Close(this);
             return;
@@ -502,7 +502,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
             if (!lbLogout)
             {
-                await moDIalogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_Logout, MessageDialogIcon.Warning, MylifeTranslation.UI_OK, MessageButtonColor.Positive));
+                await moDIalogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_Logout, MessageDialogIcon.Warning, MylifeTranslation.UI_OK, MessageButtonColor.Green));
                 await this.moSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.MylifeOnlineSyncLogout, true);
             }
 

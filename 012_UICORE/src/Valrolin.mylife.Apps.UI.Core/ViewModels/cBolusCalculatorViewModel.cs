@@ -133,7 +133,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
             if (GarvoDorVersionWithAutomaticSync(poPatientType.GarvodorVersion))
             {
-                leReadoutAction = eWantToReadoutGarvodorAction.ReadOut;
+                leReadoutAction = eWantToReadoutGarvodorAction.YES;
                 lbAutomaticSync = true;
             }
             else
@@ -144,7 +144,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
             eConnectionState leConnectionState = this.moUIGarvoDorConnectionStateService.GetConnectionState().Item1;
 
-            if (leReadoutAction == eWantToReadoutGarvodorAction.ReadOut)
+            if (leReadoutAction == eWantToReadoutGarvodorAction.YES)
             {
                 try
                 {
@@ -176,7 +176,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         {
                             lbReadoutSucceeded = await this.moGarvodorImportService.StartReading(this.Settings.LastSelectedPatient);
                         }
-                        else if (leConnectResult == eGarvoDorConnectToBolusCalcResult.ContinueWithoutIoB)
+                        else if (leConnectResult == eGarvoDorConnectToBolusCalcResult.SkipConnect)
                         {
                             this.mbUserDoesNotWantToUseIoB = true;
                             return null;
@@ -194,7 +194,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         if ((lbExtendedBolusRunning.HasValue && lbExtendedBolusRunning.Value) || this.moUIGarvoDorConnectionStateService.RunningFastBolusExists(this.Settings.LastSelectedPatient))
                         {
                             await this.moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.Msg_GarvoDorBolusAlreadyRunning, MessageDialogIcon.Warning,
-                                                                                                  MylifeTranslation.UI_OK, MessageButtonColor.Cancel));
+                                                                                                  MylifeTranslation.UI_OK, MessageButtonColor.Grey));
                             this.CloseView();
                             return (decimal)0;
                         }
@@ -212,14 +212,14 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 {
                     await cLogger.LogException(this, loException);
                     await this.moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.Err_IobFromGarvoDorFailed, MessageDialogIcon.Warning,
-                                                                                          MylifeTranslation.UI_OK, MessageButtonColor.Cancel));
+                                                                                          MylifeTranslation.UI_OK, MessageButtonColor.Grey));
                     this.CloseView();
                     return null;
                 }
                 return null;
             }
 
-            if (leReadoutAction == eWantToReadoutGarvodorAction.Cancel)
+            if (leReadoutAction == eWantToReadoutGarvodorAction.CANCEL)
             {
                 this.CloseView();
                 return null;
@@ -672,7 +672,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             if (lContinue == false)
             {
                 await this.moDialogService.MessageDialogAsync(new cMessageDialogModel(pcErrorText, MessageDialogIcon.Warning,
-                                                                                      MylifeTranslation.UI_OK, MessageButtonColor.Cancel));
+                                                                                      MylifeTranslation.UI_OK, MessageButtonColor.Grey));
             } else
             {
                 pcErrorText = string.Empty;
@@ -688,7 +688,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 if (lContinue == false)
                 {
                     await this.moDialogService.MessageDialogAsync(new cMessageDialogModel(pcErrorText, MessageDialogIcon.Warning,
-                                                                                          MylifeTranslation.UI_OK, MessageButtonColor.Cancel));
+                                                                                          MylifeTranslation.UI_OK, MessageButtonColor.Grey));
                     return;
                 }
 
@@ -755,7 +755,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         }
                     }
                     await this.moDialogService.MessageDialogAsync(new cMessageDialogModel(lcWarningPopupText.Trim(),
-                                                                                          MessageDialogIcon.Information,
+                                                                                          MessageDialogIcon.Info,
                                                                                           MylifeTranslation.UI_OK));
                     this.WarningText = lcWarningText;
                     this.WarningOccured = true;
@@ -766,7 +766,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 if (ldCalcBolusSum > lnMaxBolusInU)
                 {
                     await this.moDialogService.MessageDialogAsync(new cMessageDialogModel(string.Format(MylifeTranslation.Msg_BolusExceedsMaximum, loSettings.MaxBolusInU),
-                                                                                           MessageDialogIcon.Information,
+                                                                                           MessageDialogIcon.Info,
                                                                                            MylifeTranslation.UI_OK));
                 }
                 this.mbAlreadySet = false;
@@ -815,11 +815,11 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 if (this.SuggestedBolus.Value > (decimal)0)
                 {
                     PenUserValuesToSave leValuesToSave = await this.moDialogService.AreYouGoingToApplyBolusNowAsync(this.SuggestedBolus.Value);
-                    if (leValuesToSave == PenUserValuesToSave.Yes)
+                    if (leValuesToSave == PenUserValuesToSave.All)
                     {
                         await this.saveBolusWithSuggestion(ldEventDateTime, loTimeslotSettings);
                     }
-                    else if (leValuesToSave == PenUserValuesToSave.Cancel)
+                    else if (leValuesToSave == PenUserValuesToSave.None)
                     {
                         return;
                     }

@@ -233,9 +233,9 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 						return "---";
 					return cBasalValueFormatter.BasalValueToString(CurrentBasalRate, false, CultureInfo.CurrentUICulture);
 				}
-				if (ActiveBasalrateProgramm == cLastValues.eBasalrateProgramms.Undefined) return "---";
-				if (ActiveBasalrateProgramm == cLastValues.eBasalrateProgramms.SafetyMode ||
-				    ActiveBasalrateProgramm == cLastValues.eBasalrateProgramms.BasalrateStopped || CurrentBasalRate == null) return "-.--";
+				if (ActiveBasalrateProgramm == cLastValues.eBasalrateProgramms.None) return "---";
+				if (ActiveBasalrateProgramm == cLastValues.eBasalrateProgramms.A_Off ||
+				    ActiveBasalrateProgramm == cLastValues.eBasalrateProgramms.B_Off || CurrentBasalRate == null) return "-.--";
 
 				return cBasalValueFormatter.BasalValueToString(CurrentBasalRate, true, CultureInfo.CurrentUICulture);
 			}
@@ -507,7 +507,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 			LastBloodGlucoseTimeStamp = null;
 			LastCarbohydratesTimeStamp = null;
 			LastBolusTimeStamp = null;
-			ActiveBasalrateProgramm = cLastValues.eBasalrateProgramms.Undefined;
+			ActiveBasalrateProgramm = cLastValues.eBasalrateProgramms.None;
 			IsTemporaryBasalrate = false;
 			CurrentBasalRateTimeSpan = null;
 			LastCloudSynch = null;
@@ -548,7 +548,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 			else
 			{
 				var oSelectedOption = await moDialogService.cNotLoggedInOptionsDialog();
-				if (oSelectedOption == eNotLoggedInOptions.Register)
+				if (oSelectedOption == eNotLoggedInOptions.CreateAccount)
 				{
 					ShowViewModel<cRegistrationFormViewModel>();
 				}

@@ -295,9 +295,9 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 {
                     await moDialogService.MessageDialogAsync(new cMessageDialogModel(
                      MylifeTranslation.ERR_EmailTwiceInUse,
-                     MessageDialogIcon.question,
+                     MessageDialogIcon.QuestionMark,
                      MylifeTranslation.UI_OK,
-                     MessageButtonColor.red));
+                     MessageButtonColor.Red));
                 }
                 else
                 {

@@ -753,7 +753,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                                 bool lbShowAgain =
                                     await moDialogService.MessageDialogAsync(new cMessageDialogModel(
                                         MylifeTranslation.Msg_GarvoDor_Not_Found,
-                                        MessageDialogIcon.NOK,
+                                        MessageDialogIcon.Error,
                                         MylifeTranslation.UI_Retry, MessageButtonColor.Red,
                                         MylifeTranslation.UI_Cancel, MessageButtonColor.Red));
 

@@ -258,7 +258,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                         }
                         else
                         {
-                            var ltTryAgain = await moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.Msg_GarvoDor_Not_Found, MessageDialogIcon.Warning, MylifeTranslation.UI_Retry, MessageButtonColor.BackgroundDark, MylifeTranslation.UI_Cancel, MessageButtonColor.BackgroundDark));
+                            var ltTryAgain = await moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.Msg_GarvoDor_Not_Found, MessageDialogIcon.Warning, MylifeTranslation.UI_Retry, MessageButtonColor.Grey, MylifeTranslation.UI_Cancel, MessageButtonColor.Grey));
                             if (ltTryAgain)
                             {
                                 this.mbAddGarvodorRunning = false;

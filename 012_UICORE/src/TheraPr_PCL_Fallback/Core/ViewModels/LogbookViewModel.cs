@@ -250,7 +250,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             bool lbDeleteEvent = await this.moUIDialogService.MessageDialogAsync(
                 new cMessageDialogModel(
                 string.Format(MylifeTranslation.Msg_DoYouWantToDeleteEvent, loEvent.GetFormattedDate() + " " + loEvent.GetFormattedTime(), loEvent.Value, loEvent.Unit),
-                MessageDialogIcon.Question,
+                MessageDialogIcon.QuestionMark,
                 MylifeTranslation.UI_Delete, MessageButtonColor.Red,
                 MylifeTranslation.UI_Cancel));
 

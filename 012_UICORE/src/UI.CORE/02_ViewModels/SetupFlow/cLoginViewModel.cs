@@ -209,9 +209,9 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
 			if (await moUISettingsService.IsEmailAlreadyUsed(EmailAdress, profileId))
 			{
-				await moDialogService.MessageDialogAsync(new cMessageDialogModel(Mylife_UI_Resources.MylifeTranslation.ERR_EmailTwiceInUse, MessageDialogIcon.Question
+				await moDialogService.MessageDialogAsync(new cMessageDialogModel(Mylife_UI_Resources.MylifeTranslation.ERR_EmailTwiceInUse, MessageDialogIcon.QuestionMark
 					, Mylife_UI_Resources.MylifeTranslation.UI_OK
-					, MessageButtonColor.Blue));
+					, MessageButtonColor.Grey));
 				return;
 			}
 			try
@@ -243,7 +243,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 				{
 					var currentPatient = await moUIPatientService.GetPatient(Settings.LastSelectedPatient);
 					var eStateOnline = await moUIOnlineAccountService.LoginFinishedSetup(currentPatient, profileId, EmailAdress, Password);
-					if (eStateOnline == UIOnlineAccountService.eLoginState.Successful)
+					if (eStateOnline == UIOnlineAccountService.eLoginState.Succesful)
 					{
 						await UpdateLoginDataForProfile(Settings.LastSelectedAppProfile, Settings.LastSelectedPatient);
 
@@ -254,7 +254,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 						ShowViewModelAsRoot<cLastValueViewModel>();
 						return;
 					}
-					if (eStateOnline is UIOnlineAccountService.eLoginState.InvalidCredentials or UIOnlineAccountService.eLoginState.LockedByAnotherIoTApp)
+					if (eStateOnline is UIOnlineAccountService.eLoginState.FailedSendPatient or UIOnlineAccountService.eLoginState.LockedByAnotherIoTApp)
 					{
 						return;
 					}
@@ -271,7 +271,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 					//Login Only For SetUpMode
 					var eState = await moUIOnlineAccountService.LoginDuringSetup(patientId, profileId, EmailAdress, Password);
 
-					if (eState is (UIOnlineAccountService.eLoginState.InvalidCredentials or UIOnlineAccountService.eLoginState.Disconnected))
+					if (eState is (UIOnlineAccountService.eLoginState.FailedSendPatient or UIOnlineAccountService.eLoginState.Disconnected))
 					{
 						//user got back to login view but no login has happened (potentialy wants to try new credentials)
 						return;

@@ -346,12 +346,12 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 bool lbSetSetupWizardCompleted = await this.moAppProfileService.SetSetupWizardCompleted(this.moSetupAppProfileId, this.moSetupPatientId);
 
                 if (!this.UseBolusCalculator)
-                    await this.moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_SetupBolusCalcNotActivated, MessageDialogIcon.Information, MylifeTranslation.UI_OK, MessageButtonColor.Oragne));
+                    await this.moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_SetupBolusCalcNotActivated, MessageDialogIcon.Info, MylifeTranslation.UI_OK, MessageButtonColor.Grey));
 
                 //As the Online Account is not always activated during initial setup we have to make sure to create the patient in the cloud if the online account was activated for this patient.
                 await this.moUIOnlineAccountService.CreatePatient(loPatientId, this.Parameter.AccountCreationPassword);
 
-                await this.moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_SetupCompleted, MessageDialogIcon.Information, MylifeTranslation.UI_OK, MessageButtonColor.Red));
+                await this.moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_SetupCompleted, MessageDialogIcon.Info, MylifeTranslation.UI_OK, MessageButtonColor.Red));
 
                 await this.moUISettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, this.moSetupAppProfileId.ToString());
 

@@ -168,10 +168,10 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 				{
 					bool result = await loUIDialogService.MessageDialogAsync(
 						new cMessageDialogModel(
-							text: (MylifeTranslation.UI_UpdateIsAvailable),
-							button1Caption: (MylifeTranslation.UI_UpdateNow),
-							button2Caption: (MylifeTranslation.UI_Close),
-							button2Color: MessageButtonColor.Grey
+							(MylifeTranslation.UI_UpdateIsAvailable), MessageDialogIcon.None,
+							(MylifeTranslation.UI_UpdateNow), MessageButtonColor.Green,
+							(MylifeTranslation.UI_Close),
+							MessageButtonColor.Grey
 						));
 
 					if (result)
@@ -206,9 +206,9 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 				{
 					await loUIDialogService.MessageDialogAsync(
 						new cMessageDialogModel(
-							text: (MylifeTranslation.UI_PleaseLetTheSystemCheckUpdates),
-							button1Caption: MylifeTranslation.UI_Close,
-							button1Color: MessageButtonColor.Grey
+							(MylifeTranslation.UI_PleaseLetTheSystemCheckUpdates), MessageDialogIcon.None,
+							MylifeTranslation.UI_Close,
+							MessageButtonColor.Grey
 						));
 				}
 

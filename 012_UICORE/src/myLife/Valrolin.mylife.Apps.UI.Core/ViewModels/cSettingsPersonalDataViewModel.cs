@@ -408,7 +408,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
             if (loProfiles.Count >= 10)
             {
-                await moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_MaxProfileAmountReached, MessageDialogIcon.eSelect, MylifeTranslation.UI_OK));
+                await moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_MaxProfileAmountReached, MessageDialogIcon.Info, MylifeTranslation.UI_OK));
             }
             else
             {
@@ -445,7 +445,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
                         if(!string.IsNullOrWhiteSpace(ltToken))
                         {
-                            await moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_DeleteOnlineAccountOnline, MessageDialogIcon.eSelect, MylifeTranslation.UI_OK));
+                            await moDialogService.MessageDialogAsync(new cMessageDialogModel(MylifeTranslation.UI_DeleteOnlineAccountOnline, MessageDialogIcon.Info, MylifeTranslation.UI_OK));
                         }
 
                         List<Valrolin.mylife.Apps.Services.UIService.Entities.cAppProfile> loAppProfiles = await moUIAppProfileService.GetAppProfilesAndPatients(true);

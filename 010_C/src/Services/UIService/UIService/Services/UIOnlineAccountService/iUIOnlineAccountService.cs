@@ -12,6 +12,9 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
 		Succesful = 3,
 		LoginWithoutPatient = 4,
 		FailedBecausePatientAlreadyExistsOnOtherProfile = 5,
+		LockedByAnotherIoTApp = 6, // UI core (012): states the SOAP cloud's login never gives
+		Disconnected = 7,
+		Scheduled = 8,
 	}
 
 	public enum eAutomaticSyncResult
