@@ -36,7 +36,7 @@ namespace Valrolin.mylife.Apps.Tests
 
         private cCloudService NewClient()
         {
-            return new cCloudService(new cDevice(), new cHost { Url = moServer.Url });
+            return new cCloudService(new cTestPlatform(), new cHost { Url = moServer.Url });
         }
 
         [Fact]
@@ -101,15 +101,5 @@ namespace Valrolin.mylife.Apps.Tests
             }
         }
 
-        private class cDevice : iDeviceInformationService
-        {
-            public string getDeviceSystemLanguage() { return "en"; }
-            public string GetAppVersion() { return "1.0.0"; }
-            public string GetAppVersionForWebservices() { return "1.0.0"; }
-            public int GetAppVersionPatchLevel() { return 0; }
-            public int GetAppVersionCode() { return 1; }
-            public eNetworkState getDeviceNetworkState() { return default(eNetworkState); }
-            public int getAppPlattform() { return 2; }
-        }
     }
 }

@@ -36,18 +36,6 @@ namespace Valrolin.mylife.Apps.Tests
     [Collection("Mvx")] // the tests that use the Mvx container run one after the other
     public class cDeviceImportTests
     {
-        // the platform services of 001_UI, as the tests hand them in through the project's interfaces
-        class cFolderService : iPathService, iFileService, iPCLFrameworkService
-        {
-            public string Folder = Path.Combine(Path.GetTempPath(), "mylife-tests", Guid.NewGuid().ToString());
-            public string GetPathForDatabaseBackup() => Path.Combine(Folder, "Download");
-            public string GetPersonalFolder() => Directory.CreateDirectory(Folder).FullName;
-            public bool Exists(string poPath) => File.Exists(poPath);
-            public void Delete(string poPath) => File.Delete(poPath);
-            public List<string> GetKeys(ResourceManager poRM) => poRM.GetResourceSet(CultureInfo.InvariantCulture, true, true).Cast<DictionaryEntry>().Select(loEntry => (string)loEntry.Key).ToList();
-            public string GetSettingValueByKey(string ptKey) => null;
-        }
-
         // a GarvoDor 1.0 pump read as the Android importer of 001_UI reads it over Bluetooth: it answers with the pump's bytes
         class cPump : aGarvoDorImporter11
         {
@@ -125,7 +113,7 @@ namespace Valrolin.mylife.Apps.Tests
             public Task<cImportResult> BackgroundPumpReading(Guid poPatientId) => throw new NotSupportedException();
         }
 
-        readonly cFolderService moFolder = new cFolderService();
+        readonly cTestPlatform moFolder = new cTestPlatform();
         readonly Guid moPatientId = Guid.NewGuid();
         cStorageService moStorage;
         cImportService moService = new cImportService();
@@ -133,7 +121,7 @@ namespace Valrolin.mylife.Apps.Tests
         // what the app's start registers for the import; the pump is paired with the patient as the app pairs it
         async Task<cMobileAppDeviceImportAPI> Start(string ptFirmware)
         {
-            moStorage = new cStorageService(moFolder, new MvxFileStore(moFolder.Folder), null, new cDatabaseCreatorAsync(new cTransaction()), moFolder, moFolder);
+            moStorage = moFolder.CreateStorage();
             Mvx.RegisterSingleton<iTransactionService>(new cTransaction());
             Mvx.RegisterSingleton<iGarvoDorConnectionStateService>(new cGarvoDorConnectionStateService());
             Mvx.RegisterSingleton<iLoggingService>(new cLoggingService(moStorage));

@@ -23,22 +23,10 @@ namespace Valrolin.mylife.Apps.Tests
 {
     public class cStorageTests
     {
-        // the platform services of 001_UI, as the tests hand them in through the project's interfaces
-        class cFolderService : iPathService, iFileService, iPCLFrameworkService
-        {
-            public string Folder = Path.Combine(Path.GetTempPath(), "mylife-tests", Guid.NewGuid().ToString());
-            public string GetPathForDatabaseBackup() => Path.Combine(Folder, "Download");
-            public string GetPersonalFolder() => Directory.CreateDirectory(Folder).FullName;
-            public bool Exists(string poPath) => File.Exists(poPath);
-            public void Delete(string poPath) => File.Delete(poPath);
-            public List<string> GetKeys(ResourceManager poRM) => poRM.GetResourceSet(CultureInfo.InvariantCulture, true, true).Cast<DictionaryEntry>().Select(loEntry => (string)loEntry.Key).ToList();
-            public string GetSettingValueByKey(string ptKey) => null;
-        }
-
-        readonly cFolderService moFolder = new cFolderService();
+        readonly cTestPlatform moFolder = new cTestPlatform();
 
         cStorageService Start() =>
-            new cStorageService(moFolder, new MvxFileStore(moFolder.Folder), null, new cDatabaseCreatorAsync(new cTransaction()), moFolder, moFolder);
+            moFolder.CreateStorage();
 
         static async Task<string> Setting(iStorageService poStorage, string ptKey)
         {

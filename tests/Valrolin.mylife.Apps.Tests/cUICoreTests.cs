@@ -50,33 +50,20 @@ namespace Valrolin.mylife.Apps.Tests
         }
 
         // the platform's setup (001_UI, a later issue) as the device would run it: its services, and a presenter that records what is shown
-        class cSetup : MvxSetup, iPathService, iFileService, iPCLFrameworkService, iDeviceInformationService
+        class cSetup : MvxSetup
         {
-            public readonly string Folder = Path.Combine(Path.GetTempPath(), "mylife-tests", Guid.NewGuid().ToString());
+            public readonly cTestPlatform Platform = new cTestPlatform();
             public readonly cPresenter Presenter = new cPresenter();
-            public string GetPathForDatabaseBackup() => Path.Combine(Folder, "Download");
-            public string GetPersonalFolder() => Directory.CreateDirectory(Folder).FullName;
-            public bool Exists(string poPath) => File.Exists(poPath);
-            public void Delete(string poPath) => File.Delete(poPath);
-            public List<string> GetKeys(ResourceManager poRM) => poRM.GetResourceSet(CultureInfo.InvariantCulture, true, true).Cast<DictionaryEntry>().Select(loEntry => (string)loEntry.Key).ToList();
-            public string GetSettingValueByKey(string ptKey) => null;
-            public string getDeviceSystemLanguage() => "en-GB";
-            public string GetAppVersion() => "1.0.0";
-            public string GetAppVersionForWebservices() => "1.0.0";
-            public int GetAppVersionPatchLevel() => 0;
-            public int GetAppVersionCode() => 1;
-            public eNetworkState getDeviceNetworkState() => eNetworkState.None;
-            public int getAppPlattform() => 2;
 
             protected override IMvxViewPresenter CreateViewPresenter() => Presenter;
             protected override MvxApplication CreateApp() => new App();
             protected override void InitializePlatformServices()
             {
-                Mvx.RegisterSingleton<iPathService>(this);
-                Mvx.RegisterSingleton<iFileService>(this);
-                Mvx.RegisterSingleton<iPCLFrameworkService>(this);
-                Mvx.RegisterSingleton<iDeviceInformationService>(this);
-                Mvx.RegisterSingleton<IMvxFileStore>(new MvxFileStore(Folder));
+                Mvx.RegisterSingleton<iPathService>(Platform);
+                Mvx.RegisterSingleton<iFileService>(Platform);
+                Mvx.RegisterSingleton<iPCLFrameworkService>(Platform);
+                Mvx.RegisterSingleton<iDeviceInformationService>(Platform);
+                Mvx.RegisterSingleton<IMvxFileStore>(new MvxFileStore(Platform.Folder));
                 Mvx.RegisterSingleton<iFormattingService>(new cFormattingService());
                 Mvx.RegisterSingleton(cNoPlatform.Of<iUIDialogService>());
                 Mvx.RegisterSingleton(cNoPlatform.Of<iUIResourceService>());

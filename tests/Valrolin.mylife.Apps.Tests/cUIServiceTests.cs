@@ -32,30 +32,6 @@ namespace Valrolin.mylife.Apps.Tests
 {
     public class cUIServiceTests
     {
-        // the platform services of 001_UI, as the tests hand them in through the project's interfaces
-        class cPlatform : iPathService, iFileService, iPCLFrameworkService, iDeviceInformationService, iFormattingService
-        {
-            public string Folder = Path.Combine(Path.GetTempPath(), "mylife-tests", Guid.NewGuid().ToString());
-            public string ServiceHostAddress;
-            public string GetPathForDatabaseBackup() => Path.Combine(Folder, "Download");
-            public string GetPersonalFolder() => Directory.CreateDirectory(Folder).FullName;
-            public bool Exists(string poPath) => File.Exists(poPath);
-            public void Delete(string poPath) => File.Delete(poPath);
-            public List<string> GetKeys(ResourceManager poRM) => poRM.GetResourceSet(CultureInfo.InvariantCulture, true, true).Cast<DictionaryEntry>().Select(loEntry => (string)loEntry.Key).ToList();
-            public string GetSettingValueByKey(string ptKey) => ptKey == "service_host_address" ? ServiceHostAddress : null;
-            public string getDeviceSystemLanguage() => "en-GB";
-            public string GetAppVersion() => "1.0";
-            public string GetAppVersionForWebservices() => "1.0";
-            public int GetAppVersionPatchLevel() => 0;
-            public int GetAppVersionCode() => 1;
-            public eNetworkState getDeviceNetworkState() => eNetworkState.Wifi;
-            public int getAppPlattform() => cCommon.PLATFORM_IDENTIFIER_ANDROID;
-            public string GetDecimalSeparator() => ".";
-            public string ConvertToDeviceShortDateFormat(DateTime poDateTime) => poDateTime.ToShortDateString();
-            public string ConvertToDeviceTimeFormat(DateTime poDateTime) => poDateTime.ToShortTimeString();
-            public string ConvertToDeviceDateTimeFormat(DateTime poDateTime) => poDateTime.ToString();
-        }
-
         // the platform's dialogs (001_UI cDroidDialogService): each is answered with its default, the sync dialog closes
         public class cDialogs : DispatchProxy
         {
@@ -76,7 +52,7 @@ namespace Valrolin.mylife.Apps.Tests
         // one phone: its platform, its databases and the UI services joined as the app's start joins them
         class cPhone
         {
-            public readonly cPlatform Platform = new cPlatform();
+            public readonly cTestPlatform Platform = new cTestPlatform { NetworkState = eNetworkState.Wifi };
             public readonly cTransaction Transaction = new cTransaction();
             public readonly cStorageService Storage;
             public readonly cUIPatientService Patients;
@@ -90,7 +66,7 @@ namespace Valrolin.mylife.Apps.Tests
             public cPhone(string ptCloudUrl = null)
             {
                 Platform.ServiceHostAddress = ptCloudUrl;
-                Storage = new cStorageService(Platform, new MvxFileStore(Platform.Folder), null, new cDatabaseCreatorAsync(Transaction), Platform, Platform);
+                Storage = Platform.CreateStorage(Transaction);
                 Patients = new cUIPatientService(Storage, Transaction);
                 Profiles = new cUIAppProfileService(Storage, Patients, Transaction);
                 Settings = new cUISettingsService(Storage, Profiles, Platform, Platform);
