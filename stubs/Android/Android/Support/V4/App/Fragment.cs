@@ -6,6 +6,8 @@ using Android.Views;
 
 namespace Android.Support.V4.App
 {
+  using View = Android.Views.View;
+
   public partial class Fragment : Java.Lang.Object
   {
     // lifecycle states, as the support library counts them

@@ -138,7 +138,7 @@ namespace Android.Support.V4.App
 
     internal ViewGroup FindContainer( int piContainerId )
     {
-      View loView = moParent != null ? moParent.View?.FindViewById( piContainerId ) : moActivity.FindViewById( piContainerId );
+      Android.Views.View loView = moParent != null ? moParent.View?.FindViewById( piContainerId ) : moActivity.FindViewById( piContainerId );
       return loView as ViewGroup;
     }
 

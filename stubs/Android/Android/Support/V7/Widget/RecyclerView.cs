@@ -1,4 +1,5 @@
-// Stand-in for the Android support library: a list that asks its adapter for view holders.
+// Stand-in for the Android support library (v7): a list that builds one child per adapter item through view holders, again on every change notice.
+using System.Collections.Generic;
 using Android.Content;
 using Android.Views;
 
@@ -6,16 +7,121 @@ namespace Android.Support.V7.Widget
 {
   public partial class RecyclerView : ViewGroup
   {
+    private Adapter moAdapter;
+    private LayoutManager moLayoutManager;
+    private readonly List<ViewHolder> moHolders = new List<ViewHolder>();
+
     public RecyclerView( Context context ) : base( context )
     {
     }
 
+    public virtual void SetAdapter( Adapter poAdapter )
+    {
+      moAdapter?.moRecyclerViews.Remove( this );
+      moAdapter = poAdapter;
+      moAdapter?.moRecyclerViews.Add( this );
+      Rebuild();
+    }
+
+    public Adapter GetAdapter() => moAdapter;
+
+    public void SetLayoutManager( LayoutManager poLayoutManager ) => moLayoutManager = poLayoutManager;
+
+    public LayoutManager GetLayoutManager() => moLayoutManager;
+
+    public ViewHolder GetChildViewHolder( View poChild ) => moHolders.Find( h => h.ItemView == poChild );
+
+    public ViewHolder FindViewHolderForAdapterPosition( int piPosition ) => piPosition >= 0 && piPosition < moHolders.Count ? moHolders[piPosition] : null;
+
+    /// <summary>One child per item: the adapter creates a holder for the item's view type and binds it.</summary>
+    internal void Rebuild()
+    {
+      RemoveAllViews();
+      moHolders.Clear();
+      if ( moAdapter == null )
+        return;
+      int liCount = moAdapter.ItemCount;
+      for ( int i = 0; i < liCount; i++ )
+      {
+        int liViewType = moAdapter.GetItemViewType( i );
+        ViewHolder loHolder = moAdapter.OnCreateViewHolder( this, liViewType );
+        loHolder.ItemViewType = liViewType;
+        loHolder.AdapterPosition = i;
+        moAdapter.OnBindViewHolder( loHolder, i );
+        moHolders.Add( loHolder );
+      }
+      bool lbReverse = ( moLayoutManager as LinearLayoutManager )?.ReverseLayout == true;
+      for ( int i = 0; i < moHolders.Count; i++ )
+        AddView( moHolders[lbReverse ? moHolders.Count - 1 - i : i].ItemView );
+    }
+
     public abstract partial class Adapter : Java.Lang.Object
     {
+      internal readonly List<RecyclerView> moRecyclerViews = new List<RecyclerView>();
+
+      public abstract int ItemCount { get; }
+
+      public abstract ViewHolder OnCreateViewHolder( ViewGroup poParent, int piViewType );
+
+      public abstract void OnBindViewHolder( ViewHolder poHolder, int piPosition );
+
+      public virtual int GetItemViewType( int piPosition ) => 0;
+
+      public virtual long GetItemId( int piPosition ) => -1;
+
+      public void NotifyDataSetChanged()
+      {
+        foreach ( RecyclerView loView in moRecyclerViews.ToArray() )
+          loView.Rebuild();
+      }
+
+      public void NotifyItemChanged( int piPosition ) => NotifyDataSetChanged();
+      public void NotifyItemInserted( int piPosition ) => NotifyDataSetChanged();
+      public void NotifyItemRemoved( int piPosition ) => NotifyDataSetChanged();
+      public void NotifyItemMoved( int piFrom, int piTo ) => NotifyDataSetChanged();
+      public void NotifyItemRangeChanged( int piStart, int piCount ) => NotifyDataSetChanged();
+      public void NotifyItemRangeInserted( int piStart, int piCount ) => NotifyDataSetChanged();
+      public void NotifyItemRangeRemoved( int piStart, int piCount ) => NotifyDataSetChanged();
     }
 
     public abstract partial class ViewHolder : Java.Lang.Object
     {
+      protected ViewHolder( View poItemView )
+      {
+        ItemView = poItemView;
+      }
+
+      public View ItemView { get; private set; }
+
+      public int AdapterPosition { get; internal set; } = -1;
+
+      public int LayoutPosition => AdapterPosition;
+
+      public int ItemViewType { get; internal set; }
     }
+
+    public abstract partial class LayoutManager : Java.Lang.Object
+    {
+    }
+  }
+
+  public class LinearLayoutManager : RecyclerView.LayoutManager
+  {
+    public const int Horizontal = 0;
+    public const int Vertical = 1;
+
+    public LinearLayoutManager( Context poContext ) : this( poContext, Vertical, false )
+    {
+    }
+
+    public LinearLayoutManager( Context poContext, int piOrientation, bool pbReverseLayout )
+    {
+      Orientation = piOrientation;
+      ReverseLayout = pbReverseLayout;
+    }
+
+    public int Orientation { get; set; }
+
+    public bool ReverseLayout { get; set; }
   }
 }
