@@ -24,9 +24,9 @@ namespace Android.Views
     private readonly List<View> moChildren = new List<View>();
     public int ChildCount => moChildren.Count;
     public View GetChildAt( int piIndex ) => piIndex >= 0 && piIndex < moChildren.Count ? moChildren[piIndex] : null;
-    /// <summary>Virtual, and the inflater adds a layout's children through it (DrawerLayout hides its closed drawers there).</summary>
-    public virtual void AddView( View poChild ) => moChildren.Add( poChild );
-    public void AddView( View poChild, int piIndex ) => moChildren.Insert( piIndex < 0 ? moChildren.Count : piIndex, poChild );
+    /// <summary>Virtual; AddView(View) and the inflater come through it (DrawerLayout hides its closed drawers there).</summary>
+    public virtual void AddView( View poChild ) => AddView( poChild, -1 );
+    public virtual void AddView( View poChild, int piIndex ) => moChildren.Insert( piIndex < 0 ? moChildren.Count : piIndex, poChild );
     public void RemoveView( View poChild ) => moChildren.Remove( poChild );
     public void RemoveAllViews() => moChildren.Clear();
     internal override View FindViewTraversal( int piId )
@@ -79,6 +79,7 @@ namespace Android.App
 {
   public partial class Activity
   {
+    protected virtual void OnStart() { }
     protected virtual void OnResume() { }
     protected virtual void OnPause() { }
     protected virtual void OnStop() { }
@@ -86,6 +87,12 @@ namespace Android.App
     public virtual void OnBackPressed() { }
     public virtual bool OnOptionsItemSelected( IMenuItem poItem ) => false;
     public View FindViewById( int piId ) => null;
+  }
+
+  public static partial class AndroidHost
+  {
+    /// <summary>The app's assembly, which embeds Resources/&lt;folder&gt;/&lt;file&gt;.</summary>
+    public static System.Reflection.Assembly AppAssembly { get; set; }
   }
 
   public partial class Dialog : Java.Lang.Object
@@ -102,14 +109,25 @@ namespace Android.Content
 {
   public partial class Context
   {
-    public Android.Graphics.Color GetColor( int piId ) => default;
-    public Android.Content.Res.ColorStateList GetColorStateList( int piId ) => null;
+    public virtual Res.Resources Resources => new Res.Resources();
   }
 }
 
 namespace Android.Content.Res
 {
-  public partial class ColorStateList : Java.Lang.Object { }
+  public partial class ColorStateList : Java.Lang.Object
+  {
+    public static ColorStateList ValueOf( int piColor ) => new ColorStateList();
+  }
+
+  public partial class Resources : Java.Lang.Object
+  {
+    /// <summary>The id of a named resource of a kind ("id", "menu", ...); an id no field holds gets a fresh id.</summary>
+    public int GetIdentifier( string ptName, string ptKind ) => 0;
+    /// <summary>A value as written in a resource file, "@string/name" and the like followed.</summary>
+    public string Resolve( string ptValue ) => ptValue;
+    public int GetColor( int piId ) => 0;
+  }
   public partial class Configuration : Java.Lang.Object { }
 }
 

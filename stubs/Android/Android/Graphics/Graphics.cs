@@ -75,7 +75,7 @@ namespace Android.Graphics
   }
 
   /// <summary>A bitmap holds only its size (read from the PNG, GIF or JPEG header) and its encoded bytes.</summary>
-  public sealed class Bitmap : Java.Lang.Object
+  public sealed partial class Bitmap : Java.Lang.Object
   {
     internal Bitmap( int piWidth, int piHeight, byte[] paBytes )
     {

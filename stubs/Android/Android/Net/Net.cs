@@ -4,7 +4,7 @@ using System.Net.NetworkInformation;
 
 namespace Android.Net
 {
-  public sealed class Uri : Java.Lang.Object, Android.OS.IParcelable
+  public sealed partial class Uri : Java.Lang.Object, Android.OS.IParcelable
   {
     private readonly string mtValue;
 

@@ -1,7 +1,7 @@
 // Stand-in for the Java runtime of Mono.Android: java.io.File as a path.
 namespace Java.IO
 {
-  public class File : Java.Lang.Object
+  public partial class File : Java.Lang.Object
   {
     public File( string ptPath )
     {

@@ -109,7 +109,7 @@ namespace Java.Lang
     }
   }
 
-  public sealed class Boolean : Object
+  public sealed partial class Boolean : Object
   {
     public static readonly Boolean True = new Boolean( true );
     public static readonly Boolean False = new Boolean( false );

@@ -1,7 +1,7 @@
 // Stand-in for Android.Text.Method of Mono.Android: movement methods are values a text view keeps; nothing scrolls.
 namespace Android.Text.Method
 {
-  public interface IMovementMethod
+  public partial interface IMovementMethod
   {
   }
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Linq;
 using Android.Content;
 using Android.Views;
@@ -59,16 +58,20 @@ namespace Android.Support.Design.Widget
     /// <summary>Reads Resources/menu/&lt;name&gt;.xml of the app ("@menu/name") and adds a text view per item; a tap selects the item.</summary>
     private void InflateMenu( string ptMenu )
     {
-      var loResources = new AppResources( Context );
-      XDocument loXml = loResources.Read( "menu", ptMenu.Substring( ptMenu.IndexOf( '/' ) + 1 ) );
-      if ( loXml == null )
-        return;
+      Android.Content.Res.Resources loResources = Context.Resources;
+      XDocument loXml;
+      using ( Stream loStream = Android.App.AndroidHost.AppAssembly?.GetManifestResourceStream( "Resources/menu/" + ptMenu.Substring( ptMenu.IndexOf( '/' ) + 1 ) + ".xml" ) )
+      {
+        if ( loStream == null )
+          return;
+        loXml = XDocument.Load( loStream );
+      }
       foreach ( XElement loElement in loXml.Descendants().Where( e => e.Name.LocalName == "item" ) )
       {
         string ltId = Attribute( loElement, "id" );
-        var loItem = new NavigationMenuItem( ltId == null ? -1 : loResources.Id( ltId ), new TextView( Context ) );
+        var loItem = new NavigationMenuItem( ltId == null ? -1 : loResources.GetIdentifier( ltId.Substring( ltId.IndexOf( '/' ) + 1 ), "id" ), new TextView( Context ) );
         loItem.View.Id = loItem.ItemId;
-        loItem.SetTitle( loResources.Text( Attribute( loElement, "title" ) ) );
+        loItem.SetTitle( loResources.Resolve( Attribute( loElement, "title" ) ) );
         loItem.SetCheckable( Attribute( loElement, "checkable" ) == "true" );
         loItem.SetChecked( Attribute( loElement, "checked" ) == "true" );
         loItem.View.Visibility = Attribute( loElement, "visible" ) == "false" ? ViewStates.Gone : ViewStates.Visible;
@@ -128,65 +131,6 @@ namespace Android.Support.Design.Widget
       if ( View != null )
         View.Text = ptTitle;
       return this;
-    }
-  }
-
-  /// <summary>The app's own resources as the app assembly embeds them ("Resources/&lt;folder&gt;/&lt;file&gt;") and its Resource.Id fields.</summary>
-  internal sealed class AppResources
-  {
-    private static int miNextId = 0x7f0f0000;
-    private static readonly Dictionary<string, int> moFreshIds = new Dictionary<string, int>();
-    private readonly Assembly moAssembly;
-
-    public AppResources( Context poContext )
-    {
-      moAssembly = poContext?.GetType().Assembly;
-    }
-
-    public XDocument Read( string ptFolder, string ptName )
-    {
-      string ltResource = "Resources/" + ptFolder + "/" + ptName + ".xml";
-      Assembly loAssembly = moAssembly?.GetManifestResourceNames().Contains( ltResource ) == true ? moAssembly
-        : AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault( a => !a.IsDynamic && a.GetManifestResourceNames().Contains( ltResource ) );
-      if ( loAssembly == null )
-        return null;
-      using ( Stream loStream = loAssembly.GetManifestResourceStream( ltResource ) )
-        return XDocument.Load( loStream );
-    }
-
-    /// <summary>The value of "@+id/name" or "@id/name" in Resource.Id of the app, else a fresh id kept for the name.</summary>
-    public int Id( string ptId )
-    {
-      string ltName = ptId.Substring( ptId.IndexOf( '/' ) + 1 );
-      Type loIds = moAssembly?.GetTypes().FirstOrDefault( t => t.Name == "Id" && t.DeclaringType?.Name == "Resource" );
-      FieldInfo loField = loIds?.GetField( ltName, BindingFlags.Public | BindingFlags.Static );
-      if ( loField != null )
-        return Convert.ToInt32( loField.GetValue( null ) );
-      lock ( moFreshIds )
-      {
-        int liId;
-        if ( !moFreshIds.TryGetValue( ltName, out liId ) )
-          moFreshIds[ltName] = liId = miNextId++;
-        return liId;
-      }
-    }
-
-    /// <summary>A literal text, or "@string/name" from the app's values files.</summary>
-    public string Text( string ptValue )
-    {
-      if ( ptValue == null || !ptValue.StartsWith( "@string/" ) || moAssembly == null )
-        return ptValue;
-      string ltName = ptValue.Substring( "@string/".Length );
-      foreach ( string ltResource in moAssembly.GetManifestResourceNames().Where( n => n.StartsWith( "Resources/values" ) && n.EndsWith( ".xml" ) ) )
-      {
-        using ( Stream loStream = moAssembly.GetManifestResourceStream( ltResource ) )
-        {
-          XElement loString = XDocument.Load( loStream ).Root?.Elements( "string" ).FirstOrDefault( e => (string)e.Attribute( "name" ) == ltName );
-          if ( loString != null )
-            return loString.Value;
-        }
-      }
-      return ptValue;
     }
   }
 }

@@ -111,6 +111,8 @@ namespace Android.Support.V4.App
 
     internal virtual void PerformCreateView()
     {
+      if ( moContainer == null && Id != 0 )
+        moContainer = FragmentManager.FindContainer( Id ) ?? throw FragmentManager.NoContainer( this );
       View = OnCreateView( GetLayoutInflater( null ), moContainer, null );
       if ( View == null )
         return;
@@ -192,6 +194,13 @@ namespace Android.Support.V4.App
     public FragmentManager SupportFragmentManager => moSupportFragmentManager ?? ( moSupportFragmentManager = new FragmentManager( this, null ) );
 
     internal int FragmentHostState { get; private set; } = Fragment.VIEW_CREATED;
+
+    protected override void OnStart()
+    {
+      base.OnStart();
+      FragmentHostState = Fragment.STARTED;
+      moSupportFragmentManager?.MoveAllToState( Fragment.STARTED );
+    }
 
     protected override void OnResume()
     {

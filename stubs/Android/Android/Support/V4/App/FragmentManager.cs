@@ -142,6 +142,9 @@ namespace Android.Support.V4.App
       return loView as ViewGroup;
     }
 
+    internal Java.Lang.Exception NoContainer( Fragment poFragment ) =>
+      new Java.Lang.Exception( "No view found for id 0x" + poFragment.Id.ToString( "x" ) + " for fragment " + poFragment.GetType().Name );
+
     internal void AddFragment( Fragment poFragment, ViewGroup poContainer, int piContainerId, string ptTag )
     {
       if ( ptTag != null )
@@ -150,8 +153,9 @@ namespace Android.Support.V4.App
       poFragment.FragmentManager = this;
       poFragment.mbDetached = false;
       poFragment.moContainer = poContainer ?? ( piContainerId != 0 ? FindContainer( piContainerId ) : null );
-      if ( piContainerId != 0 && poFragment.moContainer == null )
-        throw new Java.Lang.Exception( "No view found for id 0x" + piContainerId.ToString( "x" ) + " for fragment " + poFragment.GetType().Name );
+      // in a parent fragment that has no view yet, the container is looked up when the child's view is made
+      if ( piContainerId != 0 && poFragment.moContainer == null && ( moParent == null || moParent.View != null ) )
+        throw NoContainer( poFragment );
       if ( !moActive.Contains( poFragment ) )
         moActive.Add( poFragment );
       moAdded.Remove( poFragment );

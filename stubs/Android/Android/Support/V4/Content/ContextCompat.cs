@@ -6,8 +6,8 @@ namespace Android.Support.V4.Content
 {
   public static class ContextCompat
   {
-    public static int GetColor( Context poContext, int piId ) => poContext.GetColor( piId );
+    public static int GetColor( Context poContext, int piId ) => poContext.Resources.GetColor( piId );
 
-    public static ColorStateList GetColorStateList( Context poContext, int piId ) => poContext.GetColorStateList( piId );
+    public static ColorStateList GetColorStateList( Context poContext, int piId ) => ColorStateList.ValueOf( poContext.Resources.GetColor( piId ) );
   }
 }

@@ -49,6 +49,14 @@ namespace Android.Support.V4.View
       }
     }
 
+    /// <summary>A page's view may come after its item (a fragment's view is made when its parent's is).</summary>
+    public override void AddView( Android.Views.View poChild, int piIndex )
+    {
+      base.AddView( poChild, piIndex );
+      if ( moAdapter != null )
+        ShowCurrentPage();
+    }
+
     public int CurrentItem
     {
       get { return miCurrentItem; }

@@ -29,9 +29,9 @@ namespace Android.Support.V4.Widget
     public void RemoveDrawerListener( IDrawerListener poListener ) => moListeners.Remove( poListener );
 
     /// <summary>A drawer comes in closed.</summary>
-    public override void AddView( View poChild )
+    public override void AddView( View poChild, int piIndex )
     {
-      base.AddView( poChild );
+      base.AddView( poChild, piIndex );
       if ( DrawerGravity( poChild ) != 0 )
         poChild.Visibility = ViewStates.Gone;
     }
