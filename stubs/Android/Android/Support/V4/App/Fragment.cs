@@ -129,6 +129,9 @@ namespace Android.Support.V4.App
       if ( View != null )
         moContainer?.RemoveView( View );
       View = null;
+      // a container of an id is looked up again when the view is made again (the parent's view may be new by then)
+      if ( Id > 0 )
+        moContainer = null;
     }
 
     internal void SetView( View poView ) => View = poView;
