@@ -1,5 +1,5 @@
 // Stand-in for Telerik UI for Android: the list behaviours (swipe actions, sticky headers, selection, load on demand); they keep
-// their listeners and are triggered through the list (a tap on a row, a tap on the load view, a swipe started by Swipe).
+// their listeners and are triggered through the list (a tap on a row, a tap on the load view, RadListView.Swipe).
 using System.Collections.Generic;
 using System.Linq;
 using Android.Views;
@@ -64,7 +64,7 @@ namespace Com.Telerik.Widget.List
     }
 
     /// <summary>Swipes the item at this adapter position: its swipe content is shown below it in the list.</summary>
-    public void Swipe( int position )
+    internal void Swipe( int position )
     {
       SwipedPosition = position;
       moSwipeView = null;

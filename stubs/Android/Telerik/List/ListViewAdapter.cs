@@ -59,6 +59,12 @@ namespace Com.Telerik.Widget.List
       return Rows().First( lR => lR.Kind != SWIPE && lR.Kind != LOAD && lR.Position == position ).Value;
     }
 
+    /// <summary>The position of the item shown at this row (-1: a header, swipe content or load view).</summary>
+    internal int PositionOfRow( int row )
+    {
+      return Rows()[ row ].Kind == ITEM ? Rows()[ row ].Position : -1;
+    }
+
     public void NotifyLoadingFinished()
     {
       Owner?.Behavior<LoadOnDemandBehavior>()?.OnLoadingFinished();

@@ -38,13 +38,20 @@ namespace Com.Telerik.Widget.List
     public void RemoveBehavior( ListViewBehavior behavior )
     {
       mcolBehaviors.Remove( behavior );
-      behavior.Owner = null;
+      if( !mcolBehaviors.Contains( behavior ) )
+        behavior.Owner = null;
       GetAdapter()?.NotifyDataSetChanged();
     }
 
     public void AddItemClickListener( IItemClickListener listener )
     {
       mcolItemClickListeners.Add( listener );
+    }
+
+    /// <summary>The swipe gesture on the item shown at this row (child index): its swipe content opens below it.</summary>
+    public void Swipe( int row )
+    {
+      Behavior<SwipeActionsBehavior>()?.Swipe( ( (ListViewAdapter)GetAdapter() ).PositionOfRow( row ) );
     }
 
     internal T Behavior<T>() where T : ListViewBehavior
