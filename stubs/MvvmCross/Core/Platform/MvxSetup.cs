@@ -20,7 +20,9 @@ namespace MvvmCross.Core.Platform
       Mvx.RegisterSingleton<IMvxPictureChooserTask>( new MvxPictureChooserTask() );
       Mvx.RegisterSingleton<IMvxViewPresenter>( CreateViewPresenter() );
       InitializePlatformServices();
-      CreateApp().Initialize();
+      var loApp = CreateApp();
+      Mvx.RegisterSingleton<MvxApplication>( loApp );
+      loApp.Initialize();
     }
 
     protected abstract IMvxViewPresenter CreateViewPresenter();
