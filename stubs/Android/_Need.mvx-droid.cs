@@ -94,8 +94,9 @@ namespace Android.Widget
   // MvxListView / MvxAdapter
   public interface IAdapter { }
   public interface IListAdapter : IAdapter { }
+  public interface ISpinnerAdapter : IAdapter { }
 
-  public abstract partial class BaseAdapter : Java.Lang.Object, IListAdapter
+  public abstract partial class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
   {
     public abstract int Count { get; }
     public abstract Java.Lang.Object GetItem( int position );
@@ -113,6 +114,18 @@ namespace Android.Widget
     {
       public int Position { get; }
     }
+
+    public class ItemSelectedEventArgs : ItemClickEventArgs { }
+  }
+
+  // MvxSpinner
+  public partial class Spinner : AdapterView
+  {
+    public Spinner( Context context ) : base( context ) { }
+    public ISpinnerAdapter Adapter { get; set; }
+    public int SelectedItemPosition { get; private set; } = -1;
+    public event EventHandler<ItemSelectedEventArgs> ItemSelected;
+    public void SetSelection( int position ) { }
   }
 
   public partial class AbsListView : AdapterView
@@ -145,6 +158,8 @@ namespace Android.Widget
     public int Month { get; private set; }
     public int DayOfMonth { get; private set; }
     public void UpdateDate( int year, int month, int dayOfMonth ) { }
+    public event EventHandler<DateChangedEventArgs> DateChanged;
+    public class DateChangedEventArgs : EventArgs { }
   }
 
   public partial class TimePicker : FrameLayout
@@ -152,6 +167,8 @@ namespace Android.Widget
     public TimePicker( Context context ) : base( context ) { }
     public int Hour { get; set; }
     public int Minute { get; set; }
+    public event EventHandler<TimeChangedEventArgs> TimeChanged;
+    public class TimeChangedEventArgs : EventArgs { }
   }
 }
 

@@ -1,4 +1,4 @@
-// Stand-in for MvvmCross (Android part): the bindable list, its adapter and the date and time pickers with a bindable Value.
+// Stand-in for MvvmCross (Android part): the bindable list and spinner, their adapter and the date and time pickers with a bindable Value.
 using System;
 using System.Collections;
 using System.Collections.Specialized;
@@ -139,29 +139,99 @@ namespace MvvmCross.Binding.Droid.Views
     }
   }
 
+  /// <summary>A spinner over ItemsSource; SelectedItem follows the user's choice (SelectedItemChanged) and selects the item when set.</summary>
+  public class MvxSpinner : Spinner, IMvxItemsView
+  {
+    MvxAdapter moAdapter;
+    object moSelectedItem;
+
+    public MvxSpinner( Context context ) : base( context )
+    {
+      ItemSelected += OnItemSelected;
+    }
+
+    MvxAdapter MvxAdapter
+    {
+      get
+      {
+        if ( moAdapter == null )
+        {
+          moAdapter = new MvxAdapter( Context ) { ItemTemplateId = MvxItemTemplate.Read( this ) };
+          Adapter = moAdapter;
+        }
+        return ( moAdapter );
+      }
+    }
+
+    public IEnumerable ItemsSource
+    {
+      get { return ( MvxAdapter.ItemsSource ); }
+      set
+      {
+        MvxAdapter.ItemsSource = value;
+        SelectedItem = moSelectedItem;
+      }
+    }
+
+    public int ItemTemplateId
+    {
+      get { return ( MvxAdapter.ItemTemplateId ); }
+      set { MvxAdapter.ItemTemplateId = value; }
+    }
+
+    public new object SelectedItem
+    {
+      get { return ( moSelectedItem ); }
+      set
+      {
+        moSelectedItem = value;
+        int liIndex = MvxAdapter.ItemsSource?.Cast<object>().ToList().IndexOf( value ) ?? -1;
+        if ( liIndex >= 0 && liIndex != SelectedItemPosition )
+          SetSelection( liIndex );
+      }
+    }
+
+    public event EventHandler SelectedItemChanged;
+
+    /// <summary>Executed with the chosen item.</summary>
+    public ICommand HandleItemSelected { get; set; }
+
+    void OnItemSelected( object sender, AdapterView.ItemSelectedEventArgs e )
+    {
+      var loItem = MvxAdapter.GetRawItem( e.Position );
+      if ( !Equals( loItem, moSelectedItem ) )
+      {
+        moSelectedItem = loItem;
+        SelectedItemChanged?.Invoke( this, EventArgs.Empty );
+      }
+      if ( HandleItemSelected != null && HandleItemSelected.CanExecute( loItem ) )
+        HandleItemSelected.Execute( loItem );
+    }
+  }
+
+  /// <summary>Value is the picker's date; ValueChanged follows DateChanged.</summary>
   public class MvxDatePicker : DatePicker
   {
     public MvxDatePicker( Context context ) : base( context )
     {
+      DateChanged += ( s, e ) => ValueChanged?.Invoke( this, EventArgs.Empty );
     }
 
     public DateTime Value
     {
       get { return ( new DateTime( Year, Month + 1, DayOfMonth ) ); }
-      set
-      {
-        UpdateDate( value.Year, value.Month - 1, value.Day );
-        ValueChanged?.Invoke( this, EventArgs.Empty );
-      }
+      set { UpdateDate( value.Year, value.Month - 1, value.Day ); }
     }
 
     public event EventHandler ValueChanged;
   }
 
+  /// <summary>Value is the picker's time of day; ValueChanged follows TimeChanged.</summary>
   public class MvxTimePicker : TimePicker
   {
     public MvxTimePicker( Context context ) : base( context )
     {
+      TimeChanged += ( s, e ) => ValueChanged?.Invoke( this, EventArgs.Empty );
     }
 
     public TimeSpan Value
@@ -171,7 +241,6 @@ namespace MvvmCross.Binding.Droid.Views
       {
         Hour = value.Hours;
         Minute = value.Minutes;
-        ValueChanged?.Invoke( this, EventArgs.Empty );
       }
     }
 
