@@ -82,7 +82,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services.BoundedService
         private eGarvoDorVersion moGarvoDorVersion;
         public IBinder Binder { get; private set; }
 
-        private eConnectionState leConnectionState = eConnectionState.Idle;
+        private eConnectionState leConnectionState = eConnectionState.NotConnected;
 
         private async void moSchedulerTimer_Elapsed(object poSender, ElapsedEventArgs peEventArgs)
         {
@@ -121,22 +121,22 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services.BoundedService
                 }
 
                 if (lbConnectPump && loPatientType.IsGarvodor 
-                                  && loPatientType.GarvodorVersion == eGarvoDorVersion.GarvoDor)
+                                  && loPatientType.GarvodorVersion == eGarvoDorVersion.GarvoDor_15)
                 {
                     moGarvoDorConnectionStateService.ForceConnectPump = false;
                     moGarvoDorConnectionStateService.DoNotConnectPump = false;
 
-                    if (moGarvoDorConnectionStateService.GetConnectionState().Item1 == eConnectionState.Idle)
+                    if (moGarvoDorConnectionStateService.GetConnectionState().Item1 == eConnectionState.NotConnected)
                     {
                         // sets the connection state
-                        this.UpdateUi((new cBoundServiceStateMessage(this, eConnectionState.Tries,
+                        this.UpdateUi((new cBoundServiceStateMessage(this, eConnectionState.Connecting,
                                     loPatientType.GarvodorVersion)));
                     } 
 
                     /// garvodor reading is done in a background job
                     var loImportResult = await GetGarvoDorData(loProfileId, moPatientId);
 
-                    if (loImportResult.ImportResult == eImportResult.ImportedData)
+                    if (loImportResult.ImportResult == eImportResult.Success)
                     {
                         lcolEvents.AddRange(loImportResult.NewEvents);
                     }
@@ -214,7 +214,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services.BoundedService
 
             cTutorialView.WriteLogFile("cBoundedService ", $"OnDestroy App in Background", "pump_log.txt");
 
-            if (this.moGarvoDorVersion == eGarvoDorVersion.GarvoDor)
+            if (this.moGarvoDorVersion == eGarvoDorVersion.GarvoDor_15)
             {
                 this.moGarvoDorImportService.DisconectPump(this.moPatientId, false);
             }

@@ -19,6 +19,7 @@ using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor;
 using Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor15;
 using Valrolin.mylife.Apps.UI.Droid.Ble.Util;
+using Valrolin.mylife.Apps.UI.Droid.Ble.BLED112.Device;
 using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.Services.DeviceImport.Helper;
@@ -226,7 +227,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Bluetooth
                 Tuple<String, eGarvoDorVersion> loVersionTuple = cDeviceImportHelper.ConvertMasterSoftwareVersion(mbyValue);
                 String ltGarvoDorVersion = loVersionTuple.Item1;
 
-                if (loVersionTuple.Item2 == eGarvoDorVersion.Version15)
+                if (loVersionTuple.Item2 == eGarvoDorVersion.GarvoDor_15)
                 {
 
                     moManualResetEvent = cGarvoDorUtil.ReleaseManualResetEventAndGetNewInstance(moManualResetEvent);

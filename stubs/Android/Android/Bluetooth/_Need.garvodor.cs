@@ -102,3 +102,80 @@ namespace Java.Lang.Reflect
     public Java.Lang.Object Invoke( Java.Lang.Object obj, params Java.Lang.Object[] args ) { moMethod.Invoke( obj, args ?? new object[0] ); return null; }
   }
 }
+
+namespace Android.App
+{
+  // needed by cBoundedServiceBinder: the bounded service
+  public partial class Service : Android.Content.ContextWrapper
+  {
+    public virtual void OnCreate() { }
+    public virtual Android.OS.IBinder OnBind( Android.Content.Intent intent ) => null;
+    public virtual bool OnUnbind( Android.Content.Intent intent ) => false;
+    public virtual void OnDestroy() { }
+  }
+
+  [AttributeUsage( AttributeTargets.Class )]
+  public partial class ServiceAttribute : Attribute
+  {
+    public bool Exported { get; set; }
+  }
+
+  public partial class Activity
+  {
+    // needed by cBoundedService.UpdateUi
+    public void RunOnUiThread( Action action ) => action();
+  }
+}
+
+namespace Android.Content
+{
+  public partial interface IServiceConnection
+  {
+    void OnServiceConnected( ComponentName name, Android.OS.IBinder service );
+    void OnServiceDisconnected( ComponentName name );
+  }
+
+  public partial class ComponentName : Java.Lang.Object
+  {
+    public string ClassName { get; set; }
+  }
+}
+
+namespace Android.OS
+{
+  public partial interface IBinder
+  {
+  }
+
+  public partial class Binder : Java.Lang.Object, IBinder
+  {
+  }
+
+  public enum BuildVersionCodes
+  {
+    Lollipop = 21
+  }
+
+  // needed by cGarvodorImportService.WriteLogInfoAboutSystem
+  public static partial class Build
+  {
+    public static string Device => "stand-in";
+    public static string Model => "stand-in";
+    public static string Product => "stand-in";
+
+    public static partial class VERSION
+    {
+      public static BuildVersionCodes SdkInt => BuildVersionCodes.Lollipop;
+      public static string Incremental => "0";
+    }
+  }
+}
+
+namespace Android.Runtime
+{
+  // needed by cGarvoDorBleV15 ([GeneratedEnum] on GattStatus parameters)
+  [AttributeUsage( AttributeTargets.Parameter | AttributeTargets.ReturnValue )]
+  public partial class GeneratedEnumAttribute : Attribute
+  {
+  }
+}

@@ -4,6 +4,7 @@ using Android.Content;
 using Android.Runtime;
 
 using Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor;
+using Valrolin.mylife.Apps.UI.Droid.Ble.Util;
 
 namespace Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor15
 {

@@ -14,6 +14,7 @@ using Valrolin.mylife.Apps.Services.DeviceImport.Models;
 using Valrolin.mylife.Apps.Services.Storage;
 using Valrolin.mylife.Apps.Services.Logging;
 using Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor;
+using Valrolin.mylife.Apps.UI.Droid.Ble.Util;
 using Valrolin.mylife.Apps.UI.Droid.Views;
 using Valrolin.mylife.Apps.UI.Core;
 using Valrolin.mylife.Apps.Services.Common;
@@ -620,7 +621,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor15
 
                 // Cancel import if user canceled
                 if (poCancellationTokenSource.IsCancellationRequested)
-                    return eImportResult.USER_CANCELED;
+                    return eImportResult.ImportNotCompleted;
                 
                 poResultDataSet.DeviceDateTimeLocalOnReadout = ReadDeviceDateTime();
                 poResultDataSet.PcDateTimeLocalOnReadout = DateTime.Now;
@@ -630,7 +631,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor15
                 {
                     // Stop the readout - current patient must import his own device
                     StopDeviceReadout();
-                    return eImportResult.USER_CANCELED;
+                    return eImportResult.ImportNotCompleted;
                 }
 
                 await ExecuteReadDataFromDeviceAsync(poResultDataSet, poCancellationTokenSource.Token, poMobileAppDeviceImportAPI);
@@ -642,14 +643,14 @@ namespace Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor15
 
                 this.moGarvoDorConnectionStateService.SetDisconnected(this.moSelectedPatientId);
                 await cLogger.LogException(this, ble112Exception);
-                return eImportResult.DEVICE_COULD_NOT_BE_ACCESSED;
+                return eImportResult.GarvoDorConnectionError;
             }
             catch (cRunBolusPumpVersionException RunBolusPumpVersionException)
             {
                 cTutorialView.WriteLogFile("ImportDeviceData: V15 ImportResult", RunBolusPumpVersionException, "pump_log.txt");
 
                 await cLogger.LogException(this, RunBolusPumpVersionException);
-                return eImportResult.RunBolus_Pump_NotSuported;
+                return eImportResult.RunBolusPumpVersionError;
             }
             catch (Exception exception)
             {
@@ -657,10 +658,10 @@ namespace Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor15
 
                 this.moGarvoDorConnectionStateService.SetDisconnected(this.moSelectedPatientId);
                 await cLogger.LogException(this, exception);
-                return eImportResult.DEVICE_COULD_NOT_BE_ACCESSED;
+                return eImportResult.GarvoDorConnectionError;
             }
 
-            return eImportResult.IMPORT_SUCCESFUL;
+            return eImportResult.ImportDeviceDataSuccess;
         }
 
         private void Connect()
@@ -677,7 +678,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor15
 					moManualConnectionResetEvent = cGarvoDorUtil.ReleaseManualResetEventAndGetNewInstance(moManualConnectionResetEvent);
 
 					System.Console.WriteLine("liConnetionTry =" + liConnetionTry);
-					moGarvoDorConnectionStateService.SetConnectingState(moSelectedPatientId, enableConnecting: true);
+					moGarvoDorConnectionStateService.SetConnectingState(moSelectedPatientId, pbConnecting: true);
 
 					cGarvoDorBleV15.moInstance.ConnectToDevice (moSerialNumber);
 					if (moManualConnectionResetEvent.Wait (TIMEOUT_GARVODOR_CONN)) 

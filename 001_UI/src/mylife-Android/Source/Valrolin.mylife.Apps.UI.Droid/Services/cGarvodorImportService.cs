@@ -52,7 +52,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
             await moUIDialogService.SearchingForGarvodor();
             cDeviceImportHelper.mbNeedExceededTimeActionDialog = true;
             bool lbImportResult = false;
-            var loImportResult = new cImportResult(eImportResult.ErrorWhileImporting);
+            var loImportResult = new cImportResult(eImportResult.ImportNotCompleted);
             try
             {
                 var loEnableBluetoothResult = await EnableBluetooth();
@@ -73,7 +73,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
                             cTutorialView.WriteLogFile("PumpVersion: ", loPumpVersion.ToString(), "pump_log.txt");
                             cTutorialView.WriteLogFile("StartReading ", "SerialNumber = " + loActiveDevice.SerialNumber, "pump_log.txt");
 
-                            if (loConnectionState == eConnectionState.Connected || loPumpVersion == eGarvoDorVersion.GarvoDorV1)
+                            if (loConnectionState == eConnectionState.ConnectedLessThan5Min || loPumpVersion == eGarvoDorVersion.GarvoDor_10)
                             {
                                 var MobileAppDeviceImportAPIV1 = new cMobileAppDeviceImportAPI(this, moStorageService);
                                 MobileAppDeviceImportAPIV1.ImportStateChangedEvent += ChangeDialog;
@@ -105,12 +105,12 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
                         lbImportResult = false;
                         return lbImportResult;
 
-                    case eImportResult.ConnectionError:
+                    case eImportResult.GarvoDorConnectionError:
                         lbImportResult = false;
                         lsMessage = MylifeTranslation.UI_GarvoDorConnectionError;
                         break;
 
-                    case eImportResult.ImportRunBolusPumpVersionError:
+                    case eImportResult.RunBolusPumpVersionError:
                         lbImportResult = false;
                         lsMessage = MylifeTranslation.UI_ImportRunBolusPumpVersionError;
                         break;
@@ -144,7 +144,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
             cTutorialView.WriteLogFile
                 ("BackgroundPumpReading  Start", "\n\n** DateTime = " + DateTime.Now + "\n\n", "pump_log.txt");
             moManualResetEventPump = new System.Threading.ManualResetEventSlim(false);
-            moImportResult = new cImportResult(eImportResult.ErrorWhileImporting);
+            moImportResult = new cImportResult(eImportResult.ImportNotCompleted);
             cTutorialView.WriteLogFile("BackgroundPumpReading", "IsBluetoothEnabled = " + IsBluetoothEnabled().ToString(), "pump_log.txt");
 
             if (IsBluetoothEnabled())
@@ -188,7 +188,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
             if (sender.GetType() == typeof(cMobileAppDeviceImportAPI))
             {
                 var loState = ((cMobileAppDeviceImportAPI)sender).CurrentImportState;
-                if (loState == eImportState.Reading)
+                if (loState == eImportState.ReadingData)
                 {
                     string lsTitle = MylifeTranslation.UI_ReadDataGarvodorTitle;
                     string lsSubText = MylifeTranslation.UI_ReadDataGarvodorText;
@@ -232,7 +232,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
             if (bluetoothAdapter == null)
             {
                 Console.WriteLine("then Bluetooth is not supported");
-                return eEnableBluetoothResult.BluetoothNotAvailable;
+                return eEnableBluetoothResult.BluetoothNotSupported;
             }
             else
             {
@@ -252,7 +252,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
                 {
                     return eEnableBluetoothResult.Success;
                 }
-                return eEnableBluetoothResult.BluetoothOff;
+                return eEnableBluetoothResult.BluetoothDenied;
             }
         }
 
@@ -276,7 +276,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
             var loService = await moUIPatientService.GetActiveDevice(poPatientId);
             if (loService.DeviceTypeId == 1)
             {
-                if (loService.Version == eGarvoDorVersion.GarvoDorV1)
+                if (loService.Version == eGarvoDorVersion.GarvoDor_10)
                 {
                     return new cGarvoDorImporterV11(moActivity, poPatientId, loService.SerialNumber, loService.VersionDetailled, moStorageService, moGarvoDorConnectionStateService, t => { }, t => { });
                 }
@@ -308,7 +308,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
         public async Task<bool> ExceededTimeUserActionDialog()
         {
             string lsMessage = string.Format(MylifeTranslation.Msg_GarvodorTimeWarning);
-            var loDialogModel = new cMessageDialogModel(lsMessage, MessageDialogIcon.Question, MylifeTranslation.UI_TimeExceededImport, MessageButtonColor.Secondary, MylifeTranslation.UI_TimeExceededCancel, MessageButtonColor.Secondary);
+            var loDialogModel = new cMessageDialogModel(lsMessage, MessageDialogIcon.QuestionMark, MylifeTranslation.UI_TimeExceededImport, MessageButtonColor.Grey, MylifeTranslation.UI_TimeExceededCancel, MessageButtonColor.Grey);
             var loResult = await moUIDialogService.MessageDialogAsync(loDialogModel);
             return loResult;
         }
@@ -340,7 +340,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
         public async Task ShowWarningTimeDialog()
         {
             string lsMessage = string.Format(MylifeTranslation.Msg_GarvodorTimeError);
-            await moUIDialogService.MessageDialogAsync(new cMessageDialogModel(lsMessage, MessageDialogIcon.Warning, MylifeTranslation.UI_OK, MessageButtonColor.Primary));
+            await moUIDialogService.MessageDialogAsync(new cMessageDialogModel(lsMessage, MessageDialogIcon.Warning, MylifeTranslation.UI_OK, MessageButtonColor.Green));
         }
 
         public async Task ShowTimeChangedEventDialog(TimeSpan poTimeSpan)
@@ -349,7 +349,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
             {
                 string lsTimeSpan = string.Format("{0:hh\\:mm}", poTimeSpan);
                 string lsMessage = string.Format(MylifeTranslation.Msg_GarvodorChangeEventFounded, lsTimeSpan);
-                await moUIDialogService.MessageDialogAsync(new cMessageDialogModel(lsMessage, MessageDialogIcon.Warning, MylifeTranslation.UI_OK, MessageButtonColor.Primary));
+                await moUIDialogService.MessageDialogAsync(new cMessageDialogModel(lsMessage, MessageDialogIcon.Warning, MylifeTranslation.UI_OK, MessageButtonColor.Green));
             }
         }
 

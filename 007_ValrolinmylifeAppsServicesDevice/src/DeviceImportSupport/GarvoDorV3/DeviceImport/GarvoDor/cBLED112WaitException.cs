@@ -7,7 +7,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.GarvoDor.BLED112
 		{
 		}
 
-		public cBLED112WaitException(eBLED112ErrorSubject peBLED112ErrorSubject, int? piErrorCode)
+		public cBLED112WaitException(eBLED112ErrorSubject peBLED112ErrorSubject, int? piErrorCode = null)
 			: base(peBLED112ErrorSubject, piErrorCode)
 		{
 		}

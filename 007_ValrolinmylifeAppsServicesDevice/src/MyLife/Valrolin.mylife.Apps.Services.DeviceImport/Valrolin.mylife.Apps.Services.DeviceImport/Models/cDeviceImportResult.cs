@@ -9,6 +9,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.Models
         ImportNotCompleted,
         GarvoDorConnectionError,
         ImportDeviceDataSuccess,
-        RunBolusPumpVersionError
+        RunBolusPumpVersionError,
+        BluetoothOff // 001_UI cGarvodorImportService: Bluetooth was left off
     }
 }

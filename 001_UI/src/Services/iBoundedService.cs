@@ -1,0 +1,9 @@
+namespace Valrolin.mylife.Apps.UI.Droid.Services
+{
+    /// <summary>
+    /// Connection of an activity to the bounded service (cBoundedServiceConnection).
+    /// </summary>
+    public interface iBoundedService
+    {
+    }
+}
