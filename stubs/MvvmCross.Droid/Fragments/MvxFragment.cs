@@ -165,11 +165,6 @@ namespace MvvmCross.Droid.Support.V4
       var loInfo = maFragments[position];
       return ( loInfo.CachedFragment = loInfo.CachedFragment ?? MvxPagerFragments.Create( loInfo.FragmentType, loInfo.ViewModelType, loInfo.ParameterValuesObject ) );
     }
-
-    public override Java.Lang.ICharSequence GetPageTitleFormatted( int position )
-    {
-      return ( new Java.Lang.String( maFragments[position].Title ) );
-    }
   }
 
   /// <summary>Each page's fragment gets a new view model whenever the pager asks for it.</summary>
@@ -204,11 +199,6 @@ namespace MvvmCross.Droid.Support.V4
     {
       var loInfo = maFragments[position];
       return ( MvxPagerFragments.Create( loInfo.FragmentType, loInfo.ViewModelType, loInfo.ParameterValuesObject ) );
-    }
-
-    public override Java.Lang.ICharSequence GetPageTitleFormatted( int position )
-    {
-      return ( new Java.Lang.String( maFragments[position].Title ) );
     }
   }
 }

@@ -17,6 +17,7 @@ namespace Android.Content
     public virtual Res.Resources Resources => Res.Resources.System;
     public virtual PM.PackageManager PackageManager => new PM.PackageManager();
     public virtual string PackageName => AndroidHost.AppAssembly?.GetName().Name.ToLowerInvariant();
+    public virtual Java.IO.File FilesDir => new Java.IO.File( AndroidHost.DataFolder );
 
     public string GetString( int resId ) => Resources.GetString( resId );
 
