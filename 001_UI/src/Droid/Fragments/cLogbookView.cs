@@ -18,7 +18,6 @@ using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.UI.Core;
 using Valrolin.mylife.Apps.UI.Core.EntityViewModels;
 using Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event;
-using Valrolin.mylife.Apps.UI.Core.EntityViewModels.File;
 using Valrolin.mylife.Apps.UI.Core.EventViewModels;
 using Valrolin.mylife.Apps.UI.Core.Messages;
 using Valrolin.mylife.Apps.UI.Core.ViewModels;

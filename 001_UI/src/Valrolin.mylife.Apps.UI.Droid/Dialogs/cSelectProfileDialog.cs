@@ -7,7 +7,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Dialogs
     using Android.Widget;
     using Android.Views;
 
-    using Services.UIService;
+    using Valrolin.mylife.Apps.Services.UIService;
 
     using Core.Services;
     using MvvmCross.Droid.Support.V4;

@@ -23,7 +23,6 @@ using MvvmCross.Core.ViewModels;
 using MvvmCross.Droid.Shared.Caching;
 using MvvmCross.Platform.Exceptions;
 using Android.Graphics;
-using Valrolin.mylife.Apps.UI.Droid.Callbacks;
 using Java.Lang;
 using Exception = Java.Lang.Exception;
 

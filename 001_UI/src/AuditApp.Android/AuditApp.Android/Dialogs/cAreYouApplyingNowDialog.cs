@@ -60,19 +60,19 @@ namespace Valrolin.mylife.Apps.UI.Droid.Dialogs
 
             loBtnNoSave.Click += (s, args) =>
             {
-                moFunction(PenUserValuesToSave.Carbohydrate_Only);
+                moFunction(PenUserValuesToSave.CarbsAndBGOnly);
                 loDialog.Dismiss();
             };
 
             loBtnSave.Click += (s, args) =>
             {
-                moFunction(PenUserValuesToSave.Carbohydrate_and_Bolus);
+                moFunction(PenUserValuesToSave.All);
                 loDialog.Dismiss();
             };
 
             loBtnCancel.Click += (s, args) =>
             {
-                moFunction(PenUserValuesToSave.No_values);
+                moFunction(PenUserValuesToSave.None);
                 loDialog.Dismiss();
             };
 

@@ -46,13 +46,13 @@ namespace Valrolin.mylife.Apps.UI.Droid.Dialogs
 
                 loOnline.Click += (s, args) =>
                 {
-                    moFunction(ChooseOnlineOrLocalProfileToKeep.UseOnline);
+                    moFunction(ChooseOnlineOrLocalProfileToKeep.Online);
                     loDialog.Dismiss();
                 };
 
                 loLocal.Click += (s, args) =>
                 {
-                    moFunction(ChooseOnlineOrLocalProfileToKeep.UseLocal);
+                    moFunction(ChooseOnlineOrLocalProfileToKeep.Local);
                     loDialog.Dismiss();
                 };
 

@@ -51,7 +51,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Dialogs
             lbBtnCancel.Text = MylifeTranslation.UI_GarvodorReadoutCancel;
             lbBtnYesAdd.Click += (s, args) =>
             {
-                moFunction(eGarvoDorConnectToBolusCalcResult.WithoutIOB);
+                moFunction(eGarvoDorConnectToBolusCalcResult.SkipConnect);
                 loDialog.Dismiss();
             };
 

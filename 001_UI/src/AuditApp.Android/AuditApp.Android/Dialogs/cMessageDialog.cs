@@ -102,11 +102,11 @@ namespace Valrolin.mylife.Apps.UI.Droid.Dialogs
 
         private int GetColorResourceIdFromEnum(MessageButtonColor peColor)
         {
-            if(peColor == MessageButtonColor.Black)
+            if(peColor == MessageButtonColor.Grey)
             {
                 return Resource.Color.normal_text_color;
             }
-            else if(peColor == MessageButtonColor.Error)
+            else if(peColor == MessageButtonColor.Red)
             {
                 return Resource.Color.overlimit_text_color;
             }

@@ -50,7 +50,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Dialogs
 
             loCreateAccount.Click += (sender, args) =>
             {
-                moFunction(eNotLoggedInOptions.NewAccount);
+                moFunction(eNotLoggedInOptions.CreateAccount);
                 loDialog.Dismiss();
             };
 

@@ -90,7 +90,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
         {
 
             cMessageDialog loMessageDialog = new cMessageDialog();
-            loMessageDialog.OnAttach(Android.App.Application.Context, null, new cMessageDialogModel(ptMessageText, MessageDialogIcon.Info, MylifeTranslation.UI_OK, MessageButtonColor.Positive));
+            loMessageDialog.OnAttach(Android.App.Application.Context, null, new cMessageDialogModel(ptMessageText, MessageDialogIcon.Info, MylifeTranslation.UI_OK, MessageButtonColor.Green));
 
         }
 
@@ -100,7 +100,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
 
             cMessageDialog loMessageDialog = new cMessageDialog();
             loMessageDialog.OnAttach(Android.App.Application.Context, new Action<bool>(res =>
-            complSource.SetResult(true)), new cMessageDialogModel(ptMessageText, MessageDialogIcon.Info, MylifeTranslation.UI_OK, MessageButtonColor.Positive));
+            complSource.SetResult(true)), new cMessageDialogModel(ptMessageText, MessageDialogIcon.Info, MylifeTranslation.UI_OK, MessageButtonColor.Green));
             await complSource.Task;
             return true;
         }
@@ -112,7 +112,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
         public void ShowWarningMessage(string ptMessageText)
         {
             cMessageDialog loMessageDialog = new cMessageDialog();
-            loMessageDialog.OnAttach(Android.App.Application.Context, null, new cMessageDialogModel(ptMessageText, MessageDialogIcon.Warning, MylifeTranslation.UI_OK, MessageButtonColor.Positive));
+            loMessageDialog.OnAttach(Android.App.Application.Context, null, new cMessageDialogModel(ptMessageText, MessageDialogIcon.Warning, MylifeTranslation.UI_OK, MessageButtonColor.Green));
 
         }
         #endregion
@@ -506,7 +506,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
         }
         private void EnableBluetoothDialog(Action<bool> poUserAnswer, string ptMessage)
         {
-            var loModel = new cMessageDialogModel(ptMessage,  MessageDialogIcon.Question, MylifeTranslation.UI_Yes, MessageButtonColor.Positive, MylifeTranslation.UI_No, MessageButtonColor.Positive);
+            var loModel = new cMessageDialogModel(ptMessage,  MessageDialogIcon.QuestionMark, MylifeTranslation.UI_Yes, MessageButtonColor.Green, MylifeTranslation.UI_No, MessageButtonColor.Green);
             cMessageDialog loDialog = new cMessageDialog();
             loDialog.OnAttach(Application.Context, poUserAnswer, loModel);
         }

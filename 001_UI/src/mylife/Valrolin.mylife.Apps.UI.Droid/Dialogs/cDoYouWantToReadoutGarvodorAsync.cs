@@ -8,6 +8,8 @@ using MvvmCross.Droid.Support.V4;
 
 namespace Valrolin.mylife.Apps.UI.Droid.Dialogs
 {
+    using Services = Valrolin.mylife.Apps.Services;
+
     public class cDoYouWantToReadoutGarvodorAsync : MvxDialogFragment
     {
         private Action<Services.UIService.eWantToReadoutGarvodorAction> moFunction;
@@ -39,18 +41,18 @@ namespace Valrolin.mylife.Apps.UI.Droid.Dialogs
 
             loOKButton.Click += (s, args) =>
             {
-                moFunction(Services.UIService.eWantToReadoutGarvodorAction.DidntImportData);
+                moFunction(Services.UIService.eWantToReadoutGarvodorAction.NO);
                 loDialog.Dismiss();
             };
             loYesButton.Click += (s, args) =>
             {
-                moFunction(Services.UIService.eWantToReadoutGarvodorAction.WantToImportData);
+                moFunction(Services.UIService.eWantToReadoutGarvodorAction.YES);
                 loDialog.Dismiss();
             };
 
             loCancelButton.Click += (s, args) =>
             {
-                moFunction(Services.UIService.eWantToReadoutGarvodorAction.CancelImport);
+                moFunction(Services.UIService.eWantToReadoutGarvodorAction.CANCEL);
                 loDialog.Dismiss();
             };
 

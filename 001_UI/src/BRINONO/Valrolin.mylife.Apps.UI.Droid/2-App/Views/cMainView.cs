@@ -154,7 +154,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Views
             var loSettingsService = Mvx.Resolve<iUISettingsService>();
 
             //  If user clicked NEVER-ASK, no further actions are executed
-            bool lbNeverAsk = await loSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.RateAppNeverAsk, false);
+            bool lbNeverAsk = await loSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Bool.DontShowRemAgain, false);
             if (lbNeverAsk)
                 return;
 
@@ -162,17 +162,17 @@ namespace Valrolin.mylife.Apps.UI.Droid.Views
 
             //  Get InitialPrompt/ABSOLUTE first launch time
             var loMessageService = Mvx.Resolve<iUIDialogService>();
-            Decimal lcTimeOfAbsoluteFirstLaunch = await loSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.RateAppTimeOfAbsoluteFirstLaunch, 0);
+            Decimal lcTimeOfAbsoluteFirstLaunch = await loSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.TimeOfAbsoluteFirstLaunch, 0);
             long llTimeOfAbsoluteFirstLaunch = (long)lcTimeOfAbsoluteFirstLaunch;
             if (llTimeOfAbsoluteFirstLaunch == 0)
             {
                 llTimeOfAbsoluteFirstLaunch = llCurrentTicks;
-                await loSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.RateAppTimeOfAbsoluteFirstLaunch,
+                await loSettingsService.SetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.TimeOfAbsoluteFirstLaunch,
                                                             llTimeOfAbsoluteFirstLaunch);
             }
 
             //  Get last prompting time
-            Decimal lcTimeOfLastPrompt = await loSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.RateAppTimeOfLastPrompt, 0);
+            Decimal lcTimeOfLastPrompt = await loSettingsService.GetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.TimeoOfLastPrompt, 0);
             long llTimeOfLastPrompt = (long)lcTimeOfLastPrompt;
 
             //
@@ -182,29 +182,29 @@ namespace Valrolin.mylife.Apps.UI.Droid.Views
                 if (llTimeOfLastPrompt == 0 || (llCurrentTicks - llTimeOfLastPrompt) >= (miMinDaysUntilNextPrompt * DAY_IN_TICKS))
                 {
                     await loSettingsService.SetGlobalSetting(
-                        cSettingKeys.GlobalSettings.Decimal.RateAppTimeOfLastPrompt,
+                        cSettingKeys.GlobalSettings.Decimal.TimeoOfLastPrompt,
                         llCurrentTicks);
 
                     //  Toast rate app dialog
                     ChooseRateApp leDialogResult = await loMessageService.ChooseRateAppAsync();
 
-                    if (leDialogResult == ChooseRateApp.Yes)    //  "Yes, rate app"
+                    if (leDialogResult == ChooseRateApp.Positive)    //  "Yes, rate app"
                     {
                         //  Set never-ask to TRUE
                         await loSettingsService.SetGlobalSetting(
-                            cSettingKeys.GlobalSettings.Bool.RateAppNeverAsk, true);
+                            cSettingKeys.GlobalSettings.Bool.DontShowRemAgain, true);
                         TryToOpenPlaystore();
                     }
-                    else if (leDialogResult == ChooseRateApp.Later) //  "Agree to remind later"
+                    else if (leDialogResult == ChooseRateApp.Negative) //  "Agree to remind later"
                     {
                         //  Set prompting time to now
                         await loSettingsService.SetGlobalSetting(
-                            cSettingKeys.GlobalSettings.Decimal.RateAppTimeOfLastPrompt,
+                            cSettingKeys.GlobalSettings.Decimal.TimeoOfLastPrompt,
                             llCurrentTicks);
 
                         //  Just reset flag
                         await loSettingsService.SetGlobalSetting(
-                           cSettingKeys.GlobalSettings.Bool.RateAppNeverAsk, false);
+                           cSettingKeys.GlobalSettings.Bool.DontShowRemAgain, false);
                     }
                 }
         }

@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
-using Valrolin.mylife.Apps.Services.DeviceImport.GarvodorLogbook.Helper;
 using Valrolin.mylife.Apps.UI.Core.ViewModels;
 using Valrolin.mylife.Apps.UI.Droid.Helper;
 

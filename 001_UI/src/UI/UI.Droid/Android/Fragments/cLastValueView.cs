@@ -13,14 +13,10 @@ using MvvmCross.Droid.Shared.Attributes;
 using Valrolin.mylife.Apps.Resources.Constants;
 using MvvmCross.Plugins.Messenger;
 using Valrolin.mylife.Apps.UI.Core.Messages;
-using Valrolin.mylife.Apps.Services.Compatibility;
 using Valrolin.mylife.Apps.UI.Core;
-using Valrolin.mylife.Apps.UI.Core.Utils.Enums;
 using MvvmCross.Droid.Support.V4;
 using Valrolin.mylife.Apps.Resources.AppLanguage;
 using MvvmCross.Platform;
-using Valrolin.mylife.Apps.Services.TimeService;
-using Valrolin.mylife.Apps.UI.Core.Utils;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 
 namespace Valrolin.mylife.Apps.UI.Droid.Fragments

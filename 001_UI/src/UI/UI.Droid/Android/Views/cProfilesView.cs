@@ -27,7 +27,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Views
         /// </summary>
         public override void OnBackPressed()
         {
-            var loParam = ViewModel.Parameter as cProfileViewModelParameter;
+            var loParam = ViewModel.Parameter as cProfilesViewModel.NavProfileParameter;
             if (loParam != null && loParam.DoNotAllowBackNavigation)
             {
                 return;

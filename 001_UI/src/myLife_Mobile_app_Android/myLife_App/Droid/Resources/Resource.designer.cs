@@ -3,7 +3,6 @@
 namespace Valrolin.mylife.Apps.UI.Droid {
 	
 	
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		
 		public partial class Style {
