@@ -1872,12 +1872,6 @@ namespace Valrolin.mylife.Apps.UI.Droid {
 			// aapt resource value: 0x7f110010
 			public const int intercept_suggestion_idstyle = 2131820560;
 			
-			static Style() {
-				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
-			}
-			
-			private Style() {
-			}
 		}
 		
 		public partial class Styleable {
