@@ -67,12 +67,14 @@ namespace Java.Lang
       return new Class( poType, ltName );
     }
 
-    /// <summary>Finds the .NET type of a Java class name (as Class.FromType gives it, or a [Register] name).</summary>
+    /// <summary>Finds the .NET type of a Java class name (as Class.FromType gives it, or a [Register] name) or of a .NET type name.</summary>
     public static Class ForName( string ptName )
     {
       Type loType;
       lock ( moTypesByName )
         moTypesByName.TryGetValue( ptName, out loType );
+      // a .NET type name (assembly-qualified) is taken as it is
+      loType = loType ?? Type.GetType( ptName, false );
       if ( loType == null )
       {
         foreach ( Assembly loAssembly in AppDomain.CurrentDomain.GetAssemblies() )
