@@ -20,15 +20,18 @@ namespace Android.App
     static volatile bool mbRunning;
     static long mlLastWork = System.Environment.TickCount64;
 
+    /// <summary>Starts the UI thread; it touches nothing of this class before the class is set up.</summary>
     static AndroidHost()
     {
-      using var loReady = new ManualResetEventSlim();
+      var loContext = new UiContext();
+      SynchronizationContext loCaller = SynchronizationContext.Current;
+      SynchronizationContext.SetSynchronizationContext( loContext );
+      Scheduler = TaskScheduler.FromCurrentSynchronizationContext();
+      SynchronizationContext.SetSynchronizationContext( loCaller );
+      SynchronizationContext = loContext;
       UiThread = new Thread( () =>
       {
-        SynchronizationContext = new UiContext();
-        SynchronizationContext.SetSynchronizationContext( SynchronizationContext );
-        Scheduler = TaskScheduler.FromCurrentSynchronizationContext();
-        loReady.Set();
+        SynchronizationContext.SetSynchronizationContext( loContext );
         foreach ( var (loCallback, loState) in moQueue.GetConsumingEnumerable() )
         {
           mbRunning = true;
@@ -45,12 +48,11 @@ namespace Android.App
         }
       } ) { IsBackground = true, Name = "main" };
       UiThread.Start();
-      loReady.Wait();
     }
 
     public static Thread UiThread { get; }
-    public static SynchronizationContext SynchronizationContext { get; private set; }
-    public static TaskScheduler Scheduler { get; private set; }
+    public static SynchronizationContext SynchronizationContext { get; }
+    public static TaskScheduler Scheduler { get; }
     public static bool IsOnUiThread => Thread.CurrentThread == UiThread;
 
     /// <summary>The app's assembly: its Resource class, layouts and values; set by Start or the first activity started.</summary>

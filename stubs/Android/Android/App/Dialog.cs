@@ -12,6 +12,7 @@ namespace Android.App
     public Dialog( Context context )
     {
       Context = context;
+      WindowContent = new FrameLayout( context ) { Id = Android.Resource.Id.Content };
     }
 
     public Context Context { get; }
@@ -20,13 +21,17 @@ namespace Android.App
     public bool Cancelable { get; private set; } = true;
     public string Title { get; private set; }
 
-    /// <summary>The dialog's view tree.</summary>
-    public View WindowContent { get; private set; }
+    /// <summary>The window's content frame the dialog's view is put in.</summary>
+    public ViewGroup WindowContent { get; }
 
     public event EventHandler DismissEvent;
     public event EventHandler CancelEvent;
 
-    public virtual void SetContentView( View view ) => WindowContent = view;
+    public virtual void SetContentView( View view )
+    {
+      WindowContent.RemoveAllViews();
+      WindowContent.AddView( view );
+    }
 
     public virtual void SetContentView( int layoutResID ) => SetContentView( LayoutInflater.From( Context ).Inflate( layoutResID, null ) );
 
@@ -38,7 +43,7 @@ namespace Android.App
     {
     }
 
-    public View FindViewById( int id ) => WindowContent?.FindViewById( id );
+    public View FindViewById( int id ) => WindowContent.FindViewById( id );
 
     public T FindViewById<T>( int id ) where T : View => (T)FindViewById( id );
 
@@ -85,7 +90,7 @@ namespace Android.App
 
     public override void Show()
     {
-      if ( WindowContent == null )
+      if ( WindowContent.ChildCount == 0 )
         SetContentView( Layout() );
       base.Show();
     }
