@@ -127,7 +127,7 @@ static class Program
       case Spinner loSpinner: text.Append( $" selected {loSpinner.SelectedItemPosition}" ); break;
     }
     if ( view is TextView loTextView )
-      text.Append( loTextView.Text.Length > 0 || loTextView.Hint == null ? $" \"{loTextView.Text}\"" : $" hint \"{loTextView.Hint}\"" );
+      text.Append( loTextView.Text.Length > 0 || loTextView.Hint == null ? $" \"{loTextView.Text.Replace( "\n", "\\n" )}\"" : $" hint \"{loTextView.Hint}\"" );
     text.AppendLine( view.Enabled ? "" : " (disabled)" );
     if ( view is ViewGroup loGroup )
       for ( int i = 0; i < loGroup.ChildCount; i++ )
