@@ -1,7 +1,6 @@
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Droid.Platform;
 using MvvmCross.Platform;
-using MvvmCross.Plugins.File;
 
 using Android.Content;
 
@@ -36,9 +35,7 @@ namespace Valrolin.mylife.Apps.UI.Droid
         {
             base.InitializePlatformServices();
 
-            var loPathService = new cPathService();
-            Mvx.RegisterSingleton<iPathService>(loPathService);
-            Mvx.RegisterSingleton<IMvxFileStore>(new MvxFileStore(loPathService.GetPersonalFolder()));
+            Mvx.RegisterSingleton<iPathService>(new cPathService());
             Mvx.RegisterSingleton<iFileService>(new cFileService());
             Mvx.RegisterSingleton<iPCLFrameworkService>(new cPCLFrameworkService());
             Mvx.LazyConstructAndRegisterSingleton<iDeviceInformationService, cDroidDeviceInformationService>();

@@ -107,26 +107,26 @@ namespace Valrolin.mylife.Apps.UI.Droid.Fragments
             }
             if (poBoundMessage.GarvoDorVersion == eGarvoDorVersion.GarvoDorV2)
             {
-                if (loState == eConnectionState.ImportInProgress)
+                if (loState == eConnectionState.Connecting)
                 {
-                    ViewModel.CurrentGarvoDorState = cImportResult.eConnectionStatus.ImportInProgress;
+                    ViewModel.CurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
                 }
-                else if (loState == eConnectionState.OpenConnection)
+                else if (loState == eConnectionState.ConnectedLessThan5Min)
                 {
-                    ViewModel.CurrentGarvoDorState = cImportResult.eConnectionStatus.OpenConnection;
+                    ViewModel.CurrentGarvoDorState = cImportResult.eConnectionStatus.ConnectedLessThan5Min;
                 }
-                else if (loState == eConnectionState.NoConnection)
+                else if (loState == eConnectionState.NotConnected)
                 {
-                    ViewModel.CurrentGarvoDorState = cImportResult.eConnectionStatus.NoConnection;
+                    ViewModel.CurrentGarvoDorState = cImportResult.eConnectionStatus.NotConnected;
 
                 }
-                else if (loState == eConnectionState.EstablishingConnection)
+                else if (loState == eConnectionState.Connecting)
                 {
-                    ViewModel.CurrentGarvoDorState = cImportResult.eConnectionStatus.EstablishingConnection;
+                    ViewModel.CurrentGarvoDorState = cImportResult.eConnectionStatus.Connecting;
                 }
                 else
                 {
-                    ViewModel.CurrentGarvoDorState = cImportResult.eConnectionStatus.Unavailable;
+                    ViewModel.CurrentGarvoDorState = cImportResult.eConnectionStatus.NotConnected;
                 }
             }
 

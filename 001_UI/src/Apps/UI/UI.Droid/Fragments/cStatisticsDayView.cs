@@ -283,7 +283,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Fragments
         private void SetupVerticalAxisLabel()
         {
             VerticalTextView label = View.FindViewById<VerticalTextView>(Resource.Id.valrolin_mylife_day_statistic_vertical_intake);
-            if (ViewModel.Settings.BloodGlucoseUnit == eBloodGlucoseUnit.MmolL)
+            if (ViewModel.Settings.BloodGlucoseUnit == eBloodGlucoseUnit.BasedOnMolarity)
             {
                 label.Text = MylifeTranslation.mmolL;
             }

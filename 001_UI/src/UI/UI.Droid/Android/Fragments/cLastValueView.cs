@@ -73,10 +73,10 @@ namespace Valrolin.mylife.Apps.UI.Droid.Fragments
                 return;
             }
 
-            if (poBoundMessage.GarvoDorVersion == eGarvoDorVersion.Quarovo5)
+            if (poBoundMessage.GarvoDorVersion == eGarvoDorVersion.GarvoDor_15)
             {
-                if (poBoundMessage.GarvoDorState == eConnectionState.NOK ||
-                    poBoundMessage.GarvoDorState == eConnectionState.InProgress)
+                if (poBoundMessage.GarvoDorState == eConnectionState.NotConnected ||
+                    poBoundMessage.GarvoDorState == eConnectionState.Connecting)
                 {
                     ViewModel.GarvoDorIsConnected = false;
                 }

@@ -100,17 +100,17 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
 
 				if (nwifi == null || !nwifi.IsConnected)
 				{
-					return eNetworkState.eNoNetwork;
+					return eNetworkState.None;
 				}
 				else if (nwifi.Type == ConnectivityType.Wifi)
 				{
-					return eNetworkState.eWiFi;
+					return eNetworkState.Wifi;
 				}
-				return eNetworkState.eCellular;
+				return eNetworkState.Cellular;
 			}
 			catch (Exception)
 			{
-				return eNetworkState.eUndefined;
+				return eNetworkState.Indeterminate;
 			}
 		}
 
