@@ -61,7 +61,7 @@ namespace Valrolin.mylife.Apps.Tests
                 return la;
             }
 
-            static byte[] Safe(int pi) => new byte[] { (byte)pi, 0, 0, 0, (byte)~pi, 0xFF, 0xFF, 0xFF };
+            public static byte[] Safe(int pi) => new byte[] { (byte)pi, 0, 0, 0, (byte)~pi, 0xFF, 0xFF, 0xFF };
             protected override byte[] GetSystemDate() => new byte[] { (byte)Clock.Year, (byte)(Clock.Year >> 8), (byte)Clock.Month, (byte)Clock.Day };
             protected override byte[] GetSystemTime() => new byte[] { (byte)Clock.Hour, (byte)Clock.Minute, (byte)Clock.Second };
             protected override byte[] GetAlarmEntryCount() => Safe(Alarms.Count);
@@ -93,13 +93,59 @@ namespace Valrolin.mylife.Apps.Tests
             }
         }
 
+        // a GarvoDor 1.5 as 001_UI cGarvoDorImporterV15 reads it: event, alarm and system memories with sequence numbers
+        class cPump15 : aGarvoDorImporter15
+        {
+            public List<byte[]> Events = new List<byte[]>(), Alarms = new List<byte[]>(), Systems = new List<byte[]>();
+            public int[] Settings;
+            public int EventReads;
+            int miEvent, miAlarm, miSystem, miSetting;
+
+            public cPump15(Guid poPatientId, iStorageService poStorage)
+                : base(poPatientId, poStorage, Mvx.Resolve<iGarvoDorConnectionStateService>(), e => { }, e => { })
+            {
+                DeviceSerialNumber = "10000123";
+                DeviceVersion = "61.01.07";
+            }
+
+            protected override byte[] GetSystemDate() => new byte[] { (byte)DateTime.Now.Year, (byte)(DateTime.Now.Year >> 8), (byte)DateTime.Now.Month, (byte)DateTime.Now.Day };
+            protected override byte[] GetSystemTime() => new byte[] { (byte)DateTime.Now.Hour, (byte)DateTime.Now.Minute, (byte)DateTime.Now.Second };
+            protected override byte[] GetAlarmEntryCount() => cPump.Safe(Alarms.Count);
+            protected override byte[] GetAlarmEntry() => Alarms[miAlarm++];
+            protected override void SetAlarmEntryIndex(int piEventNo) => miAlarm = piEventNo;
+            protected override byte[] GetEventEntryCount() => cPump.Safe(Events.Count);
+            protected override byte[] GetEventEntry() { EventReads++; return Events[miEvent++]; }
+            protected override void SetEventEntryIndex(int piEventNo) => miEvent = piEventNo;
+            protected override byte[] GetSystemEntryCount() => cPump.Safe(Systems.Count);
+            protected override byte[] GetSystemEntry() => Systems[miSystem++];
+            protected override void SetSystemEntryIndex(int piEventNo) => miSystem = piEventNo;
+            protected override void SetSettingId(int piIndex) => miSetting = piIndex;
+            protected override byte[] GetSettingValue() => BitConverter.GetBytes(Settings[miSetting]);
+            protected override byte[] GetMasterSoftwareVersion() => Encoding.ASCII.GetBytes(DeviceVersion + "\0");
+            protected override byte[] GetSupervisorSoftwareVersion() => GetMasterSoftwareVersion();
+            protected override void ShowErrorDialog(string ptContent) { }
+            protected override void CloseDeviceConnection() { }
+            protected override DateTime ReadDeviceDateTime() => GetDeviceDateTime();
+
+            protected override async Task<eImportResult> ImportDeviceData(CancellationTokenSource poCancel, cDeviceImportData poData, iDeviceImportStateNotifier poNotifier, cMobileAppDeviceImportAPI poAPI)
+            {
+                poData.DeviceDateTimeLocalOnReadout = ReadDeviceDateTime();
+                poData.PcDateTimeLocalOnReadout = DateTime.Now;
+                moGarvoDorConnectionStateService.SetYpospumpDateTime(poData.DeviceDateTimeLocalOnReadout, moSelectedPatientId);
+                await EnsureCurrentPatientOwnsConnectedDevice(DeviceSerialNumber);
+                await ExecuteReadDataFromDeviceAsync(poData, poCancel.Token, poAPI);
+                return eImportResult.ImportDeviceDataSuccess;
+            }
+        }
+
         // the platform's import service (001_UI cGarvodorImportService): hands out the pump and answers the dialogs
         class cImportService : iGarvodorImportService
         {
             public cPump Pump;
+            public cPump15 Pump15;
             public bool ContinueImport = true;
             public List<string> Dialogs = new List<string>();
-            public Task<cDeviceImporter> GetDeviceImporter(Guid poPatientId) => Task.FromResult<cDeviceImporter>(Pump);
+            public Task<cDeviceImporter> GetDeviceImporter(Guid poPatientId) => Task.FromResult<cDeviceImporter>((cDeviceImporter)Pump15 ?? Pump);
             public Task<bool> ExceededTimeUserActionDialog() { Dialogs.Add("exceeded"); return Task.FromResult(ContinueImport); }
             public Task ShowWarningTimeDialog() { Dialogs.Add("warning"); return Task.CompletedTask; }
             public Task ShowTimeChangedEventDialog(TimeSpan poTimeSpan) { Dialogs.Add("time changed"); return Task.CompletedTask; }
@@ -175,6 +221,33 @@ namespace Valrolin.mylife.Apps.Tests
             moService.Pump = new cPump(moPatientId, moStorage, "01.00.12") { Events = moService.Pump.Events, Alarms = moService.Pump.Alarms, Settings = moService.Pump.Settings };
             Assert.Equal(eImportResult.Success, (await loAPI.ExecuteImportProcedure(moPatientId)).ImportResult);
             Assert.Equal(laStored.Count, (await new cEventRepository(moStorage).GetByPatientId(moPatientId)).Count);
+        }
+
+        [Fact]
+        public async Task AGarvoDor15ReadoutStoresItsThreeMemoriesAndTheNextOneReadsAgainFromARunningBolus()
+        {
+            await Start("61.01.07");
+            DateTime ldt = DateTime.Now.AddHours(-5);
+            var loPump = moService.Pump15 = new cPump15(moPatientId, moStorage) { Settings = moService.Pump.Settings };
+            loPump.Events.Add(cPump.Entry(ldt.AddHours(4), 3, eType.BOLUS_IMMEDIATE_RUNNING, 300));
+            loPump.Events.Add(cPump.Entry(ldt.AddHours(2), 2, eType.BOLUS_IMMEDIATE, 250));
+            loPump.Events.Add(cPump.Entry(ldt, 1, eType.DELIVERY_STATUS_CHANGED, cGarvoDorImportEntry.DELIVERY_STATUS_ACTIVE));
+            loPump.Alarms.Add(cPump.Entry(ldt.AddHours(3), 1, eType.A_OCCLUSION, 7));
+            loPump.Systems.Add(cPump.Entry(ldt.AddHours(1), 1, eType.DAILY_TOTAL_INSULIN, 4464, 1));
+
+            Assert.Equal(eImportResult.Success, (await new cMobileAppDeviceImportAPI(moService, moStorage).ExecuteImportProcedure(moPatientId)).ImportResult);
+
+            var laTypes = (await new cEventRepository(moStorage).GetByPatientId(moPatientId)).Select(loE => loE.EventTypeId).ToList();
+            foreach (int liType in new[] { cManufacturerEventTypeId.BOLUS, cManufacturerEventTypeId.DELIVERY_STARTED, cManufacturerEventTypeId.ALARM, cManufacturerEventTypeId.TOTAL_DAILY_INSULIN, cManufacturerEventTypeId.BASAL_RATE })
+            {
+                Assert.Contains(liType, laTypes);
+            }
+            var loSettings = (cGarvodorSettings15)(await (await new cDeviceUploadRepository(moStorage).GetAllByPatientId(moPatientId)).Single().ToEntity(moStorage)).GarvodorSettings;
+            Assert.Equal((2u, 1u, 1u), (loSettings.LastEventSequenceNumber, loSettings.LastAlertSequenceNumber, loSettings.LastSystemSequenceNumber));
+
+            moService.Pump15 = new cPump15(moPatientId, moStorage) { Events = loPump.Events, Alarms = loPump.Alarms, Systems = loPump.Systems, Settings = loPump.Settings };
+            Assert.Equal(eImportResult.Success, (await new cMobileAppDeviceImportAPI(moService, moStorage).ExecuteImportProcedure(moPatientId)).ImportResult);
+            Assert.Equal(2, moService.Pump15.EventReads);
         }
 
         [Theory]
