@@ -1,4 +1,4 @@
-// Stand-in for Android: members of android-core's types that the app's own new code calls (droid), to be folded in at merge.
+// Stand-in for the Android host: the app's assets (files under Assets/ beside the app) and the context that hands them out.
 using System.IO;
 using System.Linq;
 
