@@ -1,7 +1,6 @@
 // Stand-in for Android.Graphics of Mono.Android: colours and bitmaps as plain values; nothing is drawn.
 using System;
 using System.Globalization;
-using System.IO;
 
 namespace Android.Graphics
 {
@@ -66,12 +65,7 @@ namespace Android.Graphics
   {
     public DashPathEffect( float[] paIntervals, float pfPhase )
     {
-      Intervals = paIntervals;
-      Phase = pfPhase;
     }
-
-    public float[] Intervals { get; private set; }
-    public float Phase { get; private set; }
   }
 
   /// <summary>A bitmap holds only its size (read from the PNG, GIF or JPEG header) and its encoded bytes.</summary>
@@ -115,16 +109,6 @@ namespace Android.Graphics
         }
       }
       return null;
-    }
-
-    public static Bitmap DecodeStream( Stream poStream )
-    {
-      using ( var loBuffer = new MemoryStream() )
-      {
-        poStream.CopyTo( loBuffer );
-        byte[] laBytes = loBuffer.ToArray();
-        return DecodeByteArray( laBytes, 0, laBytes.Length );
-      }
     }
 
     private static int BigEndian( byte[] paBytes, int piPos ) => ( paBytes[piPos] << 24 ) | ( paBytes[piPos + 1] << 16 ) | ( paBytes[piPos + 2] << 8 ) | paBytes[piPos + 3];

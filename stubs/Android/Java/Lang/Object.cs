@@ -26,10 +26,7 @@ namespace Java.Lang
     public static implicit operator Object( double pdValue ) => new Object { moNetValue = pdValue };
     public static implicit operator Object( string ptValue ) => ptValue == null ? null : new Object { moNetValue = ptValue };
 
-    public static explicit operator bool( Object poValue ) => Convert.ToBoolean( poValue.NetValue );
     public static explicit operator int( Object poValue ) => Convert.ToInt32( poValue.NetValue );
-    public static explicit operator long( Object poValue ) => Convert.ToInt64( poValue.NetValue );
-    public static explicit operator double( Object poValue ) => Convert.ToDouble( poValue.NetValue );
     public static explicit operator string( Object poValue ) => poValue?.ToString();
 
     /// <summary>The .NET value of a boxed Java value, else the object itself.</summary>
@@ -68,7 +65,7 @@ namespace Java.Lang
     }
 
     /// <summary>Finds the .NET type of a Java class name (as Class.FromType gives it, or a [Register] name) or of a .NET type name.</summary>
-    public static Class ForName( string ptName )
+    internal static Class ForName( string ptName )
     {
       Type loType;
       lock ( moTypesByName )
@@ -128,11 +125,6 @@ namespace Java.Lang
   {
     private readonly System.Text.StringBuilder moBuilder;
 
-    public StringBuilder()
-    {
-      moBuilder = new System.Text.StringBuilder();
-    }
-
     public StringBuilder( int piCapacity )
     {
       moBuilder = new System.Text.StringBuilder( piCapacity );
@@ -141,12 +133,6 @@ namespace Java.Lang
     public StringBuilder Append( char pcValue )
     {
       moBuilder.Append( pcValue );
-      return this;
-    }
-
-    public StringBuilder Append( string ptValue )
-    {
-      moBuilder.Append( ptValue );
       return this;
     }
 

@@ -21,10 +21,6 @@ namespace Java.Util
       return true;
     }
 
-    public Java.Lang.Object Get( int piIndex ) => (Java.Lang.Object)moItems[piIndex];
-
-    public int Size() => moItems.Count;
-
     public int Count => moItems.Count;
 
     int IList.Add( object poItem )

@@ -17,26 +17,12 @@ namespace Android.Support.Design.Widget
       bool OnNavigationItemSelected( IMenuItem poMenuItem );
     }
 
-    public class NavigationItemSelectedEventArgs : EventArgs
-    {
-      public NavigationItemSelectedEventArgs( bool pbHandled, IMenuItem poMenuItem )
-      {
-        Handled = pbHandled;
-        MenuItem = poMenuItem;
-      }
-
-      public bool Handled { get; set; }
-      public IMenuItem MenuItem { get; private set; }
-    }
-
     private NavigationMenu moMenu;
     private IOnNavigationItemSelectedListener moListener;
 
     public NavigationView( Context poContext ) : base( poContext )
     {
     }
-
-    public event EventHandler<NavigationItemSelectedEventArgs> NavigationItemSelected;
 
     public IMenu Menu
     {
@@ -81,12 +67,7 @@ namespace Android.Support.Design.Widget
       }
     }
 
-    private void Select( NavigationMenuItem poItem )
-    {
-      var loArgs = new NavigationItemSelectedEventArgs( true, poItem );
-      NavigationItemSelected?.Invoke( this, loArgs );
-      moListener?.OnNavigationItemSelected( poItem );
-    }
+    private void Select( NavigationMenuItem poItem ) => moListener?.OnNavigationItemSelected( poItem );
 
     private static string Attribute( XElement poElement, string ptLocalName ) => poElement.Attributes().FirstOrDefault( a => a.Name.LocalName == ptLocalName )?.Value;
   }

@@ -37,8 +37,6 @@ namespace Android.Support.V4.App
     public Context Context => Activity;
     public FragmentManager FragmentManager { get; internal set; }
     public bool RetainInstance { get; set; }
-    public bool IsAdded => FragmentManager != null && FragmentManager.moAdded.Contains( this );
-    public bool IsResumed => miState == RESUMED;
 
     private FragmentManager moChildFragmentManager;
     public FragmentManager ChildFragmentManager => moChildFragmentManager ?? ( moChildFragmentManager = new FragmentManager( null, this ) );
@@ -56,7 +54,6 @@ namespace Android.Support.V4.App
     public virtual void OnStop() { }
     public virtual void OnDestroyView() { }
     public virtual void OnDestroy() { }
-    public virtual void OnDetach() { }
 
     /// <summary>Moves the fragment up or down its lifecycle to the given state; the view from OnCreateView goes into the container.</summary>
     internal void MoveToState( int piTarget )
@@ -103,7 +100,6 @@ namespace Android.Support.V4.App
             break;
           case INITIALIZING:
             OnDestroy();
-            OnDetach();
             break;
         }
       }
@@ -142,7 +138,7 @@ namespace Android.Support.V4.App
   {
     private bool mbDismissed;
 
-    public Android.App.Dialog Dialog { get; private set; }
+    private Android.App.Dialog Dialog { get; set; }
 
     public virtual Android.App.Dialog OnCreateDialog( Bundle poSavedInstanceState ) => new Android.App.Dialog( Activity );
 

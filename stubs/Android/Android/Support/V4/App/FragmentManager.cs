@@ -231,11 +231,9 @@ namespace Android.Support.V4.App
     }
 
     public FragmentTransaction Add( Fragment poFragment, string ptTag ) => Op( eOp.Add, poFragment, 0, ptTag );
-    public FragmentTransaction Add( int piContainerId, Fragment poFragment ) => Op( eOp.Add, poFragment, piContainerId );
     public FragmentTransaction Add( int piContainerId, Fragment poFragment, string ptTag ) => Op( eOp.Add, poFragment, piContainerId, ptTag );
     /// <summary>Adds into a container given as a view (a pager adapter's page, before its parent's view is set).</summary>
     internal FragmentTransaction Add( ViewGroup poContainer, Fragment poFragment, string ptTag ) => Op( eOp.Add, poFragment, poContainer.Id, ptTag, poContainer );
-    public FragmentTransaction Replace( int piContainerId, Fragment poFragment ) => Op( eOp.Replace, poFragment, piContainerId );
     public FragmentTransaction Replace( int piContainerId, Fragment poFragment, string ptTag ) => Op( eOp.Replace, poFragment, piContainerId, ptTag );
     public FragmentTransaction Remove( Fragment poFragment ) => Op( eOp.Remove, poFragment );
     public FragmentTransaction Attach( Fragment poFragment ) => Op( eOp.Attach, poFragment );
@@ -258,13 +256,11 @@ namespace Android.Support.V4.App
 
     public int CommitAllowingStateLoss() => Commit();
 
-    public void CommitNow()
+    public void CommitNowAllowingStateLoss()
     {
       Commit();
       moManager.ExecutePendingTransactions();
     }
-
-    public void CommitNowAllowingStateLoss() => CommitNow();
 
     internal void Run( bool pbBackwards )
     {

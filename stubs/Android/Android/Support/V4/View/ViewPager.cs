@@ -60,19 +60,17 @@ namespace Android.Support.V4.View
     public int CurrentItem
     {
       get { return miCurrentItem; }
-      set { SetCurrentItem( value, true ); }
-    }
-
-    public void SetCurrentItem( int piItem, bool pbSmoothScroll )
-    {
-      if ( moAdapter == null || moAdapter.Count == 0 )
-        return;
-      int liItem = Math.Max( 0, Math.Min( piItem, moAdapter.Count - 1 ) );
-      if ( liItem == miCurrentItem )
-        return;
-      miCurrentItem = liItem;
-      ShowCurrentPage();
-      PageSelected?.Invoke( this, new PageSelectedEventArgs( liItem ) );
+      set
+      {
+        if ( moAdapter == null || moAdapter.Count == 0 )
+          return;
+        int liItem = Math.Max( 0, Math.Min( value, moAdapter.Count - 1 ) );
+        if ( liItem == miCurrentItem )
+          return;
+        miCurrentItem = liItem;
+        ShowCurrentPage();
+        PageSelected?.Invoke( this, new PageSelectedEventArgs( liItem ) );
+      }
     }
 
     /// <summary>Drops the pages and builds them again from the adapter (on a new adapter and on its change notice).</summary>
@@ -111,9 +109,6 @@ namespace Android.Support.V4.View
 
   public abstract class PagerAdapter : Java.Lang.Object
   {
-    public const int PositionUnchanged = -1;
-    public const int PositionNone = -2;
-
     internal readonly List<ViewPager> moPagers = new List<ViewPager>();
 
     public abstract int Count { get; }
@@ -137,8 +132,6 @@ namespace Android.Support.V4.View
     public virtual void FinishUpdate( ViewGroup poContainer )
     {
     }
-
-    public virtual int GetItemPosition( Java.Lang.Object poObject ) => PositionUnchanged;
 
     public void NotifyDataSetChanged()
     {

@@ -26,8 +26,6 @@ namespace Android.Support.V4.Widget
 
     public void AddDrawerListener( IDrawerListener poListener ) => moListeners.Add( poListener );
 
-    public void RemoveDrawerListener( IDrawerListener poListener ) => moListeners.Remove( poListener );
-
     /// <summary>A drawer comes in closed.</summary>
     public override void AddView( View poChild, int piIndex )
     {

@@ -27,12 +27,6 @@ namespace Android.Support.V7.Widget
 
     public void SetLayoutManager( LayoutManager poLayoutManager ) => moLayoutManager = poLayoutManager;
 
-    public LayoutManager GetLayoutManager() => moLayoutManager;
-
-    public ViewHolder GetChildViewHolder( View poChild ) => moHolders.Find( h => h.ItemView == poChild );
-
-    public ViewHolder FindViewHolderForAdapterPosition( int piPosition ) => piPosition >= 0 && piPosition < moHolders.Count ? moHolders[piPosition] : null;
-
     /// <summary>One child per item: the adapter creates a holder for the item's view type and binds it.</summary>
     internal void Rebuild()
     {
@@ -45,8 +39,6 @@ namespace Android.Support.V7.Widget
       {
         int liViewType = moAdapter.GetItemViewType( i );
         ViewHolder loHolder = moAdapter.OnCreateViewHolder( this, liViewType );
-        loHolder.ItemViewType = liViewType;
-        loHolder.AdapterPosition = i;
         moAdapter.OnBindViewHolder( loHolder, i );
         moHolders.Add( loHolder );
       }
@@ -67,21 +59,11 @@ namespace Android.Support.V7.Widget
 
       public virtual int GetItemViewType( int piPosition ) => 0;
 
-      public virtual long GetItemId( int piPosition ) => -1;
-
       public void NotifyDataSetChanged()
       {
         foreach ( RecyclerView loView in moRecyclerViews.ToArray() )
           loView.Rebuild();
       }
-
-      public void NotifyItemChanged( int piPosition ) => NotifyDataSetChanged();
-      public void NotifyItemInserted( int piPosition ) => NotifyDataSetChanged();
-      public void NotifyItemRemoved( int piPosition ) => NotifyDataSetChanged();
-      public void NotifyItemMoved( int piFrom, int piTo ) => NotifyDataSetChanged();
-      public void NotifyItemRangeChanged( int piStart, int piCount ) => NotifyDataSetChanged();
-      public void NotifyItemRangeInserted( int piStart, int piCount ) => NotifyDataSetChanged();
-      public void NotifyItemRangeRemoved( int piStart, int piCount ) => NotifyDataSetChanged();
     }
 
     public abstract partial class ViewHolder : Java.Lang.Object
@@ -92,12 +74,6 @@ namespace Android.Support.V7.Widget
       }
 
       public View ItemView { get; private set; }
-
-      public int AdapterPosition { get; internal set; } = -1;
-
-      public int LayoutPosition => AdapterPosition;
-
-      public int ItemViewType { get; internal set; }
     }
 
     public abstract partial class LayoutManager : Java.Lang.Object
@@ -110,17 +86,10 @@ namespace Android.Support.V7.Widget
     public const int Horizontal = 0;
     public const int Vertical = 1;
 
-    public LinearLayoutManager( Context poContext ) : this( poContext, Vertical, false )
-    {
-    }
-
     public LinearLayoutManager( Context poContext, int piOrientation, bool pbReverseLayout )
     {
-      Orientation = piOrientation;
       ReverseLayout = pbReverseLayout;
     }
-
-    public int Orientation { get; set; }
 
     public bool ReverseLayout { get; set; }
   }
