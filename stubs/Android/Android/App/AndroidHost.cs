@@ -187,7 +187,8 @@ namespace Android.App
         Remove( activity );
         if ( lbTop && TopActivity != null )
         {
-          TopActivity.PerformStart( true, null );
+          if ( TopActivity.miState < 2 )
+            TopActivity.PerformStart( true, null );
           TopActivity.PerformResume();
         }
       } );

@@ -21,9 +21,13 @@ namespace Android.Content.Res
     /// <summary>The app's Resource class (the one with the most ids in the app assembly), its name tables and values.</summary>
     void Load()
     {
-      if ( moResource != null || App.AndroidHost.AppAssembly == null )
-        return;
-      Assembly loAssembly = App.AndroidHost.AppAssembly;
+      lock ( moIds )
+        if ( moResource == null && App.AndroidHost.AppAssembly != null )
+          Load( App.AndroidHost.AppAssembly );
+    }
+
+    void Load( Assembly loAssembly )
+    {
       moResource = loAssembly.GetTypes().Where( t => t.Name == "Resource" && t.GetNestedType( "Id" ) != null )
         .OrderByDescending( t => t.GetNestedType( "Id" ).GetFields().Length ).FirstOrDefault() ?? typeof( Resources );
       foreach ( Type loKind in moResource.GetNestedTypes() )
@@ -47,7 +51,8 @@ namespace Android.Content.Res
     public string GetResourceEntryName( int resId, string kind = "id" )
     {
       Load();
-      return moNames.TryGetValue( (kind, resId), out string lsName ) ? lsName : null;
+      lock ( moIds )
+        return moNames.TryGetValue( (kind, resId), out string lsName ) ? lsName : null;
     }
 
     /// <summary>The id of a named resource; an id no field holds gets a fresh id.</summary>
