@@ -125,10 +125,10 @@ namespace MvvmCross.Droid.Support.V7.AppCompat
       return ( FragmentReplaceMode.ReplaceFragmentAndViewModel );
     }
 
-    /// <summary>The name Fragment.Instantiate finds the type by: its assembly-qualified name.</summary>
+    /// <summary>The Java name Fragment.Instantiate finds the type by.</summary>
     protected virtual string FragmentJavaName( Type fragmentType )
     {
-      return ( fragmentType.AssemblyQualifiedName );
+      return ( Java.Lang.Class.FromType( fragmentType ).Name );
     }
 
     protected virtual string GetTagFromFragment( Fragment fragment )
