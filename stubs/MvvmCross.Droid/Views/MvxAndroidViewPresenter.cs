@@ -93,7 +93,8 @@ namespace MvvmCross.Droid.Views
 
     internal static void OnFragmentCreated( IMvxFragmentView poFragment )
     {
-      maLiveFragments.Add( poFragment );
+      if ( !maLiveFragments.Contains( poFragment ) )
+        maLiveFragments.Add( poFragment );
     }
 
     internal static void OnFragmentDestroyed( IMvxFragmentView poFragment )
