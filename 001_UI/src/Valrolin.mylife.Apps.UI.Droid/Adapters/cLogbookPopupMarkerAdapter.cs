@@ -13,12 +13,12 @@ using Valrolin.mylife.Apps.UI.Core.ViewModels;
 namespace Valrolin.mylife.Apps.UI.Droid.Adapters
 {
     /// <summary>
-    /// The markers of a logbook event in its info popup, by the names the marker selection gives them.
+    /// The markers of a logbook event in its info popup (each row a text view), by the names the marker selection gives them.
     /// </summary>
     public class cLogbookPopupMarkerAdapter : ArrayAdapter<string>
     {
         public cLogbookPopupMarkerAdapter(Context poContext, int piResource, List<eMarker> pcolMarkers)
-            : base(poContext, piResource, Resource.Id.MarkerName, GetMarkerNames(pcolMarkers))
+            : base(poContext, piResource, 0, GetMarkerNames(pcolMarkers))
         {
         }
 
