@@ -456,6 +456,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
 
             var ldtMax = DateTime.Now;
             var ldtMin = ldtMax.AddHours(-6);
+            var ldtMinUTC = ldtMin.ToUniversalTime();
 
             var loSettings = await (new cPatientBolusCalcSettingsRepository(moStorageService).GetByPatientId(poPatientId));
             var liInsulinActivityInMin = loSettings?.DurationOfInsulinActivityInMinutes ?? 180;
@@ -481,7 +482,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
             var loResult = await loRep.Get(
                 loRow => loRow.PatientId == poPatientId
                 && laEventTypes.Contains(loRow.EventTypeId)
-                && loRow.EventDateTimeUTC > ldtMin.ToUniversalTime()
+                && loRow.EventDateTimeUTC > ldtMinUTC
             );
             uint? liMaxIndexForReset = loResult.Where(loEvent =>
             {
@@ -555,6 +556,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
         {
             var ldtMax = DateTime.Now;
             var ldtMin = ldtMax.AddHours(-6);
+            var ldtMinUTC = ldtMin.ToUniversalTime();
 
             var loRep = new cEventRepository(moStorageService);
 
@@ -576,7 +578,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
             var loResult = await loRep.Get(
                 loRow => loRow.PatientId == poPatientId
                 && laEventTypes.Contains(loRow.EventTypeId)
-                && loRow.EventDateTimeUTC > ldtMin.ToUniversalTime()
+                && loRow.EventDateTimeUTC > ldtMinUTC
             );
             uint? liMaxIndexForReset = loResult.Where(loEvent =>
             {
