@@ -576,7 +576,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             if (Validate())
             {
                 //if setup then ask the user if the GarvodorShould be added
-                if (IsSetupMode && SelectedTherapyType.TherapyType  == eDiabetesTherapyType.MDI)
+                if (IsSetupMode && SelectedTherapyType.TherapyType  == eDiabetesTherapyType.CSII)
                 {
                     mbAddGarvodor = await moDialogService.DoYouWantToAddGarvodorAsync();
 
@@ -593,7 +593,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                     }
                 }
                 //if not in setup mode ask the user if he wants to insert an garvodor
-                else if (!IsSetupMode && meTherapyTypeBackup != eDiabetesTherapyType.MDI && SelectedTherapyType.TherapyType == eDiabetesTherapyType.MDI )
+                else if (!IsSetupMode && meTherapyTypeBackup != eDiabetesTherapyType.CSII && SelectedTherapyType.TherapyType == eDiabetesTherapyType.CSII )
                 {
                     mbAddGarvodor = await moDialogService.DoYouWantToAddGarvodorAsync();
 
