@@ -93,14 +93,15 @@ namespace Android.App
     /// <summary>Runs an action on the UI thread and waits for it; its exception is thrown here.</summary>
     public static void Send( Action action ) => SynchronizationContext.Send( s => action(), null );
 
-    /// <summary>Waits until the UI thread and the thread pool have had nothing to do for quietMs (at most timeoutMs); false on time-out.</summary>
-    public static bool WaitIdle( int quietMs = 1000, int timeoutMs = 60000 )
+    /// <summary>Waits until the UI thread and the thread pool have had nothing to do for quietMs (at most timeoutMs); false on time-out.
+    /// Without countPool, the pool's completed items are not watched (a test runner keeps completing its own), only its queue.</summary>
+    public static bool WaitIdle( int quietMs = 1000, int timeoutMs = 60000, bool countPool = true )
     {
       long llEnd = System.Environment.TickCount64 + timeoutMs, llCompleted = -1, llSince = System.Environment.TickCount64;
       while ( System.Environment.TickCount64 < llEnd )
       {
         long llNow = ThreadPool.CompletedWorkItemCount;
-        if ( moQueue.Count > 0 || mbRunning || ThreadPool.PendingWorkItemCount > 0 || llNow != llCompleted )
+        if ( moQueue.Count > 0 || mbRunning || ThreadPool.PendingWorkItemCount > 0 || countPool && llNow != llCompleted )
           llSince = System.Environment.TickCount64;
         llCompleted = llNow;
         if ( System.Environment.TickCount64 - Math.Max( llSince, mlLastWork ) >= quietMs )

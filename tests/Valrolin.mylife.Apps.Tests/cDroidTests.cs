@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using MvvmCross.Droid.Platform;
+using Valrolin.mylife.Apps.UI.Droid;
+using Xunit;
+
+namespace Valrolin.mylife.Apps.Tests
+{
+    // the tests of the one Mvx container and the one Android host run one after the other, and with no other test beside them
+    [CollectionDefinition("Mvx", DisableParallelization = true)]
+    public class cMvxCollection
+    {
+    }
+
+    // the app of 001_UI on the Android host, started and worked as the launcher (stubs/Android.Launcher) does it
+    [Collection("Mvx")] // the host and the Mvx container are one per process
+    public class cDroidTests : IDisposable
+    {
+        // a phone with an empty storage of its own; the app is started at its MainLauncher activity
+        readonly string msFolder = Path.Combine(Path.GetTempPath(), "mylife-tests", "droid-" + Guid.NewGuid());
+        // what the device showed besides the screens (toasts, intents no app here handles)
+        readonly List<string> Messages = new List<string>();
+
+        public cDroidTests()
+        {
+            Environment.SetEnvironmentVariable("ANDROID_HOST_DATA", msFolder);
+        }
+
+        public void Dispose()
+        {
+            Stop();
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = null;
+        }
+
+        // a start of the app's process: the Setup runs again
+        void Start()
+        {
+            typeof(MvxAndroidSetupSingleton).GetField("moSetup", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            AndroidHost.Start(typeof(Setup).Assembly.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true));
+            Idle();
+        }
+
+        // the app closes all its screens
+        void Stop()
+        {
+            AndroidHost.Send(() => AndroidHost.Activities.ToList().ForEach(AndroidHost.Finish));
+            Idle();
+        }
+
+        // waits until the app is idle; a crash fails the test
+        void Idle()
+        {
+            Assert.True(AndroidHost.WaitIdle(500, 60000, false), "the app is still busy");
+            while (AndroidHost.Messages.TryDequeue(out string lsMessage))
+            {
+                Assert.False(lsMessage.StartsWith("crash:"), lsMessage);
+                Messages.Add(lsMessage);
+            }
+        }
+
+        void Do(Action poAction)
+        {
+            AndroidHost.Send(poAction);
+            Idle();
+        }
+
+        // what is shown: the top activity's or dialog's type name, and the texts of its views shown
+        string Screen => AndroidHost.TopScreen?.GetType().Name;
+        List<string> Texts => Views().Where(v => v is TextView && Shown(v)).Select(v => ((TextView)v).Text).ToList();
+
+        static IEnumerable<View> Views(View poView = null)
+        {
+            poView ??= AndroidHost.TopScreen is Dialog loDialog ? loDialog.WindowContent : ((Activity)AndroidHost.TopScreen).WindowContent;
+            return new[] { poView }.Concat(poView is ViewGroup loGroup ? Enumerable.Range(0, loGroup.ChildCount).SelectMany(i => Views(loGroup.GetChildAt(i))) : new View[0]);
+        }
+
+        static bool Shown(View poView) => poView.Visibility == ViewStates.Visible && (poView.Parent is not View loParent || Shown(loParent));
+
+        // the view of the layout's id name on the screen, a shown one first
+        static View Find(string psId) =>
+            Views().Where(v => v.Id != View.NoId && Android.Content.Res.Resources.System.GetResourceEntryName(v.Id) == psId).OrderBy(v => Shown(v) ? 0 : 1).FirstOrDefault()
+            ?? throw new ArgumentException("no view " + psId + " on " + AndroidHost.TopScreen);
+
+        // a tap goes to the view, else up to the first parent that takes clicks; a list's item is item-clicked
+        void Tap(string psId) => Do(() =>
+        {
+            View loView = Find(psId);
+            Assert.True(loView.Enabled && Shown(loView), psId + " is not enabled or not shown");
+            (AndroidHost.TopScreen as Activity)?.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down));
+            for (; loView != null; loView = loView.Parent as View)
+                if (loView.Parent is AdapterView loList)
+                {
+                    int liIndex = loList.IndexOfChild(loView);
+                    loList.PerformItemClick(loView, liIndex, loList.GetItemIdAtPosition(liIndex));
+                    return;
+                }
+                else if (loView.PerformClick())
+                    return;
+        });
+
+        void Type(string psId, string psText) => Do(() =>
+        {
+            var loView = (TextView)Find(psId);
+            loView.RequestFocus();
+            loView.Text = psText;
+        });
+
+        // picks an item: a spinner selects it, a list clicks it, a pager turns to it
+        void Item(string psId, int piIndex) => Do(() =>
+        {
+            View loView = Find(psId);
+            if (loView is Spinner loSpinner)
+                loSpinner.SetSelection(piIndex);
+            else if (loView is AdapterView loList)
+                loList.PerformItemClick(loList.GetChildAt(piIndex), piIndex, loList.GetItemIdAtPosition(piIndex));
+            else
+                loView.GetType().GetProperty("CurrentItem").SetValue(loView, piIndex);
+        });
+
+        void Back()
+        {
+            AndroidHost.Back();
+            Idle();
+        }
+
+        // J1 start: SplashScreen runs the Setup (App, AppStart), cSplashViewModel finds no profile and shows the setup welcome
+        [Fact]
+        public void AFreshStartShowsTheSetupWelcome()
+        {
+            Start();
+            Assert.Equal("cSetup", Screen);
+            Assert.True(Shown(Find("btnSetupNow")));
+        }
+    }
+}
