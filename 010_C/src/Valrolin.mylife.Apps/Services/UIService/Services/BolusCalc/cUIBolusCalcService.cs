@@ -507,14 +507,15 @@ namespace Valrolin.mylife.Apps.Services.UIService
                 return false;
             }).Max(loEvent => loEvent.IndexOnDevice);
 
-            var loBolusCandidates = await loRep.Get(
-                loRow => loRow.PatientId == poPatientId
-                && new int[]
+            int[] laBolusEventTypes = new int[]
                 {
                     (int)eEventType.BolusFast,
                     (int)eEventType.BolusCombiExtended,
                     (int)eEventType.BolusExtended,
-                }.Contains(loRow.EventTypeId)
+                };
+            var loBolusCandidates = await loRep.Get(
+                loRow => loRow.PatientId == poPatientId
+                && laBolusEventTypes.Contains(loRow.EventTypeId)
                 && loRow.NotForIOB == false
             );
 
@@ -603,14 +604,15 @@ namespace Valrolin.mylife.Apps.Services.UIService
                 return false;
             }).Max(loEvent => loEvent.IndexOnDevice);
 
-            var loBolusCandidates = await loRep.Get(
-                loRow => loRow.PatientId == poPatientId
-                && new int[]
+            int[] laBolusEventTypes = new int[]
                 {
                     (int)eEventType.BolusFast,
                     (int)eEventType.BolusCombiExtended,
                     (int)eEventType.BolusExtended,
-                }.Contains(loRow.EventTypeId)
+                };
+            var loBolusCandidates = await loRep.Get(
+                loRow => loRow.PatientId == poPatientId
+                && laBolusEventTypes.Contains(loRow.EventTypeId)
                 && loRow.NotForIOB == false
             );
 
