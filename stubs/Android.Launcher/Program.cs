@@ -130,9 +130,14 @@ static class Program
       text.Append( loTextView.Text.Length > 0 || loTextView.Hint == null ? $" \"{loTextView.Text.Replace( "\n", "\\n" )}\"" : $" hint \"{loTextView.Hint}\"" );
     text.AppendLine( view.Enabled ? "" : " (disabled)" );
     if ( view is ViewGroup loGroup )
-      for ( int i = 0; i < loGroup.ChildCount; i++ )
-        Print( text, loGroup.GetChildAt( i ), path + "/" + i, depth + 1 );
+      for ( int i = 0, liTop = Top( loGroup ); i < loGroup.ChildCount; i++ )
+        if ( liTop < 0 || i == liTop )
+          Print( text, loGroup.GetChildAt( i ), path + "/" + i, depth + 1 );
   }
+
+  /// <summary>A FrameLayout draws its later children over the earlier ones: the last child that shows something covers the rest (-1: none covers).</summary>
+  static int Top( ViewGroup group ) =>
+    group is FrameLayout ? Enumerable.Range( 0, group.ChildCount ).Select( i => (int?)i ).LastOrDefault( i => group.GetChildAt( i.Value ) is var v && v.Visibility == ViewStates.Visible && ( v is not ViewGroup g || g.ChildCount > 0 ) ) ?? -1 : -1;
 
   /// <summary>The id's name from the layout, else the view's path of child indices from the screen's root.</summary>
   static string Name( View view, string path ) => ( view.Id != View.NoId ? Resources.System.GetResourceEntryName( view.Id ) : null ) ?? ( path.Length == 0 ? "/" : path );
