@@ -27,7 +27,7 @@ using Valrolin.mylife.Apps.UI.Droid.Listener;
 
 namespace Valrolin.mylife.Apps.UI.Droid.Fragments
 {
-    [MvxFragment(typeof(cMainViewModel), Resource.Id.fragments_container, true)]
+    [MvxFragment(typeof(cMainViewModel), Resource.Id.fragment_container, true)]
     [Register("valrolin.mylife.apps.ui.droid.fragments.cLogbookView")]
     public class cLogbookView : BaseFragment<cLogbookViewModel>, SwipeActionsBehavior.ISwipeActionsListener,
         LoadOnDemandBehavior.ILoadOnDemandListener
