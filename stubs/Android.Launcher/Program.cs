@@ -46,7 +46,8 @@ static class Program
           case "tap": AndroidHost.Send( () => Tap( Find( laWords[1] ) ) ); break;
           case "type": AndroidHost.Send( () => Type( Find( laWords[1] ), laWords.Length > 2 ? laWords[2] : "" ) ); break;
           case "item": AndroidHost.Send( () => Item( Find( laWords[1] ), int.Parse( laWords[2] ) ) ); break;
-          default: Console.WriteLine( "commands: tap <id>, type <id> <text>, item <id> <index>, back, screen, wait <ms>, quit" ); continue;
+          case "swipe": AndroidHost.Send( () => ( (Com.Telerik.Widget.List.RadListView)Find( laWords[1] ) ).Swipe( int.Parse( laWords[2] ) ) ); break;
+          default: Console.WriteLine( "commands: tap <id>, type <id> <text>, item <id> <index>, swipe <list> <row>, back, screen, wait <ms>, quit" ); continue;
         }
       }
       catch ( Exception ex )
