@@ -114,6 +114,8 @@ namespace Android.App
     /// <summary>Starts the app at an activity, as the device's launcher does.</summary>
     public static void Start( Type activityType )
     {
+      // the app's Environment.SpecialFolder.Personal is its data folder, as on the device (.NET reads it from XDG_DOCUMENTS_DIR here)
+      System.Environment.SetEnvironmentVariable( "XDG_DOCUMENTS_DIR", System.IO.Directory.CreateDirectory( DataFolder ).FullName );
       AppAssembly ??= activityType.Assembly;
       StartActivity( new Intent( Application.Context, activityType ).AddFlags( ActivityFlags.NewTask ) );
     }
