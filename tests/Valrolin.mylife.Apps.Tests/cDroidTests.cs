@@ -4,10 +4,14 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Views;
 using Android.Widget;
 using MvvmCross.Droid.Platform;
+using MvvmCross.Platform;
+using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Services.UIService;
 using Valrolin.mylife.Apps.UI.Droid;
 using Xunit;
 
@@ -137,6 +141,21 @@ namespace Valrolin.mylife.Apps.Tests
             Start();
             Assert.Equal("cSetup", Screen);
             Assert.True(Shown(Find("btnSetupNow")));
+        }
+
+        // J1 start: once the setup wizard and the tutorial have made a profile, the next start goes to the main screen's Last values
+        [Fact]
+        public async Task TheNextStartShowsTheLastValues()
+        {
+            Start();
+            Guid[] laIds = await Mvx.Resolve<iUIAppProfileService>().CreateAppProfileAndPatient();
+            await Mvx.Resolve<iUIAppProfileService>().SetSetupWizardCompleted(laIds[0], laIds[1]);
+            await Mvx.Resolve<iUISettingsService>().SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, laIds[0].ToString());
+            await Mvx.Resolve<iUISettingsService>().SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TutorialDisplayed, true);
+            Stop();
+            Start();
+            Assert.Equal("cMainView", Screen);
+            Assert.True(Shown(Find("txtLastBG")));
         }
     }
 }
