@@ -30,7 +30,7 @@ namespace Valrolin.mylife.Apps.Tests
         // a phone with an empty storage of its own; the app is started at its MainLauncher activity
         readonly string msFolder = Path.Combine(Path.GetTempPath(), "mylife-tests", "droid-" + Guid.NewGuid());
         // what the device showed besides the screens (toasts, intents no app here handles)
-        readonly List<string> Messages = new List<string>();
+        readonly List<string> maMessages = new List<string>();
 
         public cDroidTests()
         {
@@ -65,7 +65,7 @@ namespace Valrolin.mylife.Apps.Tests
             while (AndroidHost.Messages.TryDequeue(out string lsMessage))
             {
                 Assert.False(lsMessage.StartsWith("crash:"), lsMessage);
-                Messages.Add(lsMessage);
+                maMessages.Add(lsMessage);
             }
         }
 
