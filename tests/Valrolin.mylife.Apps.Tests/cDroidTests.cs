@@ -157,5 +157,82 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal("cMainView", Screen);
             Assert.True(Shown(Find("txtLastBG")));
         }
+
+        // ---- the main screen (walk-main): J9 Last values, J10 data entry, J12 logbook, J13 statistics, J26 about
+
+        // a profile made as the setup wizard and the tutorial end it, the app started again at the main screen; these values entered by data entry
+        async Task StartAtTheMainScreen(string psCarbs = null, string psBasal = null, string psBolus = null)
+        {
+            Start();
+            Guid[] laIds = await Mvx.Resolve<iUIAppProfileService>().CreateAppProfileAndPatient();
+            await Mvx.Resolve<iUIAppProfileService>().SetSetupWizardCompleted(laIds[0], laIds[1]);
+            await Mvx.Resolve<iUISettingsService>().SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, laIds[0].ToString());
+            await Mvx.Resolve<iUISettingsService>().SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TutorialDisplayed, true);
+            Stop();
+            Start();
+            if (psCarbs == null && psBasal == null && psBolus == null)
+                return;
+            Tap("btnDataEntry");
+            Type("txtCarbohydrates", psCarbs ?? "");
+            Type("txtBasal", psBasal ?? "");
+            Type("txtBolus", psBolus ?? "");
+            Tap("btnConfirm");
+        }
+
+        // an item of the side menu
+        void Menu(string psItem)
+        {
+            Do(() => ((Valrolin.mylife.Apps.UI.Droid.Views.cMainView)AndroidHost.TopScreen).DrawerLayout.OpenDrawer(Android.Support.V4.View.GravityCompat.Start));
+            Tap(psItem);
+        }
+
+        // J9: the Last values work out the insulin on board from the bolus events (sqlite-net queries)
+        [Fact]
+        public async Task TheLastValuesShowTheInsulinOnBoard()
+        {
+            await StartAtTheMainScreen(psBolus: "3.5");
+            Assert.Equal("3.5", ((TextView)Find("txtIOB")).Text);
+        }
+
+        // J10: data entry saves the values to the logbook and goes back to the Last values, which show them
+        [Fact]
+        public async Task DataEntrySavesTheValues()
+        {
+            await StartAtTheMainScreen(psCarbs: "45");
+            Assert.Equal("cMainView", Screen);
+            Assert.Contains("45 g CHO units", Texts);
+        }
+
+        // J12: the logbook shows an entry, and its swipe action deletes it
+        [Fact]
+        public async Task TheLogbookDeletesAnEntry()
+        {
+            await StartAtTheMainScreen(psCarbs: "45");
+            Menu("nav_logbook");
+            Assert.Equal("45 g CHO units", ((TextView)Find("txtValue")).Text);
+            Do(() => ((Com.Telerik.Widget.List.RadListView)Find("listView")).Swipe(1));
+            Tap("button_delete");
+            Tap("btnMessageConfirm");
+            Assert.Throws<ArgumentException>(() => Find("txtValue"));
+        }
+
+        // J13: the insulin statistics split the day's insulin into bolus and basal
+        [Fact]
+        public async Task TheStatisticsSplitTheInsulin()
+        {
+            await StartAtTheMainScreen(psBasal: "1.2", psBolus: "3.5");
+            Menu("nav_statistics");
+            Item("viewpager", 1);
+            Assert.Equal("74", ((TextView)Find("txtBolusPercent")).Text);
+        }
+
+        // J26: about shows the app's manufacturer
+        [Fact]
+        public async Task AboutShowsTheManufacturer()
+        {
+            await StartAtTheMainScreen();
+            Menu("nav_about");
+            Assert.Contains(new cManufacturer().Manufacturer, Texts);
+        }
     }
 }
