@@ -115,6 +115,8 @@ namespace Android.App
     public static void Start( Type activityType )
     {
       AppAssembly ??= activityType.Assembly;
+      // the app's own files (SpecialFolder.Personal, LocalApplicationData) are kept in the device's storage, as on a device
+      System.Environment.SetEnvironmentVariable( "HOME", System.IO.Directory.CreateDirectory( System.IO.Path.Combine( DataFolder, "Documents" ) ).Parent.FullName );
       StartActivity( new Intent( Application.Context, activityType ).AddFlags( ActivityFlags.NewTask ) );
     }
 
