@@ -116,9 +116,9 @@ namespace Android.App
     {
       // the app's Environment.SpecialFolder.Personal is its data folder, as on the device (.NET reads it from XDG_DOCUMENTS_DIR here)
       System.Environment.SetEnvironmentVariable( "XDG_DOCUMENTS_DIR", System.IO.Directory.CreateDirectory( DataFolder ).FullName );
+      // and its LocalApplicationData (the account store) too (XDG_DATA_HOME here)
+      System.Environment.SetEnvironmentVariable( "XDG_DATA_HOME", DataFolder );
       AppAssembly ??= activityType.Assembly;
-      // the app's own files (SpecialFolder.Personal, LocalApplicationData) are kept in the device's storage, as on a device
-      System.Environment.SetEnvironmentVariable( "HOME", System.IO.Directory.CreateDirectory( System.IO.Path.Combine( DataFolder, "Documents" ) ).Parent.FullName );
       StartActivity( new Intent( Application.Context, activityType ).AddFlags( ActivityFlags.NewTask ) );
     }
 
