@@ -456,6 +456,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
 
             var ldtMax = DateTime.Now;
             var ldtMin = ldtMax.AddHours(-6);
+            var ldtMinUTC = ldtMin.ToUniversalTime();
 
             var loSettings = await (new cPatientBolusCalcSettingsRepository(moStorageService).GetByPatientId(poPatientId));
             var liInsulinActivityInMin = loSettings?.DurationOfInsulinActivityInMinutes ?? 180;
@@ -481,7 +482,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
             var loResult = await loRep.Get(
                 loRow => loRow.PatientId == poPatientId
                 && laEventTypes.Contains(loRow.EventTypeId)
-                && loRow.EventDateTimeUTC > ldtMin.ToUniversalTime()
+                && loRow.EventDateTimeUTC > ldtMinUTC
             );
             uint? liMaxIndexForReset = loResult.Where(loEvent =>
             {
@@ -506,14 +507,15 @@ namespace Valrolin.mylife.Apps.Services.UIService
                 return false;
             }).Max(loEvent => loEvent.IndexOnDevice);
 
-            var loBolusCandidates = await loRep.Get(
-                loRow => loRow.PatientId == poPatientId
-                && new int[]
+            int[] laBolusEventTypes = new int[]
                 {
                     (int)eEventType.BolusFast,
                     (int)eEventType.BolusCombiExtended,
                     (int)eEventType.BolusExtended,
-                }.Contains(loRow.EventTypeId)
+                };
+            var loBolusCandidates = await loRep.Get(
+                loRow => loRow.PatientId == poPatientId
+                && laBolusEventTypes.Contains(loRow.EventTypeId)
                 && loRow.NotForIOB == false
             );
 
@@ -555,6 +557,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
         {
             var ldtMax = DateTime.Now;
             var ldtMin = ldtMax.AddHours(-6);
+            var ldtMinUTC = ldtMin.ToUniversalTime();
 
             var loRep = new cEventRepository(moStorageService);
 
@@ -576,7 +579,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
             var loResult = await loRep.Get(
                 loRow => loRow.PatientId == poPatientId
                 && laEventTypes.Contains(loRow.EventTypeId)
-                && loRow.EventDateTimeUTC > ldtMin.ToUniversalTime()
+                && loRow.EventDateTimeUTC > ldtMinUTC
             );
             uint? liMaxIndexForReset = loResult.Where(loEvent =>
             {
@@ -601,14 +604,15 @@ namespace Valrolin.mylife.Apps.Services.UIService
                 return false;
             }).Max(loEvent => loEvent.IndexOnDevice);
 
-            var loBolusCandidates = await loRep.Get(
-                loRow => loRow.PatientId == poPatientId
-                && new int[]
+            int[] laBolusEventTypes = new int[]
                 {
                     (int)eEventType.BolusFast,
                     (int)eEventType.BolusCombiExtended,
                     (int)eEventType.BolusExtended,
-                }.Contains(loRow.EventTypeId)
+                };
+            var loBolusCandidates = await loRep.Get(
+                loRow => loRow.PatientId == poPatientId
+                && laBolusEventTypes.Contains(loRow.EventTypeId)
                 && loRow.NotForIOB == false
             );
 
