@@ -1,5 +1,6 @@
 // Stand-in for the Android device's launcher: starts the app at its MainLauncher activity, prints the screen after each
-// step and takes commands on standard input: tap <id>, type <id> <text>, item <id> <index>, back, screen, wait <ms>, quit.
+// step and takes commands on standard input: tap <id>, type <id> <text>, item <id> <index>, swipe <id> <row>, back, screen,
+// wait <ms>, quit.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,7 +47,8 @@ static class Program
           case "tap": AndroidHost.Send( () => Tap( Find( laWords[1] ) ) ); break;
           case "type": AndroidHost.Send( () => Type( Find( laWords[1] ), laWords.Length > 2 ? laWords[2] : "" ) ); break;
           case "item": AndroidHost.Send( () => Item( Find( laWords[1] ), int.Parse( laWords[2] ) ) ); break;
-          default: Console.WriteLine( "commands: tap <id>, type <id> <text>, item <id> <index>, back, screen, wait <ms>, quit" ); continue;
+          case "swipe": AndroidHost.Send( () => ( (Com.Telerik.Widget.List.RadListView)Find( laWords[1] ) ).Swipe( int.Parse( laWords[2] ) ) ); break;
+          default: Console.WriteLine( "commands: tap <id>, type <id> <text>, item <id> <index>, swipe <id> <row>, back, screen, wait <ms>, quit" ); continue;
         }
       }
       catch ( Exception ex )
