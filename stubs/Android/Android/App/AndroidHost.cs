@@ -116,6 +116,8 @@ namespace Android.App
     {
       // the app's Environment.SpecialFolder.Personal is its data folder, as on the device (.NET reads it from XDG_DOCUMENTS_DIR here)
       System.Environment.SetEnvironmentVariable( "XDG_DOCUMENTS_DIR", System.IO.Directory.CreateDirectory( DataFolder ).FullName );
+      // and its LocalApplicationData (the account store) too (XDG_DATA_HOME here)
+      System.Environment.SetEnvironmentVariable( "XDG_DATA_HOME", DataFolder );
       AppAssembly ??= activityType.Assembly;
       StartActivity( new Intent( Application.Context, activityType ).AddFlags( ActivityFlags.NewTask ) );
     }
