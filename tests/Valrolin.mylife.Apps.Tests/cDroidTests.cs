@@ -12,6 +12,7 @@ using MvvmCross.Droid.Platform;
 using MvvmCross.Platform;
 using Valrolin.mylife.Apps.Resources.Constants;
 using Valrolin.mylife.Apps.Services.UIService;
+using Valrolin.mylife.Apps.Services.UIService.Entities.BolusCalc;
 using Valrolin.mylife.Apps.UI.Droid;
 using Xunit;
 
@@ -43,10 +44,11 @@ namespace Valrolin.mylife.Apps.Tests
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = null;
         }
 
-        // a start of the app's process: the Setup runs again
+        // a start of the app's process: the Setup runs again, the view models read the settings anew
         void Start()
         {
             typeof(MvxAndroidSetupSingleton).GetField("moSetup", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            typeof(Valrolin.mylife.Apps.UI.Core.ViewModels.cViewModelBase).GetProperty("moSettings", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             AndroidHost.Start(typeof(Setup).Assembly.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true));
             Idle();
         }
@@ -233,6 +235,33 @@ namespace Valrolin.mylife.Apps.Tests
             await StartAtTheMainScreen();
             Menu("nav_about");
             Assert.Contains(new cManufacturer().Manufacturer, Texts);
+        }
+
+        // ---- bolus calculator (walk-bolus): J11
+
+        // J11: the calculator, on as its settings screen saves it, suggests the bolus from BG and carbs less the insulin on board, and saves it to the logbook
+        [Fact]
+        public async Task TheBolusCalculatorSuggestsAndSavesTheBolus()
+        {
+            await StartAtTheMainScreen(psBolus: "2");
+            await Mvx.Resolve<iUIBolusCalcService>().SetBolusCalcSettings(new cBolusCalcSettings
+            {
+                PatientId = (await Mvx.Resolve<iUISettingsService>().GetFrequentlyUsedSettings()).LastSelectedPatient,
+                UseSuggestedBolus = true, MinimumBGForCalculationInMgPerDL = 70, MaxBolusInU = 20, DurationOfInsulinActivityInMinutes = 240,
+                TargetBGList = new List<cBolusCalcSettingsTargetBG> { new cBolusCalcSettingsTargetBG { TargetBGValueInMgPerDl = 120, TargetBGCorrectionThresholdInMgPerDl = 150 } },
+                CorrectionFactorList = new List<cBolusCalcSettingsCorrectionFactor> { new cBolusCalcSettingsCorrectionFactor { CorrectionFactorValueInMgPerDlPerU = 30 } },
+                ICRatioList = new List<cBolusCalcSettingsICRatio> { new cBolusCalcSettingsICRatio { ICRatioValueInGCarbs = 10 } }
+            });
+            Tap("btnBolusCalculator");
+            Tap("hmi_review_lastbolusconfirmation_ok");
+            Type("txtBloodGlucose", "10");
+            Type("txtCarbohydrates", "60");
+            Tap("btnCalculate");
+            Assert.Equal(new[] { "1.9 IU units", "6 IU units", "2.0", "5.9 IU units" }, new[] { "txtCorrectionBolus", "txtMealBolus", "txtIoB", "txtSuggestedBolus" }.Select(i => ((TextView)Find(i)).Text));
+            Tap("btnSave");
+            Tap("btnSave");
+            Assert.Equal("cMainView", Screen);
+            Assert.Equal(new[] { "60 g CHO units", "5.9 IU units" }, new[] { "txtLastCarbs", "txtLastBolus" }.Select(i => ((TextView)Find(i)).Text));
         }
     }
 }
