@@ -11,7 +11,11 @@ using Android.Widget;
 using MvvmCross.Droid.Platform;
 using MvvmCross.Platform;
 using Valrolin.mylife.Apps.Resources.Constants;
+using Valrolin.mylife.Apps.Services.Storage;
+using Valrolin.mylife.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Services.Storage.Repository;
 using Valrolin.mylife.Apps.Services.UIService;
+using Valrolin.mylife.Apps.UI.Core.ViewModels;
 using Valrolin.mylife.Apps.UI.Droid;
 using Xunit;
 
@@ -47,6 +51,7 @@ namespace Valrolin.mylife.Apps.Tests
         void Start()
         {
             typeof(MvxAndroidSetupSingleton).GetField("moSetup", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            typeof(cViewModelBase).GetProperty("moSettings", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null); // the settings the app reads once per process
             AndroidHost.Start(typeof(Setup).Assembly.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true));
             Idle();
         }
@@ -157,5 +162,150 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal("cMainView", Screen);
             Assert.True(Shown(Find("txtLastBG")));
         }
+
+        // walk-setup: J3 welcome and terms, J4 local profile through the setup wizard, J8 tutorial, J15-J19 settings, J25 profiles
+
+        // the countries the personal data offers: the distributor list the cloud's sync leaves in the settings database
+        static Task Distributors() => Task.WhenAll(new[] { "CH", "DE" }.Select((c, i) => new cDistributorRepository(Mvx.Resolve<iStorageService>()).InsertOrUpdate(new cDistributor { Id = i + 1, Country = c })));
+
+        // the side menu opens from the toolbar's button, then its item is tapped
+        void Menu(string psItem)
+        {
+            Do(() => Views().OfType<ImageButton>().First().PerformClick());
+            Tap(psItem);
+        }
+
+        void Date(string psId, string psDate)
+        {
+            Tap(psId);
+            Do(() => ((DatePicker)Find("datePickerDateDiag")).UpdateDate(int.Parse(psDate[..4]), int.Parse(psDate[5..7]) - 1, int.Parse(psDate[8..])));
+            Tap("button1");
+        }
+
+        // one time slot on a bolus-calculator list (target BG, correction factor, I:C ratio)
+        void Slot(string psList, int piValue)
+        {
+            Tap(psList);
+            Tap("btnAddTimeRange");
+            Item("spnValue", piValue);
+            Tap("btnConfirm");
+            Tap("btnConfirm");
+        }
+
+        [Fact]
+        public async Task TheSetupWizardMakesALocalProfileAndEndsOnTheLastValues()
+        {
+            Start();
+            await Distributors();
+            Tap("btnSetupNow");
+            Tap("chkConfirm");
+            Tap("btnConfirm");
+            Tap("btnLocal");
+            Item("spnBGUnit", 0);
+            Tap("btnConfirm");
+            Type("txtFirstName", "Anna");
+            Type("txtLastName", "Muster");
+            Item("spnGender", 1);
+            Item("spnCountry", 2);
+            Date("settings_personal_data_birthday_edittext", "1980-05-01");
+            Tap("btnAvatar");
+            Item("lstAvatars", 1);
+            Tap("btnConfirm");
+            Tap("btnConfirm");
+            Item("spnDiabetesType", 3);
+            Item("spnTherapyType", 2);
+            Tap("btnConfirm");
+            Tap("swUseBolusCalculator");
+            Tap("btnMessageConfirm");
+            Item("spnInsulinDuration", 5);
+            Item("spnMinBG", 21);
+            Slot("btnTargetBG", 31);
+            Slot("btnCorrectionFactor", 30);
+            Slot("btnICRatio", 10);
+            Tap("btnConfirm");
+            Tap("btnMessageConfirm");
+            Assert.Equal("cTutorialView", Screen);
+            Item("view_pager", 11);
+            Tap("btnContinue");
+            Assert.Equal("cMainView", Screen);
+            Assert.Equal("Anna Muster", ((TextView)Find("txtProfileName")).Text);
+            var loPatient = await Mvx.Resolve<iUIPatientService>().GetPatient((await Mvx.Resolve<iUIAppProfileService>().GetAppProfilesAndPatients(true)).Single().PatientId);
+            Assert.Equal(("Anna", new DateTime(1980, 5, 1)), (loPatient.FirstName, loPatient.DateOfBirthLocalDate?.Date));
+        }
+
+        // a profile made as the wizard leaves it, and the app started on its main screen
+        async Task<Guid[]> StartWithProfile()
+        {
+            Start();
+            await Distributors();
+            Guid[] laIds = await Mvx.Resolve<iUIAppProfileService>().CreateAppProfileAndPatient();
+            await Mvx.Resolve<iUIAppProfileService>().SetSetupWizardCompleted(laIds[0], laIds[1]);
+            await Mvx.Resolve<iUISettingsService>().SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, laIds[0].ToString());
+            await Mvx.Resolve<iUISettingsService>().SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TutorialDisplayed, true);
+            Stop();
+            Start();
+            return laIds;
+        }
+
+        [Fact]
+        public async Task TheGeneralSettingsStoreTheBGUnit()
+        {
+            await StartWithProfile();
+            Menu("nav_settings");
+            Tap("btnGeneralSettings");
+            Item("spnBGUnit", 1);
+            Tap("btnConfirm");
+            Assert.Equal((int)eBloodGlucoseUnit.BasedOnMolarity, await Mvx.Resolve<iUISettingsService>().GetGlobalSetting(cSettingKeys.GlobalSettings.Integer.BloodGlucoseUnit, 0));
+        }
+
+        // J17 with J18: the profile's data and its avatar are kept
+        [Fact]
+        public async Task ThePersonalDataAndTheAvatarAreStored()
+        {
+            Guid[] laIds = await StartWithProfile();
+            Menu("nav_settings");
+            Tap("btnPersonalData");
+            Tap("btnAvatar");
+            Item("lstAvatars", 2);
+            Tap("btnConfirm");
+            Type("txtFirstName", "Ben");
+            Type("txtLastName", "Muster");
+            Item("spnGender", 2);
+            Item("spnCountry", 1);
+            Date("settings_personal_data_birthday_edittext", "2010-03-04");
+            Tap("btnConfirm");
+            Assert.Equal("cMainView", Screen);
+            var loProfile = (await Mvx.Resolve<iUIAppProfileService>().GetAppProfileAndPatient(laIds[0])).Single();
+            Assert.Equal(("Ben", "Assets/Avatars/avatar_03.png"), ((await Mvx.Resolve<iUIPatientService>().GetPatient(laIds[1])).FirstName, loProfile.ImagePath));
+        }
+
+        [Fact]
+        public async Task TheTherapySettingsAreStored()
+        {
+            Guid[] laIds = await StartWithProfile();
+            Menu("nav_settings");
+            Tap("btnTherapySettings");
+            Item("spnDiabetesType", 1);
+            Item("spnTherapyType", 2);
+            Tap("btnConfirm");
+            Assert.Equal("cMainView", Screen);
+            Assert.Equal(eDiabetesTherapyType.MDI, (await Mvx.Resolve<iUIPatientService>().GetTherapySettings(laIds[1])).DiabetesTherapyType);
+        }
+
+        [Fact]
+        public async Task TheProfilesListSwitchesToTheOtherProfile()
+        {
+            Guid[] laFirst = await StartWithProfile();
+            Guid[] laSecond = await Mvx.Resolve<iUIAppProfileService>().CreateAppProfileAndPatient();
+            await Mvx.Resolve<iUIAppProfileService>().SetSetupWizardCompleted(laSecond[0], laSecond[1]);
+            Stop();
+            Start();
+            Menu("btnSwitchProfile");
+            Item("lstProfiles", 1);
+            Tap("SelectProfileM600Ok");
+            Assert.Equal("cMainView", Screen);
+            Assert.Equal(laSecond[0].ToString(), await Mvx.Resolve<iUISettingsService>().GetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, ""));
+        }
     }
 }
+
