@@ -1,4 +1,5 @@
-// Stand-in for MvvmCross (Android part): reads MvxBind / MvxLang texts in the Swiss syntax ("Text Name, Converter=X, ConverterParameter=1; Click Save").
+// Stand-in for MvvmCross (Android part): reads MvxBind / MvxLang texts in the Swiss syntax ("Text Name, Converter=X, ConverterParameter=1; Click Save")
+// and the Tibet converter call "Text cX(Name, UnitPath)", whose second path is the parameter.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -12,6 +13,8 @@ namespace MvvmCross.Binding.Droid.Binders
     public string SourcePath = "";
     public string Converter;
     public object ConverterParameter;
+    /// <summary>Tibet form "Converter(Path, ParameterPath)": the path whose value is the converter's parameter.</summary>
+    public string ConverterParameterPath;
     public string FallbackValue;
     public string Mode;
   }
@@ -34,6 +37,15 @@ namespace MvvmCross.Binding.Droid.Binders
         {
           var ltItem = laItems[i].Trim();
           int liEquals = ltItem.IndexOf( '=' );
+          int liOpen = ltItem.IndexOf( '(' );
+          if ( i == 0 && liOpen > 0 && ltItem.EndsWith( ")" ) && ( liEquals < 0 || liEquals > liOpen ) )
+          {
+            var laArguments = Split( ltItem.Substring( liOpen + 1, ltItem.Length - liOpen - 2 ), ',' );
+            loDescription.Converter = ltItem.Substring( 0, liOpen ).Trim();
+            loDescription.SourcePath = laArguments[0].Trim();
+            loDescription.ConverterParameterPath = laArguments.Count > 1 ? laArguments[1].Trim() : null;
+            continue;
+          }
           if ( i == 0 && ( liEquals < 0 || ltItem.StartsWith( "'" ) || ltItem.StartsWith( "\"" ) ) )
           {
             loDescription.SourcePath = pbLanguage ? "[" + Unquote( ltItem ) + "]" : ltItem;

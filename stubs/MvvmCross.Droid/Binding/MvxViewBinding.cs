@@ -120,31 +120,14 @@ namespace MvvmCross.Binding.Droid.Binders
         loUnsubscribe();
       maUnsubscribe.Clear();
 
-      object loValue = moRoot;
-      foreach ( var ltSegment in Segments() )
-      {
-        if ( loValue == null )
-          break;
-        if ( loValue is INotifyPropertyChanged loNotifying )
-        {
-          var ltName = ltSegment.StartsWith( "[" ) ? "Item[]" : ltSegment;
-          PropertyChangedEventHandler loHandler = ( s, e ) =>
-          {
-            if ( string.IsNullOrEmpty( e.PropertyName ) || e.PropertyName == ltName || ( ltName == "Item[]" && e.PropertyName == "Item" ) )
-              OnUiThread( UpdateFromSource );
-          };
-          loNotifying.PropertyChanged += loHandler;
-          maUnsubscribe.Add( () => loNotifying.PropertyChanged -= loHandler );
-        }
-        loValue = GetSegment( loValue, ltSegment );
-      }
+      object loValue = Walk( moDescription.SourcePath );
       moSourceValue = loValue;
       if ( moTargetProperty == null )
         return;
 
       var loConverter = MvxValueConverterRegistry.Find( moDescription.Converter );
       if ( loConverter != null )
-        loValue = loConverter.Convert( loValue, moTargetProperty.PropertyType, moDescription.ConverterParameter, CultureInfo.CurrentUICulture );
+        loValue = loConverter.Convert( loValue, moTargetProperty.PropertyType, Parameter(), CultureInfo.CurrentUICulture );
       if ( loValue == MvxBindingConstant.UnsetValue || ( loValue == null && moDescription.FallbackValue != null ) )
         loValue = moDescription.FallbackValue;
       if ( !TryCoerce( loValue, moTargetProperty.PropertyType, out loValue ) || !moTargetProperty.CanWrite
@@ -161,12 +144,42 @@ namespace MvvmCross.Binding.Droid.Binders
       }
     }
 
+    /// <summary>The value at the path from the data context, watching each object on it.</summary>
+    object Walk( string ptPath )
+    {
+      object loValue = moRoot;
+      foreach ( var ltSegment in Segments( ptPath ) )
+      {
+        if ( loValue == null )
+          break;
+        if ( loValue is INotifyPropertyChanged loNotifying )
+        {
+          var ltName = ltSegment.StartsWith( "[" ) ? "Item[]" : ltSegment;
+          PropertyChangedEventHandler loHandler = ( s, e ) =>
+          {
+            if ( string.IsNullOrEmpty( e.PropertyName ) || e.PropertyName == ltName || ( ltName == "Item[]" && e.PropertyName == "Item" ) )
+              OnUiThread( UpdateFromSource );
+          };
+          loNotifying.PropertyChanged += loHandler;
+          maUnsubscribe.Add( () => loNotifying.PropertyChanged -= loHandler );
+        }
+        loValue = GetSegment( loValue, ltSegment );
+      }
+      return ( loValue );
+    }
+
+    /// <summary>The converter's parameter: the value at the Tibet form's second path, else the ConverterParameter.</summary>
+    object Parameter()
+    {
+      return ( moDescription.ConverterParameterPath != null ? Walk( moDescription.ConverterParameterPath ) : moDescription.ConverterParameter );
+    }
+
     /// <summary>The view changed its value: back through the converter into the last property of the path.</summary>
     void OnTargetChanged( object sender, EventArgs e )
     {
       if ( mbUpdatingTarget || moRoot == null )
         return;
-      var laSegments = Segments();
+      var laSegments = Segments( moDescription.SourcePath );
       if ( laSegments.Count == 0 )
         return;
       object loOwner = moRoot;
@@ -196,10 +209,10 @@ namespace MvvmCross.Binding.Droid.Binders
         loCommand.Execute( null );
     }
 
-    List<string> Segments()
+    List<string> Segments( string ptPath )
     {
       var laSegments = new List<string>();
-      foreach ( var ltPart in moDescription.SourcePath.Trim().Split( '.' ) )
+      foreach ( var ltPart in ptPath.Trim().Split( '.' ) )
       {
         var ltName = ltPart.Trim();
         int liBracket = ltName.IndexOf( '[' );
