@@ -207,6 +207,14 @@ namespace Valrolin.mylife.Apps.Tests
             await StartAtTheMainScreen(psCarbs: "45");
             Assert.Equal("cMainView", Screen);
             Assert.Contains("45 g CHO units", Texts);
+            // a blood glucose entered in a profile in mmol/L is shown in mmol/L (stored in mg/dL)
+            await Mvx.Resolve<iUISettingsService>().SetGlobalSetting(cSettingKeys.GlobalSettings.Integer.BloodGlucoseUnit, (int)eBloodGlucoseUnit.BasedOnMolarity);
+            Stop();
+            Start();
+            Tap("btnDataEntry");
+            Type("txtBloodGlucose", "5.5");
+            Tap("btnConfirm");
+            Assert.Equal("5.5", ((TextView)Find("txtLastBG")).Text);
         }
 
         // J12: the logbook shows an entry, and its swipe action deletes it
