@@ -40,6 +40,7 @@ namespace Valrolin.mylife.Apps.Tests
         public void Dispose()
         {
             Stop();
+            moCloud?.Dispose();
             CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = null;
         }
 
@@ -233,6 +234,84 @@ namespace Valrolin.mylife.Apps.Tests
             await StartAtTheMainScreen();
             Menu("nav_about");
             Assert.Contains(new cManufacturer().Manufacturer, Texts);
+        }
+        // walk-cloud (J5 cloud account, J6 cloud login): the app against the stand-in cloud on a free port; the app's
+        // setting service_host_address (read once from its app.config), the country selector and the proxies the start made are pointed at it
+        Valrolin.mylife.CloudServer.cCloudServer moCloud;
+
+        async Task StartWithTheCloud()
+        {
+            moCloud ??= new Valrolin.mylife.CloudServer.cCloudServer(0, Path.Combine(msFolder, "cloud"));
+            Start();
+            var loPcl = Mvx.Resolve<Valrolin.mylife.Apps.Services.Common.iPCLFrameworkService>();
+            loPcl.GetSettingValueByKey("service_host_address");
+            ((Dictionary<string, string>)loPcl.GetType().GetField("moSettings", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(loPcl))["service_host_address"] = moCloud.Url;
+            await ((Valrolin.mylife.Apps.Services.Cloud.aBaseService)Mvx.Resolve<Valrolin.mylife.Apps.Services.Cloud.iCloudService>()).SwitchHostAddresses(moCloud.Url);
+            await Mvx.Resolve<iUISettingsService>().SetGlobalSetting(cSettingKeys.GlobalSettings.String.CountrySelectorUrl, moCloud.Url);
+            foreach (var lsId in new[] { "btnSetupNow", "chkConfirm", "btnConfirm" })
+                Tap(lsId);
+        }
+
+        // the setup with a new cloud account (form, terms, privacy), up to the tutorial
+        void CreateACloudAccountInTheSetup()
+        {
+            Tap("btnNewCloud");
+            Type("txtFirstName", "Anna");
+            Type("txtLastName", "Muster");
+            Type("txtEmail", "anna@mylife.example");
+            Item("spnCountry", 2);
+            Type("txtPassword", "Secret123");
+            Type("txtPasswordConfirm", "Secret123");
+            foreach (var lsId in new[] { "btnCreateAccount", "chkAGB", "btnConfirm", "chkDataProcessing", "btnConfirm", "btnMessageConfirm", "btnConfirm",
+                                         "settings_personal_data_birthday_edittext", "button1", "btnAvatar" })
+                Tap(lsId);
+            Item("lstAvatars", 1);
+            Tap("btnConfirm");
+            Tap("btnConfirm");
+            Item("spnTherapyType", 2);
+            Tap("btnConfirm");
+            Tap("swUseBolusCalculator");
+            Tap("btnMessageConfirm");
+            Item("spnInsulinDuration", 5);
+            Item("spnMinBG", 5);
+            foreach (var lsTarget in new[] { "btnTargetBG", "btnCorrectionFactor", "btnICRatio" })
+            {
+                Tap(lsTarget);
+                Tap("btnAddTimeRange");
+                Item("spnValue", 5);
+                Tap("btnConfirm");
+                Tap("btnConfirm");
+            }
+            Tap("btnConfirm");
+            Tap("btnMessageConfirm");
+        }
+
+        // J5: a cloud account made in the setup gets the setup's patient at the wizard's end
+        [Fact]
+        public async Task TheSetupCreatesACloudAccountWithItsPatient()
+        {
+            await StartWithTheCloud();
+            CreateACloudAccountInTheSetup();
+            Assert.Equal("cTutorialView", Screen);
+            Assert.NotNull(await Mvx.Resolve<Valrolin.mylife.Apps.Services.Cloud.iCloudService>().GetOnlinePatientId("anna@mylife.example", "Secret123"));
+        }
+
+        // J6: a login in the setup of a second, fresh phone takes the cloud patient's personal data
+        [Fact]
+        public async Task TheSetupLogsInToACloudAccount()
+        {
+            await StartWithTheCloud();
+            CreateACloudAccountInTheSetup();
+            Stop();
+            Environment.SetEnvironmentVariable("ANDROID_HOST_DATA", Path.Combine(msFolder, "phone2"));
+            await StartWithTheCloud();
+            Tap("btnLoginCloud");
+            Type("txtEmail", "anna@mylife.example");
+            Type("txtPassword", "Secret123");
+            Tap("btnConfirm");
+            Tap("btnConfirm");
+            Assert.Equal("cSettingsPersonalDataView", Screen);
+            Assert.Contains("Muster", Texts);
         }
     }
 }
