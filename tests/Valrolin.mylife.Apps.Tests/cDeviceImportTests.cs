@@ -244,6 +244,7 @@ namespace Valrolin.mylife.Apps.Tests
             }
             var loSettings = (cGarvodorSettings15)(await (await new cDeviceUploadRepository(moStorage).GetAllByPatientId(moPatientId)).Single().ToEntity(moStorage)).GarvodorSettings;
             Assert.Equal((2u, 1u, 1u), (loSettings.LastEventSequenceNumber, loSettings.LastAlertSequenceNumber, loSettings.LastSystemSequenceNumber));
+            Assert.False((await new cEventRepository(moStorage).GetLastByPatientIdAndType(moPatientId, loE => !loE.IsRunning, (int)eEventType.BolusFast)).IsRunning); // the Last values' query: its condition holds
 
             moService.Pump15 = new cPump15(moPatientId, moStorage) { Events = loPump.Events, Alarms = loPump.Alarms, Systems = loPump.Systems, Settings = loPump.Settings };
             Assert.Equal(eImportResult.Success, (await new cMobileAppDeviceImportAPI(moService, moStorage).ExecuteImportProcedure(moPatientId)).ImportResult);

@@ -74,6 +74,8 @@ namespace Valrolin.mylife.Apps.Services.Storage.Repository
                 !loEvent.Deleted);
 
             loQuery = loQuery.Where(loEvent => paEventTypeIDs.Contains(loEvent.EventTypeId));
+            if (poWhere != null)
+                loQuery = loQuery.Where(poWhere);
 
             return await loQuery
                 .OrderByDescending(poOrderBy)
