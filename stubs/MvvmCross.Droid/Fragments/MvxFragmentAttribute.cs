@@ -30,7 +30,6 @@ namespace MvvmCross.Droid.Shared.Attributes
     public Type ParentActivityViewModelType { get; private set; }
     public int FragmentContentId { get; private set; }
     public bool AddToBackStack { get; private set; }
-    public bool IsCacheableFragment { get; set; } = true;
     public Type ViewModelType { get; set; }
   }
 }

@@ -1,6 +1,5 @@
 // Stand-in for the Android host: an activity, driven through its lifecycle by the host (AndroidHost), the application and services.
 using System;
-using System.Collections.Generic;
 using Android.Content;
 using Android.Content.PM;
 using Android.OS;
@@ -15,7 +14,6 @@ namespace Android.App
 
     public Intent Intent { get; set; }
     public bool IsFinishing { get; internal set; }
-    public bool IsDestroyed => miState == 4;
     public string Title { get; set; }
 
     /// <summary>The window's content frame the content view is put in (Android.Resource.Id.Content).</summary>
@@ -103,11 +101,10 @@ namespace Android.App
 
     public virtual void Finish() => AndroidHost.Finish( this );
 
-    // The host drives the lifecycle through these; the lifecycle callbacks come first, as from Android's base calls.
+    // The host drives the lifecycle through these.
     internal void PerformCreate( Bundle bundle )
     {
       miState = 1;
-      Application.Dispatch( c => c.OnActivityCreated( this, bundle ) );
       OnCreate( bundle );
     }
 
@@ -116,7 +113,6 @@ namespace Android.App
       if ( restart )
         OnRestart();
       miState = 2;
-      Application.Dispatch( c => c.OnActivityStarted( this ) );
       OnStart();
       if ( !restart )
         OnPostCreate( null );
@@ -133,7 +129,6 @@ namespace Android.App
     internal void PerformResume()
     {
       miState = 3;
-      Application.Dispatch( c => c.OnActivityResumed( this ) );
       OnResume();
     }
 
@@ -142,7 +137,6 @@ namespace Android.App
       if ( miState < 3 )
         return;
       miState = 2;
-      Application.Dispatch( c => c.OnActivityPaused( this ) );
       OnPause();
     }
 
@@ -151,7 +145,6 @@ namespace Android.App
       if ( miState != 2 )
         return;
       miState = 1;
-      Application.Dispatch( c => c.OnActivityStopped( this ) );
       OnStop();
     }
 
@@ -160,7 +153,6 @@ namespace Android.App
       PerformPause();
       PerformStop();
       miState = 4;
-      Application.Dispatch( c => c.OnActivityDestroyed( this ) );
       OnDestroy();
     }
   }
@@ -168,30 +160,9 @@ namespace Android.App
   public partial class Application : ContextWrapper
   {
     static Application moApplication;
-    readonly List<IActivityLifecycleCallbacks> moCallbacks = new List<IActivityLifecycleCallbacks>();
 
     /// <summary>The app context: one application object for the whole run.</summary>
     public static Context Context => moApplication ??= new Application();
-
-    public void RegisterActivityLifecycleCallbacks( IActivityLifecycleCallbacks callback ) => moCallbacks.Add( callback );
-
-    public void UnregisterActivityLifecycleCallbacks( IActivityLifecycleCallbacks callback ) => moCallbacks.Remove( callback );
-
-    internal static void Dispatch( Action<IActivityLifecycleCallbacks> call )
-    {
-      foreach ( IActivityLifecycleCallbacks loCallback in ( (Application)Context ).moCallbacks.ToArray() )
-        call( loCallback );
-    }
-
-    public interface IActivityLifecycleCallbacks
-    {
-      void OnActivityCreated( Activity activity, Bundle savedInstanceState );
-      void OnActivityStarted( Activity activity );
-      void OnActivityResumed( Activity activity );
-      void OnActivityPaused( Activity activity );
-      void OnActivityStopped( Activity activity );
-      void OnActivityDestroyed( Activity activity );
-    }
   }
 
   public abstract partial class Service : ContextWrapper

@@ -155,8 +155,6 @@ namespace Android.App
 
       public Builder SetNegativeButton( string text, EventHandler<DialogClickEventArgs> handler ) => Button( -2, text, handler );
 
-      public Builder SetNeutralButton( string text, EventHandler<DialogClickEventArgs> handler ) => Button( -3, text, handler );
-
       Builder Button( int which, string text, EventHandler<DialogClickEventArgs> handler )
       {
         moDialog.moButtons.Add( (which, text, handler) );

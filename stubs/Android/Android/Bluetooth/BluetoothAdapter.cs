@@ -48,7 +48,6 @@ namespace Android.Bluetooth
 
   public enum Bond
   {
-    None = 10,
     Bonding = 11,
     Bonded = 12
   }
@@ -65,8 +64,6 @@ namespace Android.Bluetooth
     }
 
     public string Address { get; }
-
-    public Bond BondState => Address == GarvoDorPump.Load().Address && GarvoDorPump.Load().Bonded ? Bond.Bonded : Bond.None;
 
     // connects when the address is the pump's and Bluetooth is on; otherwise the callback hears nothing, as with a device out of reach
     public BluetoothGatt ConnectGatt( Android.Content.Context context, bool autoConnect, BluetoothGattCallback callback )

@@ -114,12 +114,6 @@ namespace Android.Content
       return this;
     }
 
-    public Intent SetFlags( ActivityFlags flags )
-    {
-      Flags = flags;
-      return this;
-    }
-
     Intent Put( string name, object value )
     {
       ( Extras ??= new Bundle() ).Put( name, value );
@@ -131,12 +125,9 @@ namespace Android.Content
     public Intent PutExtra( string name, long value ) => Put( name, value );
     public Intent PutExtra( string name, bool value ) => Put( name, value );
     public Intent PutExtra( string name, IParcelable value ) => Put( name, value );
-    public Intent PutExtras( Bundle extras ) => Put( null, extras );
 
     public string GetStringExtra( string name ) => Extras?.GetString( name );
     public int GetIntExtra( string name, int defaultValue ) => Extras?.Get( name ) is int i ? i : defaultValue;
-    public bool GetBooleanExtra( string name, bool defaultValue ) => Extras?.Get( name ) is bool b ? b : defaultValue;
-    public bool HasExtra( string name ) => Extras?.ContainsKey( name ) == true;
 
     public static Intent CreateChooser( Intent target, string title ) =>
       new Intent( ActionChooser ).PutExtra( ExtraIntent, target ).PutExtra( ExtraTitle, title );
@@ -152,8 +143,6 @@ namespace Android.Content
     }
 
     public List<string> Actions { get; } = new List<string>();
-
-    public void AddAction( string action ) => Actions.Add( action );
   }
 
   public abstract partial class BroadcastReceiver : Java.Lang.Object

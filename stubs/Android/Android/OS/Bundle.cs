@@ -9,23 +9,12 @@ namespace Android.OS
   {
     readonly Dictionary<string, object> moValues = new Dictionary<string, object>();
 
-    public ICollection<string> KeySet() => moValues.Keys;
-    public bool ContainsKey( string key ) => moValues.ContainsKey( key );
     public object Get( string key ) => moValues.TryGetValue( key, out object loValue ) ? loValue : null;
 
-    /// <summary>Puts a value; a bundle under a null key is put value by value.</summary>
-    internal void Put( string key, object value )
-    {
-      if ( key == null && value is Bundle loBundle )
-        PutAll( loBundle );
-      else
-        moValues[key] = value;
-    }
+    internal void Put( string key, object value ) => moValues[key] = value;
 
     public void PutString( string key, string value ) => Put( key, value );
     public string GetString( string key ) => Get( key ) as string;
-    public void PutInt( string key, int value ) => Put( key, value );
-    public int GetInt( string key ) => Get( key ) is int i ? i : 0;
     public void Clear() => moValues.Clear();
 
     public void PutAll( Bundle bundle )

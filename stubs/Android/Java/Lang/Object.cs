@@ -117,8 +117,6 @@ namespace Java.Lang
     {
       SetNetValue( pbValue );
     }
-
-    public bool BooleanValue() => (bool)NetValue;
   }
 
   public sealed class StringBuilder : Object

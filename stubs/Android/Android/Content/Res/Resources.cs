@@ -42,7 +42,6 @@ namespace Android.Content.Res
           foreach ( XElement loElement in XDocument.Load( loStream ).Root.Elements() )
           {
             string lsKind = loElement.Name.LocalName == "item" ? (string)loElement.Attribute( "type" ) : loElement.Name.LocalName;
-            lsKind = lsKind switch { "string-array" or "integer-array" => "array", "dimen" => "dimension", _ => lsKind };
             moValues[(lsKind, (string)loElement.Attribute( "name" ))] = loElement;
           }
     }
@@ -93,13 +92,7 @@ namespace Android.Content.Res
       Resolve( element.Value.Trim().Trim( '"' ).Replace( "\\'", "'" ).Replace( "\\\"", "\"" ).Replace( "\\n", "\n" ) );
 
     public string GetString( int resId ) => Text( Value( resId, "string" ) );
-    public string GetText( int resId ) => GetString( resId );
-    public string[] GetStringArray( int resId ) => Value( resId, "array" ).Elements( "item" ).Select( Text ).ToArray();
-    public int GetInteger( int resId ) => int.Parse( Text( Value( resId, "integer" ) ), CultureInfo.InvariantCulture );
-    public bool GetBoolean( int resId ) => bool.Parse( Text( Value( resId, "bool" ) ) );
     public int GetColor( int resId ) => ParseColor( Text( Value( resId, "color" ) ) );
-    public float GetDimension( int resId ) =>
-      float.Parse( new string( Text( Value( resId, "dimension" ) ).TakeWhile( c => char.IsDigit( c ) || c == '.' || c == '-' ).ToArray() ), CultureInfo.InvariantCulture );
 
     /// <summary>"#RGB", "#ARGB", "#RRGGBB" or "#AARRGGBB" as an ARGB int.</summary>
     public static int ParseColor( string color )
