@@ -482,5 +482,21 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal("cSettingsPersonalDataView", Screen);
             Assert.Contains("Muster", Texts);
         }
+
+        // ---- main-screen navigation
+
+        // the main screen's pages share one content area: back from a menu page, and the menu's Last Value, come back to the Last values
+        [Fact]
+        public async Task BackAndTheMenuComeBackToTheLastValues()
+        {
+            await StartAtTheMainScreen();
+            Menu("nav_about");
+            Back();
+            Assert.True(Shown(Find("txtLastBG")));
+            Menu("nav_settings");
+            Menu("nav_home");
+            Assert.True(Shown(Find("txtLastBG")));
+            Assert.Throws<ArgumentException>(() => Find("btnGeneralSettings"));
+        }
     }
 }

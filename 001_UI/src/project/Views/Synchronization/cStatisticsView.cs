@@ -18,7 +18,7 @@ using ViewPagerIndicator;
 
 namespace Valrolin.mylife.Apps.UI.Droid.Fragments
 {
-    [MvxFragment(typeof(cMainViewModel), Resource.Id.frame_content, true)]
+    [MvxFragment(typeof(cMainViewModel), Resource.Id.fragment_container, true)]
     [Register("valrolin.mylife.apps.ui.droid.fragments.cStatisticsView")]
     public class cStatisticsView : BaseFragment<cStatisticsViewModel>
     {

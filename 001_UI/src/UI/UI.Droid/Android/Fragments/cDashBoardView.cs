@@ -11,7 +11,7 @@ using ANN_Usability_Test.Droid;
 
 namespace Valrolin.mylife.Apps.UI.Droid.Fragments
 {
-    [MvxFragment(typeof(cMainViewModel), Resource.Id.content_frame, true)]
+    [MvxFragment(typeof(cMainViewModel), Resource.Id.fragment_container, true)]
     [Android.Runtime.Register("valrolin.mylife.apps.ui.droid.fragments.cDashBoardView")]
     public class cDashBoardView : BaseFragment<cDashBoardViewModel>
     {

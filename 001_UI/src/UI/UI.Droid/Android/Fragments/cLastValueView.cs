@@ -21,7 +21,7 @@ using Valrolin.mylife.Apps.Services.DeviceImport;
 
 namespace Valrolin.mylife.Apps.UI.Droid.Fragments
 {
-    [MvxFragment(typeof(cMainViewModel), Resource.Id.content_frame, false)]
+    [MvxFragment(typeof(cMainViewModel), Resource.Id.fragment_container, false)]
     [Android.Runtime.Register("valrolin.mylife.apps.ui.droid.fragments.cLastValueView")]
     public class cLastValueView : BaseFragment<cLastValueViewModel>
     {
