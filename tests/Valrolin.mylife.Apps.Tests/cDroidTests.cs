@@ -241,13 +241,14 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal("74", ((TextView)Find("txtBolusPercent")).Text);
         }
 
-        // J26: about shows the app's manufacturer
+        // J26: about shows the app's manufacturer and its version (the manifest's versionName)
         [Fact]
         public async Task AboutShowsTheManufacturer()
         {
             await StartAtTheMainScreen();
             Menu("nav_about");
             Assert.Contains(new cManufacturer().Manufacturer, Texts);
+            Assert.Equal("1.6.0", ((TextView)Find("txtAppVersion")).Text);
         }
 
         // ---- bolus calculator (walk-bolus): J11
@@ -360,14 +361,17 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal((int)eBloodGlucoseUnit.BasedOnMolarity, await Mvx.Resolve<iUISettingsService>().GetGlobalSetting(cSettingKeys.GlobalSettings.Integer.BloodGlucoseUnit, 0));
         }
 
-        // J17 with J18: the profile's data and its avatar are kept
+        // J17 with J18: the profile's data and its avatar are kept, and the camera's picture (the newest in the device's Pictures folder)
         [Fact]
         public async Task ThePersonalDataAndTheAvatarAreStored()
         {
             Guid[] laIds = await StartWithProfile();
+            byte[] laPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
+            File.WriteAllBytes(Path.Combine(msFolder, "sdcard", "Pictures", "photo.png"), laPng);
             Menu("nav_settings");
             Tap("btnPersonalData");
             Tap("btnAvatar");
+            Tap("btnTakePicture");
             Item("lstAvatars", 2);
             Tap("btnConfirm");
             Type("txtFirstName", "Ben");
@@ -379,6 +383,7 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal("cMainView", Screen);
             var loProfile = (await Mvx.Resolve<iUIAppProfileService>().GetAppProfileAndPatient(laIds[0])).Single();
             Assert.Equal(("Ben", "Assets/Avatars/avatar_03.png"), ((await Mvx.Resolve<iUIPatientService>().GetPatient(laIds[1])).FirstName, loProfile.ImagePath));
+            Assert.Equal(laPng, File.ReadAllBytes(Path.Combine(msFolder, "Images", "image" + laIds[0].ToString("N"))));
         }
 
         [Fact]
@@ -481,6 +486,7 @@ namespace Valrolin.mylife.Apps.Tests
             Tap("btnConfirm");
             Assert.Equal("cSettingsPersonalDataView", Screen);
             Assert.Contains("Muster", Texts);
+            Assert.Equal(2, ((Spinner)Find("spnCountry")).SelectedItemPosition); // DE, the account's country
         }
     }
 }

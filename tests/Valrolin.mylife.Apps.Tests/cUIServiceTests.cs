@@ -189,13 +189,13 @@ namespace Valrolin.mylife.Apps.Tests
             Guid loProfileId = (await loPhone.Profiles.CreateAppProfileAndPatient())[0];
             await loPhone.Settings.SetGlobalSetting(GlobalSettings.String.LastProfileId, loProfileId.ToString());
             await loPhone.Settings.SetGlobalSetting(GlobalSettings.String.CountrySelectorUrl, loSelector.Url);
-            Assert.True(await loPhone.Cloud.CreateAccount("ben@mylife.example", "Secret123", "Germany", "Ben", "Muster", "de-DE"));
+            Assert.True(await loPhone.Cloud.CreateAccount("ben@mylife.example", "Secret123", "DE", "Ben", "Muster", "de-DE"));
 
-            Assert.True(await loPhone.Countries.TrySelectCountryForNewAccountAsync("ben@mylife.example", "Italy", loProfileId));
+            Assert.True(await loPhone.Countries.TrySelectCountryForNewAccountAsync("ben@mylife.example", "IT", loProfileId));
 
-            Assert.Equal("Italy", await loPhone.Countries.SelectedCountryAsync(loProfileId));
+            Assert.Equal("IT", await loPhone.Countries.SelectedCountryAsync(loProfileId));
             Assert.Equal(loSelector.Url, await new cWebServiceHostAddressProvider(loPhone.Platform, loPhone.Settings).GetWebServiceUrl());
-            Assert.True(await loPhone.Cloud.CreateAccount("ben@mylife.example", "Secret123", "Italy", "Ben", "Muster", "it-IT"));
+            Assert.True(await loPhone.Cloud.CreateAccount("ben@mylife.example", "Secret123", "IT", "Ben", "Muster", "it-IT"));
         }
 
         [Fact]
@@ -210,7 +210,7 @@ namespace Valrolin.mylife.Apps.Tests
                 (await poPhone.Events.GetEventsForLogbook(DateTime.Today, DateTime.Today.AddDays(1), poPatientId, loFactory)).Select(loE => loE.EventTypeId).OrderBy(li => li).ToList();
 
             // the account as cCreateCloudAccountTermsAndPrivacyViewModel creates it, then its patient
-            Assert.True(await loFirst.Account.CreateAccount(new cNewAccountEntity { LoginName = LOGIN, Password = PASSWORD, Country = "Germany", Firstname = "Anna", Lastname = "Muster", Language = "de-DE", ProfileId = laFirst[0] }));
+            Assert.True(await loFirst.Account.CreateAccount(new cNewAccountEntity { LoginName = LOGIN, Password = PASSWORD, Country = "DE", Firstname = "Anna", Lastname = "Muster", Language = "de-DE", ProfileId = laFirst[0] }));
             await loFirst.Settings.SaveAccountStoreSettingForProfile(cAccountStoreSettings.String.LOGIN, laFirst[0], LOGIN);
             await loFirst.Settings.SaveAccountStoreSettingForProfile(cAccountStoreSettings.String.PASSWORD, laFirst[0], PASSWORD);
             Assert.True(await loFirst.Account.CreatePatient(laFirst[1], PASSWORD));

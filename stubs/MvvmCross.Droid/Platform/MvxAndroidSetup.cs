@@ -13,11 +13,12 @@ using MvvmCross.Platform;
 using MvvmCross.Platform.Droid.Platform;
 using MvvmCross.Platform.Exceptions;
 using MvvmCross.Plugins.File;
+using MvvmCross.Plugins.PictureChooser;
 
 namespace MvvmCross.Droid.Platform
 {
   /// <summary>Adds to <see cref="MvxSetup"/>: the Android presenter, the top activity, the view-model cache, the file store on the
-  /// app's files folder, the views of <see cref="ViewAssemblies"/> and, once the app is initialized, the value converters of
+  /// app's files folder, the picture chooser on the device's Pictures folder, the views of <see cref="ViewAssemblies"/> and, once the app is initialized, the value converters of
   /// <see cref="ValueConverterAssemblies"/> by name. A Setup that overrides InitializePlatformServices calls the base first.</summary>
   public abstract class MvxAndroidSetup : MvxSetup
   {
@@ -54,6 +55,7 @@ namespace MvvmCross.Droid.Platform
       Mvx.RegisterSingleton<IMvxAndroidCurrentTopActivity>( new MvxAndroidCurrentTopActivity() );
       Mvx.RegisterSingleton<IMvxMultipleViewModelCache>( new MvxMultipleViewModelCache() );
       Mvx.RegisterSingleton<IMvxFileStore>( new MvxFileStore( ApplicationContext.FilesDir.Path ) );
+      Mvx.RegisterSingleton<IMvxPictureChooserTask>( new MvxPictureChooserTask( Android.OS.Environment.GetExternalStoragePublicDirectory( "Pictures" ).Path ) );
     }
   }
 

@@ -16,7 +16,7 @@ namespace Android.Content
     public virtual Context ApplicationContext => Application.Context;
     public virtual Res.Resources Resources => Res.Resources.System;
     public virtual PM.PackageManager PackageManager => new PM.PackageManager();
-    public virtual string PackageName => AndroidHost.AppAssembly?.GetName().Name.ToLowerInvariant();
+    public virtual string PackageName => (string)PM.PackageManager.Manifest.Attribute( "package" );
     public virtual Java.IO.File FilesDir => new Java.IO.File( AndroidHost.DataFolder );
 
     public string GetString( int resId ) => Resources.GetString( resId );

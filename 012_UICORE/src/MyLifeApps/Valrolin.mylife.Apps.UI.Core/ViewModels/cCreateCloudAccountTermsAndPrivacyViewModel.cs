@@ -254,7 +254,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 							                                                loPatient.FirstName,
 							                                                loPatient.LastName,
 							                                                Parameter.Email,
-							                                                null,														        
+							                                                loPatient.DateOfBirthLocalDate,														        
 							                                                loPatient.Gender);
 						}
 						await moUIOnlineAccountService.CreatePatient(loPatientId, Parameter.Password);

@@ -1,19 +1,30 @@
-// Stand-in for the Android host: the package manager answering from the app assembly, and the manifest enums.
-using System.Reflection;
+// Stand-in for the Android host: the package manager answering from the app's AndroidManifest.xml (a resource of the app assembly), and the manifest enums.
+using System.Xml.Linq;
 
 namespace Android.Content.PM
 {
   public partial class PackageManager : Java.Lang.Object
   {
+    static readonly XNamespace ANDROID = "http://schemas.android.com/apk/res/android";
+
+    /// <summary>The app's manifest element: package, android:versionCode, android:versionName.</summary>
+    internal static XElement Manifest
+    {
+      get
+      {
+        using var loStream = Android.App.AndroidHost.AppAssembly.GetManifestResourceStream( "AndroidManifest.xml" );
+        return XElement.Load( loStream );
+      }
+    }
+
     public PackageInfo GetPackageInfo( string packageName, PackageInfoFlags flags )
     {
-      Assembly loApp = Android.App.AndroidHost.AppAssembly;
-      var loVersion = loApp?.GetName().Version ?? new System.Version( 1, 0 );
+      XElement loManifest = Manifest;
       return new PackageInfo
       {
         PackageName = packageName,
-        VersionName = loApp?.GetCustomAttribute<AssemblyInformationalVersionAttribute>()?.InformationalVersion.Split( '+' )[0] ?? loVersion.ToString( 3 ),
-        VersionCode = loVersion.Major * 10000 + loVersion.Minor * 100 + loVersion.Build
+        VersionName = (string)loManifest.Attribute( ANDROID + "versionName" ),
+        VersionCode = (int)loManifest.Attribute( ANDROID + "versionCode" )
       };
     }
   }
