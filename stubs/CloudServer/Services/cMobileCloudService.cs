@@ -23,12 +23,13 @@ namespace Valrolin.mylife.CloudServer
         /// <summary>The newest update offered for the platform when it is newer than the app's version; empty for none.</summary>
         public string CheckForUpdate(string authToken, int appPlatform, string appVersion, string language)
         {
-            Version loAppVersion;
-            Version.TryParse(appVersion, out loAppVersion);
-            var loUpdate = moState.Settings.Updates.Where(u => u.Platform == appPlatform && Version.Parse(u.Version) > (loAppVersion ?? new Version()))
-                                                   .OrderByDescending(u => Version.Parse(u.Version)).FirstOrDefault();
+            var loUpdate = moState.Settings.Updates.Where(u => u.Platform == appPlatform && AsVersion(u.Version) > AsVersion(appVersion))
+                                                   .OrderByDescending(u => AsVersion(u.Version)).FirstOrDefault();
             return loUpdate == null ? "" : JsonConvert.SerializeObject(loUpdate);
         }
+
+        // a version as the app sends it: "x.y.z", or Android's version code ("10600")
+        static Version AsVersion(string ptVersion) => Version.TryParse(ptVersion.Contains('.') ? ptVersion : ptVersion + ".0", out Version loVersion) ? loVersion : new Version();
 
         public bool InviteUser(string emailAddress, string lastName, string firstName, string ptLanguage, string authToken)
         {
