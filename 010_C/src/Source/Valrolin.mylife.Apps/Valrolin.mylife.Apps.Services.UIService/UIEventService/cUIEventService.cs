@@ -231,12 +231,12 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
         }
 
         /// <summary>
-        /// Returns a list of all events within a specified datetime range (ordered ascending) for the specified patient to be 
+        /// Returns a list of all events within a specified datetime range (ordered descending) for the specified patient to be 
         /// displayed in the PDF-Report.
         /// </summary>
         public async Task<IEnumerable<T>> GetEventsForReport<T>(DateTime pdtFrom, DateTime pdtTo, Guid poPatientId, EventFactory<T> poEventFactory)
         {
-            var loResult =  await this.GetEventsByInterval<T>(pdtFrom, pdtTo, poPatientId, poEventFactory, true, cCommon.PDF_EXPORT_REPORT_EVENTTYPE_IDS);
+            var loResult =  await this.GetEventsByInterval<T>(pdtFrom, pdtTo, poPatientId, poEventFactory, false, cCommon.PDF_EXPORT_REPORT_EVENTTYPE_IDS);
             return loResult;
         }
 
@@ -277,7 +277,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
                                              (int)eEvents.BolusByPen, (int)eEvents.DeliverySuspension,
                                              (int)eEvents.BolusActive, (int)eEvents.CarboHydrate,
                                              (int)eEvents.TBR, (int)eEvents.PumpSwitchOffOn};
-            var loResult = await this.GetEventsByInterval<T>(pdtFrom, pdtTo, poPatientId, poEventFactory, true, liEventsType);
+            var loResult = await this.GetEventsByInterval<T>(pdtFrom, pdtTo, poPatientId, poEventFactory, false, liEventsType);
             return loResult;
         }
 

@@ -330,7 +330,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 {
                     blValid = false;
 
-                    tcErrormessage = tcErrormessage + Environment.NewLine + string.Format(MylifeTranslation.Val_InRangeFromTo, MylifeTranslation.Basal, 0.1M, 500M);
+                    tcErrormessage = tcErrormessage + Environment.NewLine + string.Format(MylifeTranslation.Val_InRangeFromTo, MylifeTranslation.Basal, 0.1M, 500M, MylifeTranslation.UI_Unit_U);
                 }
             }
 
@@ -340,7 +340,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 {
                     blValid = false;
 
-                    tcErrormessage = tcErrormessage + Environment.NewLine + string.Format(MylifeTranslation.Val_InRangeFromTo, MylifeTranslation.Bolus, 0.1M, 500M);
+                    tcErrormessage = tcErrormessage + Environment.NewLine + string.Format(MylifeTranslation.Val_InRangeFromTo, MylifeTranslation.Bolus, 0.1M, 500M, MylifeTranslation.UI_Unit_U);
                 }
             }
 
@@ -351,7 +351,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 {
                     blValid = false;
 
-                    tcErrormessage = tcErrormessage + Environment.NewLine + string.Format(MylifeTranslation.Val_InRangeFromTo, MylifeTranslation.BloodGlucose, cBGUnitValueConverter.ConvertFromMgDLToString(10.0M, this.BGUnit, Settings.DecimalFormatProvider), cBGUnitValueConverter.ConvertFromMgDLToString(900.0M, this.BGUnit, Settings.DecimalFormatProvider));
+                    tcErrormessage = tcErrormessage + Environment.NewLine + string.Format(MylifeTranslation.Val_InRangeFromTo, MylifeTranslation.BloodGlucose, cBGUnitValueConverter.ConvertFromMgDLToString(10.0M, this.BGUnit, Settings.DecimalFormatProvider), cBGUnitValueConverter.ConvertFromMgDLToString(900.0M, this.BGUnit, Settings.DecimalFormatProvider), Converters.cBGValueAndUnitToStringConverter.GetUnit(this.BGUnit));
                 }
             }
 
@@ -361,7 +361,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 {
                     blValid = false;
 
-                    tcErrormessage = tcErrormessage + Environment.NewLine + string.Format(MylifeTranslation.Val_InRangeFromTo, MylifeTranslation.Carbohydrates, "0", "225");
+                    tcErrormessage = tcErrormessage + Environment.NewLine + string.Format(MylifeTranslation.Val_InRangeFromTo, MylifeTranslation.Carbohydrates, "0", "225", MylifeTranslation.UI_Unit_CarbsShort);
                 }
             }
 
@@ -379,7 +379,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 {
                     blValid = false;
 
-                    tcErrormessage = tcErrormessage + Environment.NewLine + string.Format(MylifeTranslation.Val_InRangeFromTo, MylifeTranslation.Exercise, "1", "240");
+                    tcErrormessage = tcErrormessage + Environment.NewLine + string.Format(MylifeTranslation.Val_InRangeFromTo, MylifeTranslation.Exercise, "1", "240", MylifeTranslation.UI_Unit_Minute);
                 }
             }
 
