@@ -213,6 +213,11 @@ namespace Valrolin.mylife.Apps.Tests
             Stop();
             Start();
             Tap("btnDataEntry");
+            // a value out of range is refused with the range message, on the dialog over the data entry
+            Type("txtBloodGlucose", "55");
+            Tap("btnConfirm");
+            Assert.Equal("BG 0.6 to 49.9 mmol/L", ((TextView)Find("txtMessageTitle")).Text);
+            Tap("btnMessageConfirm");
             Type("txtBloodGlucose", "5.5");
             Tap("btnConfirm");
             Assert.Equal("5.5", ((TextView)Find("txtLastBG")).Text);
@@ -481,6 +486,34 @@ namespace Valrolin.mylife.Apps.Tests
             Tap("btnConfirm");
             Assert.Equal("cSettingsPersonalDataView", Screen);
             Assert.Contains("Muster", Texts);
+        }
+
+        // ---- PDF export
+
+        // J14: a report over yesterday, with BG and bolus values entered at three times of it, is written with its summary and its day page to the device's downloads
+        [Fact]
+        public async Task ThePDFReportIsExported()
+        {
+            Guid[] laIds = await StartWithProfile();
+            // the birth date, which the setup's personal data take and the report's patient reads
+            await Mvx.Resolve<iUIPatientService>().UpdatePersonalSettings(laIds[1], "Anna", "Muster", null, new DateTime(1980, 5, 1), eGender.Female);
+            DateTime ldDay = DateTime.Today.AddDays(-1);
+            foreach (int liHour in new[] { 8, 12, 18 })
+            {
+                Tap("btnDataEntry");
+                Tap("btnDateTime");
+                Do(() => { ((DatePicker)Find("datePicker")).UpdateDate(ldDay.Year, ldDay.Month - 1, ldDay.Day); ((TimePicker)Find("timePicker")).Hour = liHour; });
+                Tap("button1");
+                Type("txtBloodGlucose", liHour / 2 + ".5");
+                Type("txtBolus", "2");
+                Tap("btnConfirm");
+            }
+            Menu("nav_pdf");
+            Item("spnTimeFrame", 1);
+            Tap("btn_export");
+            Assert.Equal("cPDFReportDetailView", Screen);
+            string lsPdf = File.ReadAllText(Directory.GetFiles(Path.Combine(msFolder, "sdcard", "Download"), "*.pdf").Single());
+            Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(lsPdf, @"/Type\s*/Page\b").Count);
         }
     }
 }

@@ -63,8 +63,8 @@ namespace Valrolin.mylife.Apps.Tests
             }
         }
 
-        [Fact]
-        public void FooterShowsThePageNumberAtItsRightEnd()
+        // the footer's right end, as drawn for the page number of the page count
+        private static string FooterRightEnd(int piPage, int piPages)
         {
             var loLayout = new PageLayout(PageFormat.A4);
             SKRect loFooter = loLayout.PageFooter.AsSkRect();
@@ -72,9 +72,16 @@ namespace Valrolin.mylife.Apps.Tests
             using (var loCanvas = new SKCanvas(loBitmap))
             {
                 loCanvas.Clear(SKColors.White);
-                new PageElementFactory(new ResourceService()).CreatePageFooter(loCanvas, loFooter, 2, 3, new CultureInfo("en"), eCountryRestrictedURL.None);
-                Assert.Contains(Enumerable.Range((int)loFooter.Right - 20, 20), x => Enumerable.Range((int)loFooter.Bottom - 8, 8).Any(y => loBitmap.GetPixel(x, y).Red < 200));
+                new PageElementFactory(new ResourceService()).CreatePageFooter(loCanvas, loFooter, piPage, piPages, new CultureInfo("en"), eCountryRestrictedURL.None);
+                return string.Concat(Enumerable.Range((int)loFooter.Right - 40, 40).SelectMany(x => Enumerable.Range((int)loFooter.Bottom - 8, 8).Select(y => loBitmap.GetPixel(x, y).Red < 200 ? '#' : ' ')));
             }
+        }
+
+        // the page number stands at the footer's right end: page 2's end is not page 3's (a footer with nothing there, or one number for every page, fails)
+        [Fact]
+        public void FooterShowsThePageNumberAtItsRightEnd()
+        {
+            Assert.NotEqual(FooterRightEnd(3, 3), FooterRightEnd(2, 3));
         }
 
         [Fact]
