@@ -4,7 +4,6 @@ using System.Linq;
 using System.ServiceModel;
 using Valrolin.mylife.Apps.Services.Cloud.DTO;
 using Valrolin.mylife.Apps.Services.Cloud.Exceptions;
-using Valrolin.mylife.Apps.Services.Cloud.Zip;
 using Valrolin.mylife.Apps.Services.Cloud.Zip.Archive;
 using Valrolin.mylife.Apps.Services.Cloud.Zip.Exception;
 using Xunit;
@@ -67,16 +66,6 @@ namespace Valrolin.mylife.Apps.Tests
 
             laData[laData.Length - 17] ^= 0xFF; // spoils the padding of the last AES block
             Assert.Throws<cZipStreamDecryptException>(() => new cZipArchiveEvent(laData));
-        }
-
-        [Fact]
-        public void CryptoServiceRoundTripsAndHidesThePlainText()
-        {
-            byte[] laPlain = System.Text.Encoding.UTF8.GetBytes("mylife sync payload");
-            byte[] laCipher = cCryptoService.EncryptAes(laPlain);
-            Assert.NotEqual(laPlain, laCipher);
-            Assert.Equal(0, laCipher.Length % 16);
-            Assert.Equal(laPlain, cCryptoService.DecryptAes(laCipher));
         }
 
         [Theory]

@@ -471,16 +471,99 @@ namespace Valrolin.mylife.Apps.Tests
         {
             await StartWithTheCloud();
             CreateACloudAccountInTheSetup();
+            await LogInOnASecondPhone("Secret123");
+            Tap("btnConfirm");
+            Assert.Equal("cSettingsPersonalDataView", Screen);
+            Assert.Contains("Muster", Texts);
+        }
+
+        // ---- cloud jobs
+
+        // a second, fresh phone: the setup's login to the cloud account
+        async Task LogInOnASecondPhone(string psPassword)
+        {
             Stop();
             Environment.SetEnvironmentVariable("ANDROID_HOST_DATA", Path.Combine(msFolder, "phone2"));
             await StartWithTheCloud();
             Tap("btnLoginCloud");
             Type("txtEmail", "anna@mylife.example");
+            Type("txtPassword", psPassword);
+            Tap("btnConfirm");
+        }
+
+        // an account from before 2018: the setup's login goes through the GDPR screen, whose terms and privacy confirmed go to the cloud
+        [Fact]
+        public async Task ALoginWithoutThe2018TermsGoesThroughTheGdprScreen()
+        {
+            await StartWithTheCloud();
+            var loCloud = Mvx.Resolve<Valrolin.mylife.Apps.Services.Cloud.iCloudService>();
+            await loCloud.CreateAccount("anna@mylife.example", "Secret123", "Germany", "Anna", "Muster", "de-DE");
+            await LogInOnASecondPhone("Secret123");
+            Assert.Equal("cNewGdprView", Screen);
+            foreach (var lsId in new[] { "btnContinue", "chkAGB", "btnConfirm", "chkDataProcessing", "btnConfirm" })
+                Tap(lsId);
+            Assert.True(await loCloud.HasAcceptedTerms2018(new[] { "anna@mylife.example" }));
+        }
+
+        // after the setup the account's password is not kept: the Last values' cloud button logs in, which syncs
+        async Task StartLoggedInToANewCloudAccount()
+        {
+            await StartWithTheCloud();
+            CreateACloudAccountInTheSetup();
+            Item("view_pager", 11);
+            foreach (var lsId in new[] { "btnContinue", "btnSync", "btnSignin" })
+                Tap(lsId);
             Type("txtPassword", "Secret123");
             Tap("btnConfirm");
+        }
+
+        // the Last values' sync sends an entry, the login on a second phone takes it
+        [Fact]
+        public async Task AnEntryMadeOnOnePhoneArrivesOnTheSecond()
+        {
+            await StartLoggedInToANewCloudAccount();
+            Tap("btnDataEntry");
+            Type("txtCarbohydrates", "45");
             Tap("btnConfirm");
-            Assert.Equal("cSettingsPersonalDataView", Screen);
-            Assert.Contains("Muster", Texts);
+            Tap("btnSync");
+            await LogInOnASecondPhone("Secret123");
+            Guid loPatientId = (await Mvx.Resolve<iUIAppProfileService>().GetAppProfilesAndPatients(false)).Single().PatientId;
+            Assert.Equal(45m, (await Mvx.Resolve<iUIEventService>().GetLastEventValues(loPatientId)).CarboHydratesInG);
+        }
+
+        // the personal data change the account's password; the old one is refused, the new one logs in
+        [Fact]
+        public async Task AChangedPasswordLogsIn()
+        {
+            await StartLoggedInToANewCloudAccount();
+            Menu("nav_settings");
+            Tap("btnPersonalData");
+            Tap("btnChangePassword");
+            Type("txtPassword", "Secret123");
+            Type("txtNewPassword", "Secret456");
+            Type("txtPasswordConfirm", "Secret456");
+            Tap("btnChangePassword");
+            Tap("btnMessageConfirm");
+            await LogInOnASecondPhone("Secret123");
+            Tap("btnMessageConfirm");
+            Type("txtPassword", "Secret456");
+            Tap("btnConfirm");
+            Assert.Equal("cSettingsGeneralView", Screen);
+        }
+
+        // 31 days after the first launch the main screen asks to rate the app; its Close stores when it asked
+        [Fact]
+        public async Task TheMainScreenAsksToRateTheAppAfterAMonth()
+        {
+            await StartAtTheMainScreen();
+            var loSettings = Mvx.Resolve<iUISettingsService>();
+            await loSettings.SetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.TimeOfAbsoluteFirstLaunch, DateTime.Now.AddDays(-31).Ticks);
+            Stop();
+            Start();
+            Assert.Contains(Valrolin.mylife.Apps.Resources.AppLanguage.MylifeTranslation.UI_RateReminderPrompt, Texts);
+            Tap("Popup_cRateAppDialog_Negative");
+            Assert.Equal("cMainView", Screen);
+            Assert.InRange(await loSettings.GetGlobalSetting(cSettingKeys.GlobalSettings.Decimal.TimeoOfLastPrompt, 0), DateTime.Now.AddMinutes(-1).Ticks, DateTime.Now.Ticks);
         }
     }
 }
