@@ -276,13 +276,13 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
 
         private async Task<bool> IsRunMode(cEventRepository poEventRepository, Guid poPatientId, Guid poDeviceId)
         {
-            var ltPumpModeValueString = cGarvoDorImportEntry.eGarvoDorEventType.PUMP_MODE_CHANGED.ToString("d");
+            var ltPumpModeValueString = cGarvoDorImportEntry.eGarvoDorEventType.DELIVERY_STATUS_CHANGED.ToString("d");
             var loLastEvent = await poEventRepository.GetLastByPatientIdAndType(poPatientId, 
                 loEvent => loEvent.Value == ltPumpModeValueString && loEvent.DeviceId == poDeviceId,
                 loEvent => loEvent.IndexOnDevice, 
                 (int) eEventType.Suspend, 
-                (int) eEventType.BasalProfileTemp);
-            return loLastEvent?.EventTypeId == (int) eEventType.BasalProfileTemp;
+                (int) eEventType.Suspend_Resolved);
+            return loLastEvent?.EventTypeId == (int) eEventType.Suspend_Resolved;
         }
 
         protected async Task ReadCurrentBasalRate(
