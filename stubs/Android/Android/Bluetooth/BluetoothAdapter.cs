@@ -36,7 +36,7 @@ namespace Android.Bluetooth
     {
       if( !IsEnabled )
         return false;
-      string ltAddress = GarvoDorPump.Load().Address;
+      string ltAddress = GarvoDorPump.Advertised;
       Task.Run( async () => { await Task.Delay( 200 ); callback.OnLeScan( GetRemoteDevice( ltAddress ), -60, new byte[0] ); } );
       return true;
     }
@@ -72,7 +72,7 @@ namespace Android.Bluetooth
     public BluetoothGatt ConnectGatt( Android.Content.Context context, bool autoConnect, BluetoothGattCallback callback )
     {
       var loGatt = new BluetoothGatt( this, callback );
-      if( BluetoothAdapter.DefaultAdapter.IsEnabled && Address == GarvoDorPump.Load().Address )
+      if( BluetoothAdapter.DefaultAdapter.IsEnabled && Address == GarvoDorPump.Advertised )
       {
         loGatt.moPump = GarvoDorPump.Load().Connect();
         loGatt.Post( () => callback.OnConnectionStateChange( loGatt, GattStatus.Success, ProfileState.Connected ) );

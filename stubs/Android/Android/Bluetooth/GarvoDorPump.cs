@@ -39,6 +39,9 @@ namespace Android.Bluetooth
 
     public static GarvoDorPump Load() => soPump ??= new GarvoDorPump().Read();
 
+    // the address the pump advertises and answers at: the data file's at this time (so another pump written there is found)
+    public static string Advertised => new GarvoDorPump().Read().Address;
+
     public IEnumerable<string> Uuids => new[] { MASTER, SUPERVISOR, PASSWORD, SETTING_ID, SETTING_VALUE, DATE, TIME }.Concat( Memories.Values.SelectMany( la => la ) );
 
     DateTime Clock => DateTime.Now.AddHours( mnClockHours );
