@@ -482,5 +482,73 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal("cSettingsPersonalDataView", Screen);
             Assert.Contains("Muster", Texts);
         }
+
+        // ---- pump
+
+        // the stand-in pump's data file (as stubs/Android/Android/Bluetooth/garvodor-pump.txt), read at its next connection: firmware, address, program A (1/100 U/h), entries
+        void Pump(string psMaster, int piAddress, int piRate, params string[] paEntries)
+        {
+            Environment.SetEnvironmentVariable("GARVODOR_PUMP_FILE", Path.Combine(msFolder, "garvodor-pump.txt"));
+            File.WriteAllLines(Path.Combine(msFolder, "garvodor-pump.txt"), new[] { "master " + psMaster, "supervisor " + psMaster, "address EC:2A:F0:00:30:" + piAddress, "setting 1 3", "setting 14-37 " + piRate }.Concat(paEntries));
+        }
+
+        // the pump's Bluetooth work (the 10 s scan, connections, readouts) and the 2 s after its dialog closes wait on other threads,
+        // which Idle does not count as work (nor the 1.5's background readout, every second): the screen tells when it has ended
+        void Until(Func<bool> pbDone)
+        {
+            for (int i = 0; i < 90 && !pbDone(); i++)
+                Idle();
+            Assert.True(pbDone(), Screen + ": " + string.Join("|", Texts));
+        }
+
+        // the device screens add the stand-in pump: the scan offers it, chosen it is paired and becomes the active pump
+        void AddPump()
+        {
+            Menu("nav_settings");
+            Tap("btnDevicesManagement");
+            Tap("btnAddGarvodor");
+            Until(() => Screen == "AlertDialog" && Texts.Contains("Add Garvodor"));
+            Tap("btnSync");
+            Until(() => Screen == "cSettingsDeviceManagementView");
+            Back();
+            Menu("nav_home");
+        }
+
+        // a 1.0 added and read by hand twice (the second readout adds only its new bolus), a 1.5 added and read in the background,
+        // each shown in the Last values (last bolus, current basal rate); then the 1.0 is made the active pump again and the 1.5 deleted
+        [Fact]
+        public async Task PumpsAreAddedReadAndManaged()
+        {
+            Guid[] laIds = await StartWithProfile();
+            var loTherapy = await Mvx.Resolve<iUIPatientService>().GetTherapySettings(laIds[1]);
+            loTherapy.DiabetesTherapyType = eDiabetesTherapyType.CSII;
+            await Mvx.Resolve<iUIPatientService>().SetTherapySettings(loTherapy);
+            string[] laEntries = { "event 30 14 10", "event 8 2 420", "event 2 2 150", "alarm 12 105 0" };
+            Pump("01.00.12", 39, 55, laEntries);
+            AddPump();
+            Tap("btnImportGarvodor");
+            Until(() => Texts.Contains("1.5 IU units") && Texts.Contains("0.55"));
+            var loEvents = new cEventRepository(Mvx.Resolve<iStorageService>());
+            var laStored = await loEvents.GetByPatientId(laIds[1]);
+            Assert.Equal(new[] { cManufacturerEventTypeId.BOLUS, cManufacturerEventTypeId.DELIVERY_STARTED, cManufacturerEventTypeId.ALARM, cManufacturerEventTypeId.BASAL_RATE }, laStored.Select(e => e.EventTypeId).Distinct().OrderBy(i => i));
+            Pump("01.00.12", 39, 55, laEntries.Append("event 1 2 100").ToArray());
+            Tap("btnImportGarvodor");
+            Until(() => Texts.Contains("1 IU units"));
+            Assert.Equal(laStored.Count + 1, (await loEvents.GetByPatientId(laIds[1])).Count);
+
+            Pump("61.01.07", 40, 80, "event 30 150 10", "event 0.5 2 250");
+            AddPump();
+            Until(() => Texts.Contains("2.5 IU units") && Texts.Contains("0.80"));
+            Assert.Contains(await loEvents.GetByPatientId(laIds[1]), e => e.EventTypeId == cManufacturerEventTypeId.DELIVERY_STARTED && e.Value == "150");
+
+            Menu("nav_settings");
+            Tap("btnDevicesManagement");
+            Item("lstDevices", 0);
+            Tap("btnMakeActive");
+            Item("lstDevices", 1);
+            Tap("btnDeleteDevice");
+            Tap("square_button_warning_subheader_yes_no_deletedevice_deletebutton");
+            Assert.Equal(new[] { ("10012345", true) }, (await Mvx.Resolve<iUIPatientService>().GetDevices(laIds[1])).Select(d => (d.SerialNumber, d.Active)));
+        }
     }
 }
