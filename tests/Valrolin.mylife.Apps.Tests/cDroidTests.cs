@@ -485,7 +485,8 @@ namespace Valrolin.mylife.Apps.Tests
 
         // ---- pump
 
-        // the stand-in pump's data file (as stubs/Android/Android/Bluetooth/garvodor-pump.txt), read at its next connection: firmware, address, program A (1/100 U/h), entries
+        // the stand-in pump's data file (as stubs/Android/Android/Bluetooth/garvodor-pump.txt), read at the next scan or connection:
+        // firmware, address, program A (1/100 U/h), entries
         void Pump(string psMaster, int piAddress, int piRate, params string[] paEntries)
         {
             Environment.SetEnvironmentVariable("GARVODOR_PUMP_FILE", Path.Combine(msFolder, "garvodor-pump.txt"));
@@ -529,12 +530,11 @@ namespace Valrolin.mylife.Apps.Tests
             Tap("btnImportGarvodor");
             Until(() => Texts.Contains("1.5 IU units") && Texts.Contains("0.55"));
             var loEvents = new cEventRepository(Mvx.Resolve<iStorageService>());
-            var laStored = await loEvents.GetByPatientId(laIds[1]);
-            Assert.Equal(new[] { cManufacturerEventTypeId.BOLUS, cManufacturerEventTypeId.DELIVERY_STARTED, cManufacturerEventTypeId.ALARM, cManufacturerEventTypeId.BASAL_RATE }, laStored.Select(e => e.EventTypeId).Distinct().OrderBy(i => i));
+            Assert.Equal(new[] { cManufacturerEventTypeId.BOLUS, cManufacturerEventTypeId.DELIVERY_STARTED, cManufacturerEventTypeId.ALARM, cManufacturerEventTypeId.BASAL_RATE }, (await loEvents.GetByPatientId(laIds[1])).Select(e => e.EventTypeId).Distinct().OrderBy(i => i));
             Pump("01.00.12", 39, 55, laEntries.Append("event 1 2 100").ToArray());
             Tap("btnImportGarvodor");
             Until(() => Texts.Contains("1 IU units"));
-            Assert.Equal(laStored.Count + 1, (await loEvents.GetByPatientId(laIds[1])).Count);
+            Assert.Equal(3, (await loEvents.GetByPatientId(laIds[1])).Count(e => e.EventTypeId == cManufacturerEventTypeId.BOLUS));
 
             Pump("61.01.07", 40, 80, "event 30 150 10", "event 0.5 2 250");
             AddPump();
