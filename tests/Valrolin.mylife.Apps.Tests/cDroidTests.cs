@@ -688,5 +688,29 @@ namespace Valrolin.mylife.Apps.Tests
             Tap("square_button_warning_subheader_yes_no_deletedevice_deletebutton");
             Assert.Equal(new[] { ("10012345", true) }, (await Mvx.Resolve<iUIPatientService>().GetDevices(laIds[1])).Select(d => (d.SerialNumber, d.Active)));
         }
+
+        // a readout by hand is refused for a master firmware neither 1.0 nor 1.5, and asks about a pump clock hours off the phone's:
+        // declined, nothing is stored
+        [Fact]
+        public async Task PumpReadoutsAreRefused()
+        {
+            Guid[] laIds = await StartWithProfile();
+            var loTherapy = await Mvx.Resolve<iUIPatientService>().GetTherapySettings(laIds[1]);
+            loTherapy.DiabetesTherapyType = eDiabetesTherapyType.CSII;
+            await Mvx.Resolve<iUIPatientService>().SetTherapySettings(loTherapy);
+            Pump("01.00.12", 39, 55, "event 8 2 420");
+            AddPump();
+            Pump("03.00.00", 39, 55, "event 8 2 420");
+            Tap("btnImportGarvodor");
+            Until(() => Texts.Contains(Valrolin.mylife.Apps.Resources.AppLanguage.MylifeTranslation.UI_GarvodorImportNotCompleted));
+            Tap("btnMessageConfirm");
+            await Task.Delay(3000); // the readout ends 2 s after its dialog closes: a tap before is not taken
+            Pump("01.00.12", 39, 55, "clock now 3", "event 8 2 420");
+            Tap("btnImportGarvodor");
+            Until(() => Texts.Contains(Valrolin.mylife.Apps.Resources.AppLanguage.MylifeTranslation.Msg_GarvodorTimeWarning));
+            Tap("btnMessageCancel");
+            Until(() => Texts.Contains(Valrolin.mylife.Apps.Resources.AppLanguage.MylifeTranslation.UI_GarvodorImportNotCompleted));
+            Assert.Empty(await new cEventRepository(Mvx.Resolve<iStorageService>()).GetByPatientId(laIds[1]));
+        }
     }
 }
