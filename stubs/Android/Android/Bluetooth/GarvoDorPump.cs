@@ -57,6 +57,7 @@ namespace Android.Bluetooth
     {
       var loEntries = Memories.Keys.ToDictionary( lt => lt, lt => new List<(DateTime, int[])>() );
       moSettings.Clear();
+      mnClockHours = 0; // no clock line: the pump's clock is the phone's
       if( !File.Exists( FilePath ) )
         Console.Error.WriteLine( "GarvoDor pump stand-in: no data file " + FilePath );
       foreach( string ltLine in File.Exists( FilePath ) ? File.ReadAllLines( FilePath ) : new string[0] )
