@@ -154,13 +154,7 @@ namespace Valrolin.mylife.Apps.Tests
         [Fact]
         public async Task TheNextStartShowsTheLastValues()
         {
-            Start();
-            Guid[] laIds = await Mvx.Resolve<iUIAppProfileService>().CreateAppProfileAndPatient();
-            await Mvx.Resolve<iUIAppProfileService>().SetSetupWizardCompleted(laIds[0], laIds[1]);
-            await Mvx.Resolve<iUISettingsService>().SetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, laIds[0].ToString());
-            await Mvx.Resolve<iUISettingsService>().SetGlobalSetting(cSettingKeys.GlobalSettings.Bool.TutorialDisplayed, true);
-            Stop();
-            Start();
+            await StartAtTheMainScreen();
             Assert.Equal("cMainView", Screen);
             Assert.True(Shown(Find("txtLastBG")));
         }
@@ -653,15 +647,22 @@ namespace Valrolin.mylife.Apps.Tests
             Menu("nav_home");
         }
 
-        // a 1.0 added and read by hand twice (the second readout adds only its new bolus), a 1.5 added and read in the background,
-        // each shown in the Last values (last bolus, current basal rate); then the 1.0 is made the active pump again and the 1.5 deleted
-        [Fact]
-        public async Task PumpsAreAddedReadAndManaged()
+        // the main screen's profile (profile id, patient id) on a pump (CSII), for which the device screens offer the GarvoDor
+        async Task<Guid[]> StartWithAPumpTherapy()
         {
             Guid[] laIds = await StartWithProfile();
             var loTherapy = await Mvx.Resolve<iUIPatientService>().GetTherapySettings(laIds[1]);
             loTherapy.DiabetesTherapyType = eDiabetesTherapyType.CSII;
             await Mvx.Resolve<iUIPatientService>().SetTherapySettings(loTherapy);
+            return laIds;
+        }
+
+        // a 1.0 added and read by hand twice (the second readout adds only its new bolus), a 1.5 added and read in the background,
+        // each shown in the Last values (last bolus, current basal rate); then the 1.0 is made the active pump again and the 1.5 deleted
+        [Fact]
+        public async Task PumpsAreAddedReadAndManaged()
+        {
+            Guid[] laIds = await StartWithAPumpTherapy();
             string[] laEntries = { "event 30 14 10", "event 8 2 420", "event 2 2 150", "alarm 12 105 0" };
             Pump("01.00.12", 39, 55, laEntries);
             AddPump();
@@ -694,10 +695,7 @@ namespace Valrolin.mylife.Apps.Tests
         [Fact]
         public async Task PumpReadoutsAreRefused()
         {
-            Guid[] laIds = await StartWithProfile();
-            var loTherapy = await Mvx.Resolve<iUIPatientService>().GetTherapySettings(laIds[1]);
-            loTherapy.DiabetesTherapyType = eDiabetesTherapyType.CSII;
-            await Mvx.Resolve<iUIPatientService>().SetTherapySettings(loTherapy);
+            Guid[] laIds = await StartWithAPumpTherapy();
             Pump("01.00.12", 39, 55, "event 8 2 420");
             AddPump();
             Pump("03.00.00", 39, 55, "event 8 2 420");
