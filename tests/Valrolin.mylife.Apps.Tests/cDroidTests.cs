@@ -355,9 +355,14 @@ namespace Valrolin.mylife.Apps.Tests
             await StartWithProfile();
             Menu("nav_settings");
             Tap("btnGeneralSettings");
+            Item("spnLanguage", 1);
             Item("spnBGUnit", 1);
             Tap("btnConfirm");
             Assert.Equal((int)eBloodGlucoseUnit.BasedOnMolarity, await Mvx.Resolve<iUISettingsService>().GetGlobalSetting(cSettingKeys.GlobalSettings.Integer.BloodGlucoseUnit, 0));
+            // the main screen starts afresh, and its menu opens the settings again
+            Assert.True(Shown(Find("txtLastBG")));
+            Menu("nav_settings");
+            Find("btnGeneralSettings");
         }
 
         // J17 with J18: the profile's data and its avatar are kept, and the camera's picture (the newest in the device's Pictures folder)

@@ -74,7 +74,7 @@ namespace MvvmCross.Droid.Views
       var loIntent = new Intent( loContext, poViewType );
       loIntent.PutExtra( MvxViewModelRequestSerializer.ExtraName, MvxViewModelRequestSerializer.Serialize( poRequest ) );
       if ( pbRoot || pbClearTop )
-        loIntent.AddFlags( pbClearTop ? ActivityFlags.ClearTop : ActivityFlags.ClearTask | ActivityFlags.NewTask );
+        loIntent.AddFlags( pbRoot ? ActivityFlags.ClearTask | ActivityFlags.NewTask : ActivityFlags.ClearTop );
       loContext.StartActivity( loIntent );
     }
 

@@ -138,14 +138,14 @@ namespace Android.App
     }
 
     /// <summary>Android's launch rules: SingleTop and SingleTask (and the ClearTop flag) reuse an instance; ClearTask
-    /// empties the stack; the covered activity is paused before and stopped after the new one shows, and goes if NoHistory.</summary>
+    /// empties the stack and creates the activity anew; the covered activity is paused before and stopped after the new one shows, and goes if NoHistory.</summary>
     static void Launch( Intent intent )
     {
       Type loType = intent.Component.ComponentType;
       AppAssembly ??= loType.Assembly;
       ActivityAttribute loAttribute = loType.GetCustomAttribute<ActivityAttribute>( true ) ?? new ActivityAttribute();
       Activity loTop = TopActivity, loExisting = Activities.LastOrDefault( a => a.GetType() == loType );
-      if ( loExisting != null && ( ( loExisting == loTop && ( loAttribute.LaunchMode == LaunchMode.SingleTop || intent.Flags.HasFlag( ActivityFlags.SingleTop ) ) )
+      if ( loExisting != null && !intent.Flags.HasFlag( ActivityFlags.ClearTask ) && ( ( loExisting == loTop && ( loAttribute.LaunchMode == LaunchMode.SingleTop || intent.Flags.HasFlag( ActivityFlags.SingleTop ) ) )
                                    || loAttribute.LaunchMode == LaunchMode.SingleTask || intent.Flags.HasFlag( ActivityFlags.ClearTop ) ) )
       {
         if ( loExisting == loTop )
