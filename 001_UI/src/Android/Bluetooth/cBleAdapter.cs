@@ -141,7 +141,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Bluetooth
 
         {
             if (moBluetoothGatt != null)
-                return true;
+                return ((BluetoothManager)Android.App.Application.Context.GetSystemService(Android.App.Application.BluetoothService)).GetConnectionState(moBluetoothGatt.Device, ProfileType.Gatt) == ProfileState.Connected;
             else
                 return false;
         }

@@ -8,6 +8,18 @@ namespace Android.Bluetooth
   public class BluetoothManager : Java.Lang.Object
   {
     public BluetoothAdapter Adapter => BluetoothAdapter.DefaultAdapter;
+
+    // connected while a GATT client of this process holds a link to the device
+    public ProfileState GetConnectionState( BluetoothDevice device, ProfileType profile )
+    {
+      lock( BluetoothGatt.soLinked )
+        return BluetoothGatt.soLinked.Any( loGatt => loGatt.Device.Address == device.Address ) ? ProfileState.Connected : ProfileState.Disconnected;
+    }
+  }
+
+  public enum ProfileType
+  {
+    Gatt = 7
   }
 
   public class BluetoothAdapter : Java.Lang.Object
@@ -72,7 +84,11 @@ namespace Android.Bluetooth
       if( BluetoothAdapter.DefaultAdapter.IsEnabled && Address == GarvoDorPump.Advertised )
       {
         loGatt.moPump = GarvoDorPump.Load().Connect();
-        loGatt.Post( () => callback.OnConnectionStateChange( loGatt, GattStatus.Success, ProfileState.Connected ) );
+        loGatt.Post( () =>
+        {
+          loGatt.Link( true );
+          callback.OnConnectionStateChange( loGatt, GattStatus.Success, ProfileState.Connected );
+        } );
       }
       return loGatt;
     }

@@ -85,6 +85,7 @@ namespace Android.Bluetooth
     private Task moQueue = Task.CompletedTask;
     private bool mbClosed;
     internal GarvoDorPump moPump; // the device at the other end, once connected
+    internal static readonly List<BluetoothGatt> soLinked = new List<BluetoothGatt>(); // the clients with a link up, for BluetoothManager.GetConnectionState
 
     internal BluetoothGatt( BluetoothDevice device, BluetoothGattCallback callback )
     {
@@ -146,13 +147,28 @@ namespace Android.Bluetooth
     public void Disconnect()
     {
       if( moPump != null )
-        Post( () => moCallback.OnConnectionStateChange( this, GattStatus.Success, ProfileState.Disconnected ) );
+        Post( () =>
+        {
+          Link( false );
+          moCallback.OnConnectionStateChange( this, GattStatus.Success, ProfileState.Disconnected );
+        } );
       moPump = null;
     }
 
     public void Close()
     {
       mbClosed = true;
+      Link( false );
+    }
+
+    internal void Link( bool pbUp )
+    {
+      lock( soLinked )
+      {
+        soLinked.Remove( this );
+        if( pbUp )
+          soLinked.Add( this );
+      }
     }
   }
 }
