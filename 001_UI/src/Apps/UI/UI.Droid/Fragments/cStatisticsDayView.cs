@@ -105,6 +105,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Fragments
 
                 if (loChart.VerticalAxis == null)
                 {
+                    ClearIndexes();
                     LinearAxis verticalAxis = new LinearAxis();
                     verticalAxis.Minimum = -Convert.ToDouble(cBGUnitValueConverter.ConvertFromMgDL(50, ViewModel.Settings.BloodGlucoseUnit));
                     verticalAxis.Maximum = Convert.ToDouble(cBGUnitValueConverter.ConvertFromMgDL(400, ViewModel.Settings.BloodGlucoseUnit));
@@ -173,11 +174,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Fragments
 
                     if (this.mIndexOfHyper != null)
                     {
-                        var data = loChart.Annotations.Get(this.mIndexOfHyper.Value);
-                        if (data != null)
-                        {
-                            loChart.Annotations.Remove(data);
-                        }
+                        RemoveAnnotationAt(this.mIndexOfHyper.Value);
                     }
                     loChart.Annotations.Add(targetRecangleHigher);
                     targetRecangleHigher.ZIndex = -200;
@@ -192,11 +189,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Fragments
                     targetRecangleLower.StrokeWidth = 3;
                     if (this.mIndexOfHypo != null)
                     {
-                        var data = loChart.Annotations.Get(this.mIndexOfHypo.Value);
-                        if (data != null)
-                        {
-                            loChart.Annotations.Remove(data);
-                        }
+                        RemoveAnnotationAt(this.mIndexOfHypo.Value);
                     }
                     loChart.Annotations.Add(targetRecangleLower);
                     targetRecangleLower.ZIndex = -200;
@@ -270,16 +263,23 @@ namespace Valrolin.mylife.Apps.UI.Droid.Fragments
 
             if (this.mIndexOfWithinBand != null)
             {
-                var data = loChart.Annotations.Get(this.mIndexOfWithinBand.Value);
-                if (data != null)
-                {
-                    loChart.Annotations.Remove(data);
-                }
+                RemoveAnnotationAt(this.mIndexOfWithinBand.Value);
             }
             loChart.Annotations.Add(annotation);
             this.mIndexOfWithinBand = loChart.Annotations.IndexOf(annotation);
             annotation.ZIndex = -201;                      
         }   
+
+        private void RemoveAnnotationAt(int index)
+        {
+            var data = loChart.Annotations.Get(index);
+            if (data == null)
+                return;
+            loChart.Annotations.Remove(data);
+            if (mIndexOfHyper > index) mIndexOfHyper--;
+            if (mIndexOfHypo > index) mIndexOfHypo--;
+            if (mIndexOfWithinBand > index) mIndexOfWithinBand--;
+        }
         private void SetupVerticalAxisLabel()
         {
             VerticalTextView label = View.FindViewById<VerticalTextView>(Resource.Id.valrolin_mylife_day_statistic_vertical_intake);
@@ -344,6 +344,12 @@ namespace Valrolin.mylife.Apps.UI.Droid.Fragments
             token = messenger.Subscribe<cDayChartRefreshMessage>(RefreshChart);
 
             loChart = View.FindViewById<RadCartesianChartView>(Resource.Id.RadCartesianChartView1);
+
+            if (loChart.HorizontalAxis != null)
+            {
+                RefreshChart(new cDayChartRefreshMessage(this));
+                return;
+            }
 
             #region "Line-Chart X-Axis-Labels"
 
@@ -450,7 +456,6 @@ namespace Valrolin.mylife.Apps.UI.Droid.Fragments
         public override void OnPause()
         {
             base.OnPause();
-            ClearIndexes();
             messenger.Unsubscribe<cDayChartRefreshMessage>(token);
 
         }
