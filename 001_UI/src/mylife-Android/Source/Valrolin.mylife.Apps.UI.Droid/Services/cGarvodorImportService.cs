@@ -147,6 +147,8 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
             moImportResult = new cImportResult(eImportResult.ImportNotCompleted);
             cTutorialView.WriteLogFile("BackgroundPumpReading", "IsBluetoothEnabled = " + IsBluetoothEnabled().ToString(), "pump_log.txt");
 
+            try
+            {
             if (IsBluetoothEnabled())
             {
                 var loService = Mvx.Resolve<iUIPatientService>();
@@ -172,8 +174,11 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
             {
                 moGarvoDorConnectionStateService.DoNotConnectPump = true;
             }
-
-            moManualResetEventPump.Set();
+            }
+            finally
+            {
+                moManualResetEventPump.Set();
+            }
             string lsLogInfo = ("IsConnected =" + moImportResult.IsConnected);
             lsLogInfo += (" ImportResult =" + moImportResult.ImportResult);
             lsLogInfo += (" TimeDifferenceInSeconds =" + moImportResult.TimeDifferenceInSeconds);
