@@ -9,7 +9,7 @@ namespace IxraRel.Services
     internal static decimal CalculateAverage<T>(IEnumerable<MedicalValue<T>> data, int decimalPlaces)
     {
       var sumOfValues = CalculateSum(data, decimalPlaces);
-      var average = data.Any() ? sumOfValues / data.Count() : 0.1M;
+      var average = data.Any() ? sumOfValues / data.Count() : 0M;
       return System.Math.Round(average, decimalPlaces);
     }
 
