@@ -66,7 +66,7 @@ namespace IxraRel.Services
           {
             throw new FileNotFoundException($"FallbackFont {FallbackFont.Item1} not found in directory {fontDirectory}");
           }
-          fontData = FallbackFont;
+          fontData = new MyLifeFontData(FallbackFont.Item1, fontData.Item2, fontData.Item3);
         }
         CachedFonts.Add(font, typeFace);
       }
