@@ -27,7 +27,7 @@ namespace IxraRel
 			var startPageNumber = 2;
 			var weeklyOverviews = GetLayoutedWeeklyOverviews(startPageNumber, input);
 
-			var totalPageNumber = weeklyOverviews.Max(elem => elem.EndPageNumber);
+			var totalPageNumber = weeklyOverviews.Select(elem => elem.EndPageNumber).DefaultIfEmpty(startPageNumber - 1).Max();
 
 			var patientName = input.Patient.FirstName + " " + input.Patient.FamilyName;
 			var culture = new CultureInfo(input.Configuration.LanguageCode);
