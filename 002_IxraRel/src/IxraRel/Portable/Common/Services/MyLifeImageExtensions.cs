@@ -61,7 +61,8 @@ namespace IxraRel.Services
                 {
                     var svgData = LoadSvgFileOrFallback(FallbackImageSvg, image, imageDirectory);
                     var bitmapData = LoadBitmapOrFallback(FallbackImageBitmap, image, imageDirectory);
-                    return new MyLifeImageData() { Image = bitmapData.Image, SvgImage = svgData.SvgImage, ImageSize = bitmapData.ImageSize };
+                    data = new MyLifeImageData() { Image = bitmapData.Image, SvgImage = svgData.SvgImage, ImageSize = bitmapData.ImageSize };
+                    CachedImages[image] = data;
                 }
             }
             return data;
