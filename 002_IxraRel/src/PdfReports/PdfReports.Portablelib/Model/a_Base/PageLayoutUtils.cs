@@ -79,8 +79,10 @@ namespace IxraRel {
                     }
 
                     result.Add(currentLineText.Substring(0, maxRowChars));
-                    if (maxRowChars + 1 < currentLineText.Length)
-                        currentLineText = currentLineText.Substring(maxRowChars + 1);
+                    var skip = maxRowChars < currentLineText.Length &&
+                               (maxRowChars == 0 || currentLineText[maxRowChars] == ' ') ? 1 : 0;
+                    if (maxRowChars + skip < currentLineText.Length)
+                        currentLineText = currentLineText.Substring(maxRowChars + skip);
                     else
                         textFullyWrapped = true;
                 }
