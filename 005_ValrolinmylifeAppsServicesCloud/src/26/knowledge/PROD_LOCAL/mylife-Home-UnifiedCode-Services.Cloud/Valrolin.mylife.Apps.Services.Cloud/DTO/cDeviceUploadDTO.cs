@@ -31,6 +31,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.DTO {
 						poDeviceUpload1.DeviceTypeId == poDeviceUpload2.DeviceTypeId &&
 						cOmnipodSettingsDTO.ObjectsAreEqual(poDeviceUpload1.OmnipodSettings, poDeviceUpload2.OmnipodSettings) &&
 						cGarvodorSettingsDTO.ObjectsAreEqual(poDeviceUpload1.GarvodorSettings11, poDeviceUpload2.GarvodorSettings11) &&
+						cGarvodorSettingsDTO15.ObjectsAreEqual(poDeviceUpload1.GarvodorSettings15, poDeviceUpload2.GarvodorSettings15) &&
 						poDeviceUpload1.TimeDeltaInSeconds == poDeviceUpload2.TimeDeltaInSeconds &&
 						poDeviceUpload1.Version == poDeviceUpload2.Version;
 		}
