@@ -125,6 +125,8 @@ namespace Valrolin.mylife.Apps.Services.Cloud.DTO {
                     cRatioDependingOnTimeDTO.ObjectsAreEqual(poSettings1.CorrectionFactorEntries, poSettings2.CorrectionFactorEntries) &&
                     cTargetAndCorrectionAboveEntryDTO.ObjectsAreEqual(poSettings1.TargetAndCorrectionAboveEntries, poSettings2.TargetAndCorrectionAboveEntries) &&
                     cICRatioEntryDTO.ObjectsAreEqual(poSettings1.ICRatioEntries, poSettings2.ICRatioEntries) &&
+                    cDataTransferObjectBase.ObjectsAreEqual(poSettings1.MaximumBasalRate, poSettings2.MaximumBasalRate) &&
+                    cDataTransferObjectBase.ObjectsAreEqual(poSettings1.TempBasalType, poSettings2.TempBasalType) &&
                     cDataTransferObjectBase.ObjectsAreEqual(poSettings1.BolusIncStep, poSettings2.BolusIncStep) &&
                     cDataTransferObjectBase.ObjectsAreEqual(poSettings1.MaximumBolus, poSettings2.MaximumBolus) &&
                     cDataTransferObjectBase.ObjectsAreEqual(poSettings1.ExtendedBolusType, poSettings2.ExtendedBolusType) &&
