@@ -141,6 +141,21 @@ namespace Valrolin.mylife.Apps.Services.Cloud.DTO
 				(poProfile1.StandardDeviationGoodSmallerThan == poProfile2.StandardDeviationGoodSmallerThan) &&
 				(poProfile1.StandardDeviationSatisfactorySmallerThan == poProfile2.StandardDeviationSatisfactorySmallerThan) &&
 				(poProfile1.TrackedEventTypeIDs == poProfile2.TrackedEventTypeIDs) &&
+				(poProfile1.GlucoseHYPO == poProfile2.GlucoseHYPO) &&
+				(poProfile1.NightTimeRangeFrom == poProfile2.NightTimeRangeFrom) &&
+				(poProfile1.NightTimeRangeTo == poProfile2.NightTimeRangeTo) &&
+				(poProfile1.BeforeBreakfastTimeRangeFrom == poProfile2.BeforeBreakfastTimeRangeFrom) &&
+				(poProfile1.BeforeBreakfastTimeRangeTo == poProfile2.BeforeBreakfastTimeRangeTo) &&
+				(poProfile1.AfterBreakfastTimeRangeFrom == poProfile2.AfterBreakfastTimeRangeFrom) &&
+				(poProfile1.AfterBreakfastTimeRangeTo == poProfile2.AfterBreakfastTimeRangeTo) &&
+				(poProfile1.BeforeLunchTimeRangeFrom == poProfile2.BeforeLunchTimeRangeFrom) &&
+				(poProfile1.BeforeLunchTimeRangeTo == poProfile2.BeforeLunchTimeRangeTo) &&
+				(poProfile1.AfterLunchTimeRangeFrom == poProfile2.AfterLunchTimeRangeFrom) &&
+				(poProfile1.AfterLunchTimeRangeTo == poProfile2.AfterLunchTimeRangeTo) &&
+				(poProfile1.BeforeDinnerTimeRangeFrom == poProfile2.BeforeDinnerTimeRangeFrom) &&
+				(poProfile1.BeforeDinnerTimeRangeTo == poProfile2.BeforeDinnerTimeRangeTo) &&
+				(poProfile1.AfterDinnerTimeRangeFrom == poProfile2.AfterDinnerTimeRangeFrom) &&
+				(poProfile1.AfterDinnerTimeRangeTo == poProfile2.AfterDinnerTimeRangeTo) &&
                 (poProfile1.Id == poProfile2.Id));
 		}
 
