@@ -479,6 +479,8 @@ namespace Valrolin.mylife.Apps.Services.Cloud
     private async Task EnsureProxiesIsSetup()
       {
       await moProxySetupSemaphore.WaitAsync();
+      try
+        {
       if (!mbIsProxiesSetup)
         {
         String ltWebServiceUrl = await moWebServiceHostAddressProvider.GetWebServiceUrl();
@@ -489,7 +491,11 @@ namespace Valrolin.mylife.Apps.Services.Cloud
         moFix153ServiceProxy = new cFix153ServiceProxy(ltWebServiceUrl);
         mbIsProxiesSetup = true;
         }
-      moProxySetupSemaphore.Release(1);
+        }
+      finally
+        {
+        moProxySetupSemaphore.Release(1);
+        }
       }
     }
   }
