@@ -120,7 +120,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.Entities
                 (DeviceSerialNumber != poOtherDeviceUpload.DeviceSerialNumber) ||
                 (DeviceVersion != poOtherDeviceUpload.DeviceVersion) ||
                 (ActiveBasalProgramName != poOtherDeviceUpload.ActiveBasalProgramName) ||
-                !GarvodorSettings.Equals(poOtherDeviceUpload.GarvodorSettings)
+                !Equals(GarvodorSettings, poOtherDeviceUpload.GarvodorSettings)
             )
             {
                 return false;
@@ -168,13 +168,21 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport.Entities
                         return false;
                     }
 
-                    if (lbHasNext1 && lbHasNext2)
+                    while (lbHasNext1 && lbHasNext2)
                     {
                         if (loEnumerator1.Current.Time != loEnumerator2.Current.Time ||
                             loEnumerator1.Current.UnitsPerHour != loEnumerator2.Current.UnitsPerHour)
                         {
                             return false;
                         }
+
+                        lbHasNext1 = loEnumerator1.MoveNext();
+                        lbHasNext2 = loEnumerator2.MoveNext();
+                    }
+
+                    if (lbHasNext1 != lbHasNext2)
+                    {
+                        return false;
                     }
                 }
             }
