@@ -138,10 +138,12 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport
                 if(mbIsImporting)
                 {
                     lbImportState = eImportResult.ImportAlreadyRunning;
+                    return new cImportResult(lbImportState);
                 }
                 mbIsImporting = true;
                 CurrentImportState = eImportState.Ready;
                 moDeviceImporter = null;
+                moNewEvents.Clear();
             }
 
             await cLocks.soCloudSyncSemaphore.WaitAsync();
@@ -247,7 +249,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport
                 lbImportState = eImportResult.Success;
 
                 loImportResult.ImportResult = lbImportState;
-                loImportResult.NewEvents = moNewEvents;
+                loImportResult.NewEvents = moNewEvents.ToList();
 
                 return loImportResult;
             }
