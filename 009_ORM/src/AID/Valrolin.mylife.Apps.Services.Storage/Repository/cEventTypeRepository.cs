@@ -14,7 +14,7 @@ namespace Valrolin.mylife.Apps.Services.Storage.Repository
         }
         public async Task<bool> DelteByPatientId(Guid poPatientId)
         {
-            var lsQuery = "DELETE FROM `" + soMapping.TableName + "` WHERE ID = ?";
+            var lsQuery = "DELETE FROM `" + soMapping.TableName + "` WHERE PatientId = ?";
             await ExecuteScalarAsync<int>(lsQuery, poPatientId);
             return true;
         }
