@@ -34,9 +34,8 @@ namespace Valrolin.mylife.Apps.Services.Storage
 
 		async Task LockAsync()
 		{
-			var ldTimeStart = DateTime.Now;
-			await soSemaphoreSlim.WaitAsync(MAX_TIME_TO_WAIT);
-			if (DateTime.Now >= ldTimeStart + TimeSpan.FromMilliseconds(MAX_TIME_TO_WAIT))
+			var lbAcquired = await soSemaphoreSlim.WaitAsync(MAX_TIME_TO_WAIT);
+			if (!lbAcquired)
 			{
 				throw new InvalidOperationException("time expired while waiting for transaction");
 			}
