@@ -164,6 +164,10 @@ namespace Valrolin.mylife.Apps.Services.UIService
                 {
                     var loPatientProfileMappingRepository = new cPatientProfileMappingRepository(moStorageService);
                     var loProfileMappings = await loPatientProfileMappingRepository.GetByPatientId(poPatientId);
+                    if (!loProfileMappings.Any())
+                    {
+                        return true;
+                    }
                     var loProfileRepository = new cAppProfileRepository(moStorageService);
                     foreach (var item in loProfileMappings)
                     {
