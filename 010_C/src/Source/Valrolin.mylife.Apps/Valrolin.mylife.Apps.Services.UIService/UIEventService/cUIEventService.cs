@@ -86,9 +86,9 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIEventService
         public async Task EnterEventData(Guid poPatientId, DateTime poDateTimeLocal, decimal? pdBloodGlucose, decimal? pdCarboHydrates, decimal? pdBasal,
                                               decimal? pdBolus, int? piExerciseMinutes, string ptNotes, IEnumerable<eMarker> poMarkers, bool pbInfusionSetChange)
         {
-            Task loTask = EnterEventDataTask(poPatientId, poDateTimeLocal, pdBloodGlucose, pdCarboHydrates, pdBasal, pdBolus, piExerciseMinutes, ptNotes, poMarkers, pbInfusionSetChange);
+            Func<Task> loTask = () => EnterEventDataTask(poPatientId, poDateTimeLocal, pdBloodGlucose, pdCarboHydrates, pdBasal, pdBolus, piExerciseMinutes, ptNotes, poMarkers, pbInfusionSetChange);
 
-            await moTransactionService.DoTransactionAsync(this.moStorageService.GetAsyncConnectionHealthAsync(), () => loTask);
+            await moTransactionService.DoTransactionAsync(this.moStorageService.GetAsyncConnectionHealthAsync(), loTask);
         }
 
         /// <summary>
