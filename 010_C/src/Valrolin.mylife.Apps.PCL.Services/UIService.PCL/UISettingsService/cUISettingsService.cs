@@ -720,7 +720,8 @@ namespace Valrolin.mylife.Apps.Services.UIService.UISettingsService
 				Account loAccountToDelete = loAccountList.Where(loAccountToSearch => loAccountToSearch.Username.Equals(poProfileId.ToString())).FirstOrDefault();
 				if (loAccountToDelete != null)
 				{
-					await loAccountStore.DeleteAsync(loAccountToDelete, "mylifeAppCredentials");
+					loAccountToDelete.Properties.Remove(peSettingsKey.ToString());
+					await loAccountStore.SaveAsync(loAccountToDelete, "mylifeAppCredentials");
 				}
 				RemoveTransientSetting(peSettingsKey.ToString(), poProfileId);
 			}
@@ -738,9 +739,10 @@ namespace Valrolin.mylife.Apps.Services.UIService.UISettingsService
 
 		public async Task UpdateAccountSetting(cSettingKeys.cAccountStoreSettings.String peKey, Guid poProfileId, String ptValue)
 		{
-			SetTransientSetting(peKey.ToString(), poProfileId, ptValue);
-
+			RemoveTransientSetting(peKey.ToString(), poProfileId);
 			String ltActualValue = await GetAccountStoreSettingForProfile(peKey, poProfileId);
+
+			SetTransientSetting(peKey.ToString(), poProfileId, ptValue);
 
 			if (!String.IsNullOrWhiteSpace(ltActualValue))
 			{
