@@ -141,7 +141,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
                     if (lo_profileResult == eSyncProfileResult.NeedsContinuation)
                     {
                         await moLoggingService.LogDebug(this, "repeat all transactions");
-                        return await this.StartAutomaticSyncInternal(poToken, ptAuthToken, lo_patient_id, false);
+                        return await this.StartAutomaticSyncInternal(poToken, ptAuthToken, lo_patient_id, pbGetOnly);
                     }
                     else if (lo_profileResult == eSyncProfileResult.BackToAuthenticate)
                     {
