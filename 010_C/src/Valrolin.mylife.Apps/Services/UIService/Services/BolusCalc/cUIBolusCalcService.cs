@@ -540,9 +540,15 @@ namespace Valrolin.mylife.Apps.Services.UIService
                 .Select(loEvent => new cEventJSONCodec<cBolus>(loEvent.ToEntity()))
                 .Where(x => x.EventDateTimeLocal.AddMinutes(x.Value.DurationInMin) > ldtMin).ToList();
 
-            var lfIoB = loBolusEvents
+            var loIoBList = loBolusEvents
                 .Select(loBolusEvent => CalculateIoB(liInsulinActivityInMin, loBolusEvent))
-                .Where(ldIoB => ldIoB != null)
+                .ToList();
+            if (loIoBList.Any(ldIoB => ldIoB == null))
+            {
+                return null;
+            }
+
+            var lfIoB = loIoBList
                 .Cast<decimal>()
                 .Sum();
 
