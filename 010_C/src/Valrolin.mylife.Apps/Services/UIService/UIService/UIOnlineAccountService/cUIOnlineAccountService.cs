@@ -36,7 +36,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             var leSyncResult = eAutomaticSyncResult.CommonSyncError;
             var lbAutomaticSyncEnabled = await moUISettingsService.GetPatientSetting(cSettingKeys.ProfileSettings.Bool.AutomaticSyncEnabled, poPatientId, true);
             //check if sync is allowed and user is online
-            if (!lbAutomaticSyncEnabled && moDeviceInformationService.getDeviceNetworkState() == eNetworkState.None)
+            if (!lbAutomaticSyncEnabled || moDeviceInformationService.getDeviceNetworkState() == eNetworkState.None)
             {
                 return;
             }
