@@ -9,7 +9,7 @@ namespace Valrolin.mylife.Apps.Services.Validation
     {
         protected override ValidationResult IsValid(object value, ValidationContext validationContext)
         {
-            if ((decimal)value < 50)
+            if (value != null && Convert.ToDecimal(value) < 50)
             {
                 return new ValidationResult("das hat anicht geklappt");
             }
