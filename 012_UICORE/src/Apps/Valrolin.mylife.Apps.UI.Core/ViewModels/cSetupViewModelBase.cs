@@ -98,10 +98,10 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             {
                 moSetupAppProfileId = Guid.Empty;
                 moSetupPatientId = Guid.Empty;
-                mtOtherInformation = poParameter.OtherInformation;
+                mtOtherInformation = poParameter != null ? poParameter.OtherInformation : null;
             }
 
-            if (poParameter.LoginDirectly && !poParameter.WasInSetupMode)
+            if (poParameter != null && poParameter.LoginDirectly && !poParameter.WasInSetupMode)
             {
                 moSetupAppProfileId = Guid.Empty;
                 moSetupAppProfileId = Guid.Empty;
