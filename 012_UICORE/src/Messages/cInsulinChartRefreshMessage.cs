@@ -7,7 +7,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Messages
   {
     /// <summary>Initializes a new instance of the <see cref="cInsulinChartRefreshMessage"/> class.</summary>
     /// <param name="sender">The sender.</param>
-    public cInsulinChartRefreshMessage(object sender, bool pbReloadNow = false) : base(sender) { }
+    public cInsulinChartRefreshMessage(object sender, bool pbReloadNow = false) : base(sender) { ReloadNow = pbReloadNow; }
 
     /// <summary>Gets or sets a value indicating whether to reload the chart now.</summary>
     /// <value>
