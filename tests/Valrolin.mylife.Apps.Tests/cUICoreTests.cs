@@ -194,6 +194,14 @@ namespace Valrolin.mylife.Apps.Tests
             loResult = loService.RemoveTimeSlot(loResult.Timeslots, loBreakfast);
             Assert.True(loResult.IsSuccessful);
             Assert.Equal("00:00-06:00=10 06:00-12:00=10 12:00-24:00=10", Day(loResult.Timeslots));
+
+            // a half hour between two other values goes to the slot before it
+            loResult = loService.AddTimeSlotToCollection(loResult.Timeslots, Slot(12, 18, 12));
+            iTimeslotValidateable loSnack = Slot(11, 12, 8, 30);
+            loResult = loService.AddTimeSlotToCollection(loResult.Timeslots, loSnack);
+            Assert.Equal("00:00-06:00=10 06:00-11:30=10 11:30-12:00=8 12:00-18:00=12 18:00-24:00=10", Day(loResult.Timeslots));
+            loResult = loService.RemoveTimeSlot(loResult.Timeslots, loSnack);
+            Assert.Equal("00:00-06:00=10 06:00-12:00=10 12:00-18:00=12 18:00-24:00=10", Day(loResult.Timeslots));
             Assert.False(loService.RemoveTimeSlot(new List<iTimeslotValidateable> { Slot(0, 0) }, Slot(0, 0)).IsSuccessful);
         }
 

@@ -464,7 +464,7 @@ namespace Valrolin.mylife.Apps.UI.Core
 
             if (havelag)
             {
-                olderSegment = olderSegment.GetCloneNewEndTime(poRemovedTimeSlot.From.Time, false);
+                olderSegment = olderSegment.GetCloneNewEndTime(poRemovedTimeSlot.To.Time, false);
                 pcolTimeSlots.Add(olderSegment);
                 return new cResult(true, pcolTimeSlots.OrderBy(x => x.From.TimeForValidation).ToList());
             }
