@@ -451,6 +451,7 @@ namespace Valrolin.mylife.Apps.Tests
                 Tap(lsId);
             Item("lstAvatars", 1);
             Tap("btnConfirm");
+            Item("spnGender", 1);
             Tap("btnConfirm");
             Item("spnTherapyType", 2);
             Tap("btnConfirm");

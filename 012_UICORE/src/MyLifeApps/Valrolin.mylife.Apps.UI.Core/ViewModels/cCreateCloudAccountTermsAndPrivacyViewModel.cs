@@ -235,7 +235,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 						                                                Parameter.LastName,
 						                                                Parameter.Email,
 						                                                ldDateOfBirth,														        
-						                                                eGender.Female);
+						                                                loPatient.Gender);
 						await moSettingsService
 								.SetProfileSetting(cSettingKeys.ProfileSettings.String.CountryLocal,
 								           Guid.Parse(Parameter.ProfileId),										         
