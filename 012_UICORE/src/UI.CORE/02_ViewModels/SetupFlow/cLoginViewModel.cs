@@ -154,10 +154,9 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 		{
 			// Validation
 			if (!changedArgs.PropertyName.Equals("EmailAdress") &&
-				!changedArgs.PropertyName.Equals("MailError") &&
-				!EmailAddressIsValid())
+				!changedArgs.PropertyName.Equals("MailError"))
 			{
-				MailError = Mylife_UI_Resources.MylifeTranslation.Err_EmailNotValid;
+				MailError = EmailAddressIsValid() ? string.Empty : Mylife_UI_Resources.MylifeTranslation.Err_EmailNotValid;
 			}
 			return base.InterceptRaisePropertyChanged(changedArgs);
 		}
