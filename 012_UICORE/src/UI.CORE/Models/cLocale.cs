@@ -33,6 +33,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
         {
             get
             {
+                if (CultureInfo == null) return string.Empty;
                 string lsDisplayName = CultureInfo.NativeName;
                 string pattern = @"^(?<lang>.*[^\s])\s*\(.*\)\s*$";
                 Regex myRegex = new Regex(pattern);
@@ -53,7 +54,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Models
             return Equals(poOther as cLocale);
         }
 
-        public override int GetHashCode() { return CultureInfo.GetHashCode(); }
+        public override int GetHashCode() { return CultureInfo?.GetHashCode() ?? 0; }
 
         public override string ToString() { return DisplayName; }
     }
