@@ -38,8 +38,12 @@ namespace Valrolin.mylife.Apps.UI.Core.EntityViewModels.Event
 
             string key = Event.Value.Key;
 
+            var lsFormatString = MylifeTranslation.ResourceManager.GetString(key);
+            if (lsFormatString == null)
+                return string.Empty;
+
             return string.Format(
-                MylifeTranslation.ResourceManager.GetString(key),
+                lsFormatString,
                 Event.Value.FormatParameters);
         }
 
