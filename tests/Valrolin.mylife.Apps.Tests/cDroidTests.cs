@@ -267,6 +267,11 @@ namespace Valrolin.mylife.Apps.Tests
             });
             Tap("btnBolusCalculator");
             Tap("hmi_review_lastbolusconfirmation_ok");
+            Type("txtCarbohydrates", "300");
+            Tap("btnCalculate");
+            Tap("btnMessageConfirm");
+            Tap("btnSave");
+            Assert.Equal("cBolusCalculatorView", Screen); // more carbs than the calculator takes: nothing to save
             Type("txtBloodGlucose", "10");
             Type("txtCarbohydrates", "60");
             Tap("btnCalculate");

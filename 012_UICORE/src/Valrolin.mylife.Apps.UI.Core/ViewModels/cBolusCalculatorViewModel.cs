@@ -769,7 +769,10 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                                                                                            MessageDialogIcon.Info,
                                                                                            MylifeTranslation.UI_OK));
                 }
-                this.mbAlreadySet = false;
+                if (loResult.CalculationSucceeded)
+                {
+                    this.mbAlreadySet = false;
+                }
             }
         }
 
