@@ -200,7 +200,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             cCountry loUnSelectedCountry = new cCountry(EMPTY_COUNTRY_ID, MylifeTranslation.UI_NotSet);
             llCountries.Insert(0, loUnSelectedCountry);
 
-            string ltCountry = await GetCountryAsync(Settings.LastSelectedAppProfile);
+            string ltCountry = await GetCountryAsync(IsSetupMode ? moSetupAppProfileId : Settings.LastSelectedAppProfile);
 
             cCountry loCurrentCountry = llCountries.Where(loCountry => loCountry.Country == ltCountry || (ltCountry == null && loCountry.Id == EMPTY_COUNTRY_ID)).FirstOrDefault() ?? loUnSelectedCountry;
             moCountries = llCountries;
@@ -237,7 +237,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 LastNameAlreadySaved = true;
             if (!string.IsNullOrWhiteSpace(mtFirstName))
                 FirstNameAlreadySaved = true;
-            bool lbIsConnectedToCloud = await moUISettingsService.IsConnectedToCloud(Settings.LastSelectedAppProfile);
+            bool lbIsConnectedToCloud = await moUISettingsService.IsConnectedToCloud(IsSetupMode ? moSetupAppProfileId : Settings.LastSelectedAppProfile);
             IsConnectedToCloud = lbIsConnectedToCloud;
 
             RaiseAllPropertiesChanged();
