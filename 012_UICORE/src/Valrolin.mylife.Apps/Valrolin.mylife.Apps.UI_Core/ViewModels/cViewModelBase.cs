@@ -135,7 +135,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 				if (mdtAppVersionBlockedCheckedLastTimeInUTC.HasValue)
 				{
 					var ldtDateTimeOffset = mdtAppVersionBlockedCheckedLastTimeInUTC.Value;
-					ldtDateTimeOffset = ldtDateTimeOffset.ToLocalTime();
+					ldtDateTimeOffset = ldtDateTimeOffset.ToUniversalTime();
 
 					ldtLastChecked = new DateTime(ldtDateTimeOffset.Ticks);
 				}
