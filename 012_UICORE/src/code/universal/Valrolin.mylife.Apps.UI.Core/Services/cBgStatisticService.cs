@@ -80,7 +80,7 @@ namespace Valrolin.mylife.Apps.UI.Core.Services
 
             var loEventList = await moEventService.GetEventsForBGStatistic(SelectedTimeFrame.FromDate.Date, SelectedTimeFrame.ToDate.Date.AddDays(1).AddSeconds(-1), Settings.LastSelectedPatient);
 
-            if(loEventList.Any())
+            if(loEventList.Any(x => x != null))
             {
                 int lnNumbersOfReading = loEventList.Count();
                 int lnHypoCounter = 0;
