@@ -79,7 +79,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 		{
 			if (this.GoToProfilesIsVisible)
 			{
-				this.ShowViewModel<cProfilesViewModel>(new { poId = this.SelectedProfile.Id });
+				this.ShowViewModel<cProfilesViewModel>(new { poId = this.SelectedProfile?.Id ?? System.Guid.Empty });
 			}
 		}
 
@@ -115,7 +115,14 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 		/// <param name="peAutomaticSyncResult">peAutomaticSyncResult</param>
 		private async void MuiOnlineAccountServiceOnOnAutomaticSync(object psender, UIOnlineAccountService.eAutomaticSyncResult peAutomaticSyncResult)
 		{
-			this.SelectedProfile = await this.GetSelectedProfileAsync();
+			try
+			{
+				this.SelectedProfile = await this.GetSelectedProfileAsync();
+			}
+			catch (System.Exception)
+			{
+				// already traced in GetSelectedProfileAsync; keep the current profile.
+			}
 		}
 
 		private async Task<cProfile> GetSelectedProfileAsync()
