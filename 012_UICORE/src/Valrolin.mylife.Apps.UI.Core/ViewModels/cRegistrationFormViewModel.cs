@@ -185,10 +185,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
         {
             if (!changedArgs.PropertyName.Equals("EmailAdress") && !changedArgs.PropertyName.Equals("MailError"))
             {
-                if (!cHelperFunctions.EmailAddressIsValid(EmailAdress, true))
-                {
-                    MailError = MylifeTranslation.Err_EmailNotValid;
-                }
+                MailError = cHelperFunctions.EmailAddressIsValid(EmailAdress, true) ? string.Empty : MylifeTranslation.Err_EmailNotValid;
             }
             return base.InterceptRaisePropertyChanged(changedArgs);
         }

@@ -133,9 +133,9 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
         protected override MvxInpcInterceptionResult InterceptRaisePropertyChanged(PropertyChangedEventArgs changedArgs)
         {
-            if (!changedArgs.PropertyName.Equals(nameof(EmailAdress)) && !changedArgs.PropertyName.Equals(nameof(MailError)) && !cHelperFunctions.EmailAddressIsValid(EmailAdress, true))
+            if (!changedArgs.PropertyName.Equals(nameof(EmailAdress)) && !changedArgs.PropertyName.Equals(nameof(MailError)))
             {
-                MailError = MylifeTranslation.Err_EmailNotValid;
+                MailError = cHelperFunctions.EmailAddressIsValid(EmailAdress, true) ? string.Empty : MylifeTranslation.Err_EmailNotValid;
             }
 
             return base.InterceptRaisePropertyChanged(changedArgs);
