@@ -141,7 +141,7 @@ namespace Valrolin.mylife.Apps.Tests
             Idle();
         }
 
-        // J1 start: SplashScreen runs the Setup (App, AppStart), cSplashViewModel finds no profile and shows the setup welcome
+        // the start: SplashScreen runs the Setup (App, AppStart), cSplashViewModel finds no profile and shows the setup welcome
         [Fact]
         public void AFreshStartShowsTheSetupWelcome()
         {
@@ -150,7 +150,7 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.True(Shown(Find("btnSetupNow")));
         }
 
-        // J1 start: once the setup wizard and the tutorial have made a profile, the next start goes to the main screen's Last values
+        // the start: once the setup wizard and the tutorial have made a profile, the next start goes to the main screen's Last values
         [Fact]
         public async Task TheNextStartShowsTheLastValues()
         {
@@ -159,7 +159,7 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.True(Shown(Find("txtLastBG")));
         }
 
-        // ---- the main screen (walk-main): J9 Last values, J10 data entry, J12 logbook, J13 statistics, J26 about
+        // ---- the main screen: Last values, data entry, logbook, statistics, about
 
         // a profile made as the setup wizard and the tutorial end it, the app started again at the main screen; these values entered by data entry
         async Task StartAtTheMainScreen(string psCarbs = null, string psBasal = null, string psBolus = null)
@@ -187,7 +187,7 @@ namespace Valrolin.mylife.Apps.Tests
             Tap(psItem);
         }
 
-        // J9: the Last values work out the insulin on board from the bolus events (sqlite-net queries)
+        // the Last values work out the insulin on board from the bolus events (sqlite-net queries)
         [Fact]
         public async Task TheLastValuesShowTheInsulinOnBoard()
         {
@@ -195,7 +195,7 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal("3.5", ((TextView)Find("txtIOB")).Text);
         }
 
-        // J10: data entry saves the values to the logbook and goes back to the Last values, which show them
+        // data entry saves the values to the logbook and goes back to the Last values, which show them
         [Fact]
         public async Task DataEntrySavesTheValues()
         {
@@ -217,7 +217,7 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal("5.5", ((TextView)Find("txtLastBG")).Text);
         }
 
-        // J12: the logbook shows an entry, and its swipe action deletes it
+        // the logbook shows an entry, and its swipe action deletes it
         [Fact]
         public async Task TheLogbookDeletesAnEntry()
         {
@@ -230,7 +230,7 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Throws<ArgumentException>(() => Find("txtValue"));
         }
 
-        // J13: the insulin statistics split the day's insulin into bolus and basal
+        // the insulin statistics split the day's insulin into bolus and basal
         [Fact]
         public async Task TheStatisticsSplitTheInsulin()
         {
@@ -240,7 +240,7 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal("74", ((TextView)Find("txtBolusPercent")).Text);
         }
 
-        // J26: about shows the app's manufacturer and its version (the manifest's versionName)
+        // about shows the app's manufacturer and its version (the manifest's versionName)
         [Fact]
         public async Task AboutShowsTheManufacturer()
         {
@@ -250,9 +250,9 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal("1.6.0", ((TextView)Find("txtAppVersion")).Text);
         }
 
-        // ---- bolus calculator (walk-bolus): J11
+        // ---- bolus calculator
 
-        // J11: the calculator, on as its settings screen saves it, suggests the bolus from BG and carbs less the insulin on board, and saves it to the logbook
+        // the calculator, on as its settings screen saves it, suggests the bolus from BG and carbs less the insulin on board, and saves it to the logbook
         [Fact]
         public async Task TheBolusCalculatorSuggestsAndSavesTheBolus()
         {
@@ -282,7 +282,7 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal(new[] { "60 g CHO units", "5.9 IU units" }, new[] { "txtLastCarbs", "txtLastBolus" }.Select(i => ((TextView)Find(i)).Text));
         }
 
-        // walk-setup: J3 welcome and terms, J4 local profile through the setup wizard, J8 tutorial, J15-J19 settings, J25 profiles
+        // the setup: welcome and terms, a local profile through the setup wizard, tutorial, settings, profiles
 
         // the countries the personal data offers: the distributor list the cloud's sync leaves in the settings database
         static Task Distributors() => Task.WhenAll(new[] { "CH", "DE" }.Select((c, i) => new cDistributorRepository(Mvx.Resolve<iStorageService>()).InsertOrUpdate(new cDistributor { Id = i + 1, Country = c })));
@@ -370,7 +370,7 @@ namespace Valrolin.mylife.Apps.Tests
             Find("btnGeneralSettings");
         }
 
-        // J17 with J18: the profile's data and its avatar are kept, and the camera's picture (the newest in the device's Pictures folder)
+        // the profile's data and its avatar are kept, and the camera's picture (the newest in the device's Pictures folder)
         [Fact]
         public async Task ThePersonalDataAndTheAvatarAreStored()
         {
@@ -423,7 +423,7 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.Equal(laSecond[0].ToString(), await Mvx.Resolve<iUISettingsService>().GetGlobalSetting(cSettingKeys.GlobalSettings.String.LastProfileId, ""));
         }
 
-        // walk-cloud (J5 cloud account, J6 cloud login): the app against the stand-in cloud on a free port; the app's
+        // the cloud (account, login): the app against the stand-in cloud on a free port; the app's
         // setting service_host_address (read once from its app.config), the country selector and the proxies the start made are pointed at it
         Valrolin.mylife.CloudServer.cCloudServer moCloud;
 
@@ -470,7 +470,7 @@ namespace Valrolin.mylife.Apps.Tests
             Tap("btnMessageConfirm");
         }
 
-        // J5: a cloud account made in the setup gets the setup's patient at the wizard's end
+        // a cloud account made in the setup gets the setup's patient at the wizard's end
         [Fact]
         public async Task TheSetupCreatesACloudAccountWithItsPatient()
         {
@@ -480,7 +480,7 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.NotNull(await Mvx.Resolve<Valrolin.mylife.Apps.Services.Cloud.iCloudService>().GetOnlinePatientId("anna@mylife.example", "Secret123"));
         }
 
-        // J6: a login in the setup of a second, fresh phone takes the cloud patient's personal data
+        // a login in the setup of a second, fresh phone takes the cloud patient's personal data
         [Fact]
         public async Task TheSetupLogsInToACloudAccount()
         {
@@ -600,7 +600,7 @@ namespace Valrolin.mylife.Apps.Tests
 
         // ---- PDF export
 
-        // J14: a report over yesterday, with BG and bolus values entered at three times of it, is written with its summary and its day page to the device's downloads
+        // a report over yesterday, with BG and bolus values entered at three times of it, is written with its summary and its day page to the device's downloads
         [Fact]
         public async Task ThePDFReportIsExported()
         {

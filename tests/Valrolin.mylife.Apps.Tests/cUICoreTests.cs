@@ -49,7 +49,7 @@ namespace Valrolin.mylife.Apps.Tests
             public string GetDecimalSeparator() => ".";
         }
 
-        // the platform's setup (001_UI, a later issue) as the device would run it: its services, and a presenter that records what is shown
+        // the platform's setup (001_UI) as the device would run it: its services, and a presenter that records what is shown
         class cSetup : MvxSetup
         {
             public readonly cTestPlatform Platform = new cTestPlatform();

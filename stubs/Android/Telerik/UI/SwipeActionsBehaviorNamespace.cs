@@ -1,5 +1,5 @@
 // Stand-in for Telerik UI for Android: the namespace Com.Telerik.Widget.List.SwipeActionsBehavior that two settings views import
-// beside the class of that name (android.md §1.3). It compiles only in the UI assembly (excluded from stubs/Android/Android.csproj):
+// beside the class of that name. It compiles only in the UI assembly (excluded from stubs/Android/Android.csproj):
 // its listener is handed to the class through the AddListener extension below.
 using Android.Views;
 
