@@ -129,7 +129,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
 
         public async Task<bool> IsVersionBlocked()
         {
-            return await IsVersionSupported();
+            return await IsVersionBlockedInCloud();
         }
 
         public async Task SynchronizeDistributorList()

@@ -258,7 +258,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
         /// <summary>
         /// Returns the cloud's answer whether this app version is blocked
         /// </summary>
-        public async Task<bool> IsVersionSupported()
+        public async Task<bool> IsVersionBlockedInCloud()
         {
             try
             {

@@ -33,7 +33,7 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             }
         }
 
-        public async Task<bool> IsVersionSupported()
+        public async Task<bool> IsVersionBlockedInCloud()
         {
             try
             {
