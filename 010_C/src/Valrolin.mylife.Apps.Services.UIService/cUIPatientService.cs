@@ -385,7 +385,7 @@ namespace Valrolin.mylife.Apps.Services.UIService
             loUpload.UploadDateTime = DateTime.UtcNow;
             loUpload.PatientId = loPatientId;
             loUpload.DeviceName = "Garvodor";
-            loUpload.DeviceTypeId = 1;
+            loUpload.DeviceTypeId = cCommon.DEVICE_TYPE_ID_GARVODOR;
             loUpload.DeviceSerialNumber = loDevice.SerialNumber;
             loUpload.Version = "V01.00.00";
             loUpload.ActiveBasalProgramName = "A";

@@ -19,6 +19,7 @@ using Valrolin.mylife.Apps.UI.Droid.Bluetooth;
 using Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor;
 using Valrolin.mylife.Apps.UI.Droid.Bluetooth.GarvoDor15;
 using Valrolin.mylife.Apps.UI.Droid.Views;
+using Valrolin.mylife.Apps.Resources.Constants;
 
 namespace Valrolin.mylife.Apps.UI.Droid.Services
 {
@@ -279,7 +280,7 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
         public async Task<cDeviceImporter> GetDeviceImporter(Guid poPatientId)
         {
             var loService = await moUIPatientService.GetActiveDevice(poPatientId);
-            if (loService.DeviceTypeId == 1)
+            if (loService.DeviceTypeId == cCommon.DEVICE_TYPE_ID_GARVODOR)
             {
                 if (loService.Version == eGarvoDorVersion.GarvoDor_10)
                 {

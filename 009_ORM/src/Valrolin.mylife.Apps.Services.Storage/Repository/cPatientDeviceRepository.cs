@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using SQLite;
 using Valrolin.mylife.Apps.Services.Storage.ORM;
+using Valrolin.mylife.Apps.Resources.Constants;
 
 namespace Valrolin.mylife.Apps.Services.Storage.Repository
 {
@@ -108,7 +109,7 @@ namespace Valrolin.mylife.Apps.Services.Storage.Repository
         {
             // activate an already existing pump with the same serial number
             var laDevices = await GetByFilter(loRow => 
-                loRow.DeviceTypeId == 1 && loRow.PatientId == poPatientId && loRow.SerialNumber == ptSerialNo
+                loRow.DeviceTypeId == cCommon.DEVICE_TYPE_ID_GARVODOR && loRow.PatientId == poPatientId && loRow.SerialNumber == ptSerialNo
             );
             foreach(var ltDevice in laDevices)
             {
@@ -128,7 +129,7 @@ namespace Valrolin.mylife.Apps.Services.Storage.Repository
                 Version = ptVersion,
                 Active = true,
                 AddDate = DateTime.UtcNow,
-                DeviceTypeId = 1,
+                DeviceTypeId = cCommon.DEVICE_TYPE_ID_GARVODOR,
                 LastDeviceImportId = null,
                 RemoveDate = null
             };
@@ -152,7 +153,7 @@ namespace Valrolin.mylife.Apps.Services.Storage.Repository
         public async Task<bool> SetActiveGarvodor(System.Guid poPatientId, string ptSerialNo)
         {
             var laDevices = await GetByFilter(loRow =>
-                    loRow.DeviceTypeId == 1 && loRow.PatientId == poPatientId
+                    loRow.DeviceTypeId == cCommon.DEVICE_TYPE_ID_GARVODOR && loRow.PatientId == poPatientId
                 );
             var lbFoundValrolin = false;
             foreach (var ltDevice in laDevices)
@@ -187,7 +188,7 @@ namespace Valrolin.mylife.Apps.Services.Storage.Repository
         public async Task<bool> UpdateSoftwareVersion(System.Guid poPatientId, string ptSerialNo, string ptSoftwareVersion)
         {
             var laDevices = await GetByFilter(loRow =>
-                loRow.DeviceTypeId == 1 && loRow.PatientId == poPatientId && loRow.SerialNumber == ptSerialNo
+                loRow.DeviceTypeId == cCommon.DEVICE_TYPE_ID_GARVODOR && loRow.PatientId == poPatientId && loRow.SerialNumber == ptSerialNo
             );
             bool lbResult = false;
             foreach(var ltDevice in laDevices)

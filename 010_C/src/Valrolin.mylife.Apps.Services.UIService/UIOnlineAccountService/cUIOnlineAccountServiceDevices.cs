@@ -38,11 +38,11 @@ namespace Valrolin.mylife.Apps.Services.UIService.UIOnlineAccountService
             var loPatientDeviceRepository = new cPatientDeviceRepository(moStorageService);
             List<cDeviceDTO> loLocalDevices = new List<cDeviceDTO>(poDevices);
 
-            IEnumerable<string> loIMASerialNos = from loDevice in poDevices where loDevice.DeviceTypeId == 1 select loDevice.SerialNumber;
+            IEnumerable<string> loIMASerialNos = from loDevice in poDevices where loDevice.DeviceTypeId == cCommon.DEVICE_TYPE_ID_GARVODOR select loDevice.SerialNumber;
 
             foreach (var ltSerialNo in loIMASerialNos)
             {
-                List<cPatientDevice> loMappings = await loPatientDeviceRepository.Get(loRow => loRow.SerialNumber == ltSerialNo && loRow.PatientId != poPatientId && loRow.DeviceTypeId == 1);
+                List<cPatientDevice> loMappings = await loPatientDeviceRepository.Get(loRow => loRow.SerialNumber == ltSerialNo && loRow.PatientId != poPatientId && loRow.DeviceTypeId == cCommon.DEVICE_TYPE_ID_GARVODOR);
 
                 foreach (cPatientDevice loMapping in loMappings)
                 {

@@ -11,6 +11,7 @@ using Valrolin.mylife.Apps.Services.UIService;
 using System.Threading.Tasks;
 using Valrolin.mylife.Apps.Services.DeviceImport;
 using Valrolin.mylife.Apps.Services.DeviceImport.Models;
+using Valrolin.mylife.Apps.Resources.Constants;
 
 namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 {
@@ -96,7 +97,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
             // Fill our device list
             var loDevices = await this.moUIPatientService.GetDevices(loPatientId);
             
-            this.mcolDevices = new ObservableCollection<cSettingsDeviceListItem>(loDevices.Where(loDevice => loDevice.DeviceTypeId == 1)
+            this.mcolDevices = new ObservableCollection<cSettingsDeviceListItem>(loDevices.Where(loDevice => loDevice.DeviceTypeId == cCommon.DEVICE_TYPE_ID_GARVODOR)
                 .Select(loDevice => new cSettingsDeviceListItem(loDevice)));
             this.RaiseAllPropertiesChanged();
         }
