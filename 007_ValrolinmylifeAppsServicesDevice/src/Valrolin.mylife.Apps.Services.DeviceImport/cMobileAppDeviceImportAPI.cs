@@ -129,16 +129,16 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport
         /// <returns>The import result.</returns>
         public async Task<cImportResult> ExecuteImportProcedure(Guid poSelectedPatientId)
         {
-            eImportResult lbImportState = eImportResult.ImportNotCompleted;
-            cImportResult loImportResult = new cImportResult(lbImportState);
+            eImportResult leImportState = eImportResult.ImportNotCompleted;
+            cImportResult loImportResult = new cImportResult(leImportState);
             loImportResult.PatientId = poSelectedPatientId;
 
             lock (moImportLock)
             {
                 if(mbIsImporting)
                 {
-                    lbImportState = eImportResult.ImportAlreadyRunning;
-                    return new cImportResult(lbImportState);
+                    leImportState = eImportResult.ImportAlreadyRunning;
+                    return new cImportResult(leImportState);
                 }
                 mbIsImporting = true;
                 CurrentImportState = eImportState.Ready;
@@ -165,12 +165,12 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport
 
                     if (moDeviceImporter == null)
                     {
-                        lbImportState = eImportResult.ErrorCreatingImporter;
-                        return new cImportResult(lbImportState);
+                        leImportState = eImportResult.ErrorCreatingImporter;
+                        return new cImportResult(leImportState);
                     }
 
                     CurrentImportState = eImportState.ReadingData;
-                    lbImportState = await moDeviceImporter
+                    leImportState = await moDeviceImporter
                         .ReadDataFromDeviceAsync(loDeviceImportData, this, this);
 
                     loDataProcessor = moDeviceImporter.DeviceImportDataProcessor;
@@ -191,9 +191,9 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport
                     }
                 }
                 
-                if (lbImportState != eImportResult.ImportDeviceDataSuccess)
+                if (leImportState != eImportResult.ImportDeviceDataSuccess)
                 {
-                    return new cImportResult(lbImportState);
+                    return new cImportResult(leImportState);
                 }
 
                 if(loTimeSpanForTimeChangedEventDialog.HasValue)
@@ -246,9 +246,9 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport
                 loDataProcessor.AfterImport();
                 CurrentImportState = eImportState.ReadingDataFinished;
                 mbIsImporting = false;
-                lbImportState = eImportResult.Success;
+                leImportState = eImportResult.Success;
 
-                loImportResult.ImportResult = lbImportState;
+                loImportResult.ImportResult = leImportState;
                 loImportResult.NewEvents = moNewEvents.ToList();
 
                 return loImportResult;

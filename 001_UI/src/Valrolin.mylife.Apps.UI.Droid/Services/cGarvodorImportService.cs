@@ -339,8 +339,8 @@ namespace Valrolin.mylife.Apps.UI.Droid.Services
 
         public bool IsGarvoDorConnected15()
         {
-            cGarvoDorBleV15 lbBleV15 = cGarvoDorBleV15.moInstance;
-            return lbBleV15 != null && lbBleV15.IsGarvoDorConnected();
+            cGarvoDorBleV15 loBleV15 = cGarvoDorBleV15.moInstance;
+            return loBleV15 != null && loBleV15.IsGarvoDorConnected();
         }
 
         public async Task ShowWarningTimeDialog()
