@@ -134,10 +134,7 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 				DateTime? ldtLastChecked = null;
 				if (mdtAppVersionBlockedCheckedLastTimeInUTC.HasValue)
 				{
-					var ldtDateTimeOffset = mdtAppVersionBlockedCheckedLastTimeInUTC.Value;
-					ldtDateTimeOffset = ldtDateTimeOffset.ToUniversalTime();
-
-					ldtLastChecked = new DateTime(ldtDateTimeOffset.Ticks);
+					ldtLastChecked = mdtAppVersionBlockedCheckedLastTimeInUTC.Value;
 				}
 				else
 					ldtLastChecked = DateTime.MinValue;
