@@ -111,6 +111,21 @@ namespace Valrolin.mylife.Apps.Tests
             Assert.NotEmpty(await loPhone.Account.GetDistributors());
         }
 
+        // two calls of one web method at once: each gets the answer to its own request
+        [Fact]
+        public async Task CallsAtOnceGetTheirOwnAnswers()
+        {
+            using cCloudServer loServer = Cloud();
+            var loPhone = new cPhone(loServer.Url);
+            foreach (string lsLogin in new[] { "anna@mylife.example", "ben@mylife.example" })
+                Assert.True(await loPhone.Cloud.CreateAccount(lsLogin, "Secret123", "DE", "Ben", "Muster", "de-DE"));
+            await loPhone.Cloud.SetUsersAcceptedTerms2018(new[] { "ben@mylife.example" });
+
+            bool[] laAccepted = await Task.WhenAll(loPhone.Cloud.HasAcceptedTerms2018(new[] { "anna@mylife.example" }), loPhone.Cloud.HasAcceptedTerms2018(new[] { "ben@mylife.example" }));
+
+            Assert.Equal(new[] { false, true }, laAccepted);
+        }
+
         [Fact]
         public async Task TheChosenCountrysServerBecomesTheCloudHost()
         {

@@ -40,7 +40,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> CreateAccountAsync(string ptLogin, string ptPassword, string ptCountry, string ptFirstName, string ptLastName, string ptLanguage)
         {
             return this.CallWebMethod(
-                () => this.moClient.CreateAccountAsync(ptLogin, ptPassword, ptCountry, ptFirstName, ptLastName, ptLanguage),
+                loState => this.moClient.CreateAccountAsync(ptLogin, ptPassword, ptCountry, ptFirstName, ptLastName, ptLanguage, loState),
                 (CreateAccountCompletedEventArgs loCompletedArgs) => { return loCompletedArgs.Result; },
                 loHandler => this.moClient.CreateAccountCompleted += loHandler,
                 loHandler => this.moClient.CreateAccountCompleted -= loHandler
@@ -56,7 +56,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> ChangePasswordAsync(string ptLogin, string ptNewPassword, string ptAuthToken, string ptLanguage)
         {
             return this.CallWebMethod(
-                () => this.moClient.ChangePasswordAsync(ptLogin, ptNewPassword, ptAuthToken, ptLanguage),
+                loState => this.moClient.ChangePasswordAsync(ptLogin, ptNewPassword, ptAuthToken, ptLanguage, loState),
                 (ChangePasswordCompletedEventArgs loCompletedArgs) => { return loCompletedArgs.Result; },
                 loHandler => this.moClient.ChangePasswordCompleted += loHandler,
                 loHandler => this.moClient.ChangePasswordCompleted -= loHandler
@@ -70,7 +70,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> ResetPasswordAsync(string ptLogin, string ptLanguage)
         {
             return this.CallWebMethod(
-                () => this.moClient.ResetPasswordAsync(ptLogin, ptLanguage),
+                loState => this.moClient.ResetPasswordAsync(ptLogin, ptLanguage, loState),
                 (ResetPasswordCompletedEventArgs loCompletedArgs) => { return loCompletedArgs.Result; },
                 loHandler => this.moClient.ResetPasswordCompleted += loHandler,
                 loHandler => this.moClient.ResetPasswordCompleted -= loHandler
@@ -83,7 +83,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> HasAcceptedTerms2018(string[] ptMails)
         {
             return this.CallWebMethod(
-                () => this.moClient.HasAcceptedTerms2018Async(new ObservableCollection<string>(ptMails)),
+                loState => this.moClient.HasAcceptedTerms2018Async(new ObservableCollection<string>(ptMails), loState),
                 (HasAcceptedTerms2018CompletedEventArgs loCompletedArgs) => { return loCompletedArgs.Result; },
                 loHandler => this.moClient.HasAcceptedTerms2018Completed += loHandler,
                 loHandler => this.moClient.HasAcceptedTerms2018Completed -= loHandler
@@ -96,7 +96,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> SetUsersAcceptedTerms2018(string[] ptMails)
         {
             return this.CallWebMethod(
-                () => this.moClient.SetUserAcceptedTerms2018Async(new ObservableCollection<string>(ptMails)),
+                loState => this.moClient.SetUserAcceptedTerms2018Async(new ObservableCollection<string>(ptMails), loState),
                 (System.ComponentModel.AsyncCompletedEventArgs loCompletedArgs) => { return true; },
                 loHandler => this.moClient.SetUserAcceptedTerms2018Completed += loHandler,
                 loHandler => this.moClient.SetUserAcceptedTerms2018Completed -= loHandler

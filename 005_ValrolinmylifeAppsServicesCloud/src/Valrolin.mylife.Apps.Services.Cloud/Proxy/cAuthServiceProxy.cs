@@ -37,7 +37,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<string> LoginAsync(int piPlatformId, string ptVersion, string ptLogin, string ptPassword)
         {
             return this.CallWebMethod(
-                () => this.moClient.LoginAsync(piPlatformId, ptVersion, ptLogin, ptPassword),
+                loState => this.moClient.LoginAsync(piPlatformId, ptVersion, ptLogin, ptPassword, loState),
                 (LoginCompletedEventArgs loCompletedArg) => { return loCompletedArg.Result; },
                 loHandler => this.moClient.LoginCompleted += loHandler,
                 loHandler => this.moClient.LoginCompleted -= loHandler
@@ -50,7 +50,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> LogoutAsync(string ptToken)
         {
             return this.CallWebMethod(
-                () => this.moClient.LogoutAsync(ptToken),
+                loState => this.moClient.LogoutAsync(ptToken, loState),
                 (System.ComponentModel.AsyncCompletedEventArgs loCompletedArg) => { return true; },
                 loHandler => this.moClient.LogoutCompleted += loHandler,
                 loHandler => this.moClient.LogoutCompleted -= loHandler);

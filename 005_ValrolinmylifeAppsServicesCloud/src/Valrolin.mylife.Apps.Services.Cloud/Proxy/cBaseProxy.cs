@@ -57,19 +57,23 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         /// <summary>Calls a web method of the service.</summary>
         /// <typeparam name="TResult">The type of the web method result.</typeparam>
         /// <typeparam name="TEventArgs">The type of the event arguments.</typeparam>
-        /// <param name="beginWebMethod">The call for the web service method.</param>
+        /// <param name="beginWebMethod">The call for the web service method, with the user state that tells its completion from another's.</param>
         /// <param name="resultSelector">The expression to get the result of the method.</param>
         /// <param name="registerCompletedHandler">The action for adding an event to a pending request.</param>
         /// <param name="unregisterCompletedHandler">The action or removing an event to a finished request.</param>
         /// <returns>A Task with the generic result of this method.</returns>
-        protected Task<TResult> CallWebMethod<TResult, TEventArgs>(Action beginWebMethod, Func<TEventArgs, TResult> resultSelector, Action<EventHandler<TEventArgs>> registerCompletedHandler, Action<EventHandler<TEventArgs>> unregisterCompletedHandler) 
+        protected Task<TResult> CallWebMethod<TResult, TEventArgs>(Action<object> beginWebMethod, Func<TEventArgs, TResult> resultSelector, Action<EventHandler<TEventArgs>> registerCompletedHandler, Action<EventHandler<TEventArgs>> unregisterCompletedHandler) 
                                                                     where TEventArgs : AsyncCompletedEventArgs
         {
             var loTaskSource = new TaskCompletionSource<TResult>();
 
             EventHandler<TEventArgs> loHandler = (poSender, poArguments) =>
             {
-                if (poArguments.Error != null)
+                if (poArguments.UserState != loTaskSource)
+                {
+                    return;
+                }
+                else if (poArguments.Error != null)
                 {
                     loTaskSource.TrySetException(poArguments.Error);
                 }
@@ -85,7 +89,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
 
             registerCompletedHandler(loHandler);
 
-            beginWebMethod();
+            beginWebMethod(loTaskSource);
 
             var loTask = loTaskSource.Task;
             loTask.ContinueWith((t) => { unregisterCompletedHandler(loHandler); return t.Result; });

@@ -38,7 +38,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<string> CheckForUpdateAsync(string ptAuthToken, int piPlatformId, string ptAppVersion, string ptLanguage)
         {
             return this.CallWebMethod(
-                () => this.moClient.CheckForUpdateAsync(ptAuthToken, piPlatformId, ptAppVersion, ptLanguage),
+                loState => this.moClient.CheckForUpdateAsync(ptAuthToken, piPlatformId, ptAppVersion, ptLanguage, loState),
                 (CheckForUpdateCompletedEventArgs loCompletedArgs) => { return loCompletedArgs.Result; },
                 loHandler => this.moClient.CheckForUpdateCompleted += loHandler,
                 loHandler => this.moClient.CheckForUpdateCompleted -= loHandler);
@@ -51,7 +51,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<string> GetValrolinDistributorList(string ptAuthToken, DateTime poLastUpdate)
         {
             return this.CallWebMethod(
-                () => this.moClient.GetValrolinDistributorListAsync( ptAuthToken, poLastUpdate),
+                loState => this.moClient.GetValrolinDistributorListAsync( ptAuthToken, poLastUpdate, loState),
                 (GetValrolinDistributorListCompletedEventArgs loCompleted) => { return loCompleted.Result; },
                 loHandler => this.moClient.GetValrolinDistributorListCompleted += loHandler,
                 loHandler => this.moClient.GetValrolinDistributorListCompleted -= loHandler);
@@ -67,7 +67,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> InviteUser(string ptEmailAddress, string ptLastName, string ptFirstName, string ptLanguage, string ptAuthToken)
         {
             return this.CallWebMethod(
-                () => this.moClient.InviteUserAsync(ptEmailAddress, ptLastName, ptFirstName, ptLanguage, ptAuthToken),
+                loState => this.moClient.InviteUserAsync(ptEmailAddress, ptLastName, ptFirstName, ptLanguage, ptAuthToken, loState),
                 (InviteUserCompletedEventArgs loCompletedArgs) => { return loCompletedArgs.Result; },
                 loHandler => this.moClient.InviteUserCompleted += loHandler,
                 loHandler => this.moClient.InviteUserCompleted -= loHandler);
@@ -81,7 +81,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> IsVersionBlockedAsync(int piAppPlatformId, string ptAppVersion, string ptLanguage)
         {
             return this.CallWebMethod(
-                () => this.moClient.IsVersionBlockedAsync(piAppPlatformId, ptAppVersion, ptLanguage),
+                loState => this.moClient.IsVersionBlockedAsync(piAppPlatformId, ptAppVersion, ptLanguage, loState),
                 (IsVersionBlockedCompletedEventArgs loCompletedArgs) => { return loCompletedArgs.Result; },
                 loHandler => this.moClient.IsVersionBlockedCompleted += loHandler,
                 loHandler => this.moClient.IsVersionBlockedCompleted -= loHandler);
@@ -92,7 +92,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<string> GetCountrySelector()
         {
             return this.CallWebMethod(
-                () => this.moClient.GetCountrySelectorUrlAsync(),
+                loState => this.moClient.GetCountrySelectorUrlAsync(loState),
                 (GetCountrySelectorUrlCompletedEventArgs loCompleted) => { return loCompleted.Result; },
                 loHandler => this.moClient.GetCountrySelectorUrlCompleted += loHandler,
                 loHandler => this.moClient.GetCountrySelectorUrlCompleted -= loHandler);

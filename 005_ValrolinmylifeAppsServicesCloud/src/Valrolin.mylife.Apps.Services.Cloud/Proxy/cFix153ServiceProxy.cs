@@ -37,7 +37,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> IsCompleteSyncRequiredAsync(Guid poPatientId, DateTime pdtOldestEventDateTimeUTC, string ptAuthToken)
         {
             return this.CallWebMethod(
-                () => this.moClient.IsCompleteSyncRequiredAsync(poPatientId, pdtOldestEventDateTimeUTC, ptAuthToken),
+                loState => this.moClient.IsCompleteSyncRequiredAsync(poPatientId, pdtOldestEventDateTimeUTC, ptAuthToken, loState),
                 (IsCompleteSyncRequiredCompletedEventArgs loCompleted) => { return loCompleted.Result; },
                 loHandler => this.moClient.IsCompleteSyncRequiredCompleted += loHandler,
                 loHandler => this.moClient.IsCompleteSyncRequiredCompleted -= loHandler

@@ -56,7 +56,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
                                             string ptAuthToken)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.SyncPatientListAsync(poPatientsToDelete, poPatientsLocal, ptAuthToken); },
+                beginWebMethod: loState => { moClient.SyncPatientListAsync(poPatientsToDelete, poPatientsLocal, ptAuthToken, loState); },
                 resultSelector: (SyncPatientListCompletedEventArgs loCompletedArg) => loCompletedArg.Result,
                 registerCompletedHandler: loHandler => moClient.SyncPatientListCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.SyncPatientListCompleted -= loHandler
@@ -79,7 +79,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<string> StartSynchronizationAsync(Guid poPatientId, DateTime? poLastSync, DateTime poLocalTime, string ptAuthToken)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.StartSynchronizationAsync(poPatientId, (poLastSync == null) ? DateTime.MinValue.AddDays(7) : (DateTime)poLastSync, poLocalTime, ptAuthToken); },
+                beginWebMethod: loState => { moClient.StartSynchronizationAsync(poPatientId, (poLastSync == null) ? DateTime.MinValue.AddDays(7) : (DateTime)poLastSync, poLocalTime, ptAuthToken, loState); },
                 resultSelector: (StartSynchronizationCompletedEventArgs loCompletedArg) => loCompletedArg.Result,
                 registerCompletedHandler: loHandler => moClient.StartSynchronizationCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.StartSynchronizationCompleted -= loHandler
@@ -106,7 +106,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
                        string ptAuthToken)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.SyncEventsAsync(poPatientId, ptMonth, paLocalEvents, ptAuthToken); },
+                beginWebMethod: loState => { moClient.SyncEventsAsync(poPatientId, ptMonth, paLocalEvents, ptAuthToken, loState); },
                 resultSelector: (SyncEventsCompletedEventArgs loCompleted) => loCompleted.Result,
                 registerCompletedHandler: loHandler => moClient.SyncEventsCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.SyncEventsCompleted -= loHandler
@@ -131,7 +131,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
                              string ptAuthToken)
         {
             return CallWebMethod(
-                        beginWebMethod: () => { moClient.SyncPumpSettingsAsync(poPatientId, paLocalPumpSettings, ptAuthToken); },
+                        beginWebMethod: loState => { moClient.SyncPumpSettingsAsync(poPatientId, paLocalPumpSettings, ptAuthToken, loState); },
                         resultSelector: (SyncPumpSettingsCompletedEventArgs loCompleted) => loCompleted.Result,
                         registerCompletedHandler: loHandler => moClient.SyncPumpSettingsCompleted += loHandler,
                         unregisterCompletedHandler: loHandler => moClient.SyncPumpSettingsCompleted -= loHandler
@@ -152,7 +152,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> SendPatient(byte[] paPatientData, string ptAuthToken)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.SendPatientAsync(paPatientData, ptAuthToken); },
+                beginWebMethod: loState => { moClient.SendPatientAsync(paPatientData, ptAuthToken, loState); },
                 resultSelector: (System.ComponentModel.AsyncCompletedEventArgs loCompleted) => true,
                 registerCompletedHandler: loHandler => moClient.SendPatientCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.SendPatientCompleted -= loHandler
@@ -173,7 +173,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<byte[]> GetPatient(Guid poPatientId, string ptAuthToken)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.GetPatientAsync(poPatientId, ptAuthToken); },
+                beginWebMethod: loState => { moClient.GetPatientAsync(poPatientId, ptAuthToken, loState); },
                 resultSelector: (GetPatientCompletedEventArgs loCompleted) => loCompleted.Result,
                 registerCompletedHandler: loHandler => moClient.GetPatientCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.GetPatientCompleted -= loHandler
@@ -197,7 +197,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<string> CreatePatient(byte[] paPatientFile, string ptUsername, string ptPassword, int piPlattform, string ptVersion)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.CreatePatientByCredentialsAsync(paPatientFile, ptUsername, ptPassword, piPlattform, ptVersion); },
+                beginWebMethod: loState => { moClient.CreatePatientByCredentialsAsync(paPatientFile, ptUsername, ptPassword, piPlattform, ptVersion, loState); },
                 resultSelector: (CreatePatientByCredentialsCompletedEventArgs loCompleted) => loCompleted.Result,                
                 registerCompletedHandler: loHandler => moClient.CreatePatientByCredentialsCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.CreatePatientByCredentialsCompleted -= loHandler

@@ -49,7 +49,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> UserExistsAsync(string ptLogin)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.UserExistsAsync(ptLogin); },
+                beginWebMethod: loState => { moClient.UserExistsAsync(ptLogin, loState); },
                 resultSelector: (UserExistsCompletedEventArgs loCompletedArgs) => loCompletedArgs.Result,
                 registerCompletedHandler: loHandler => moClient.UserExistsCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.UserExistsCompleted -= loHandler
@@ -69,7 +69,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<string> GetUserServerAsync(string ptLogin)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.GetUserServerAsync(ptLogin); },
+                beginWebMethod: loState => { moClient.GetUserServerAsync(ptLogin, loState); },
                 resultSelector: (GetUserServerCompletedEventArgs loCompletedArgs) => loCompletedArgs.Result,
                 registerCompletedHandler: loHandler => moClient.GetUserServerCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.GetUserServerCompleted -= loHandler
@@ -89,7 +89,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<string> GetUserAsync(string ptLogin)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.GetUserAsync(ptLogin); },
+                beginWebMethod: loState => { moClient.GetUserAsync(ptLogin, loState); },
                 resultSelector: (GetUserCompletedEventArgs loCompletedArgs) => loCompletedArgs.Result,
                 registerCompletedHandler: loHandler => moClient.GetUserCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.GetUserCompleted -= loHandler
@@ -110,7 +110,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> AddUserAsync(string pLogin, string ptCountry)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.AddUserAsync(pLogin, ptCountry); },
+                beginWebMethod: loState => { moClient.AddUserAsync(pLogin, ptCountry, loState); },
                 resultSelector: (AddUserCompletedEventArgs loCompletedArgs) => loCompletedArgs.Result,
                 registerCompletedHandler: loHandler => moClient.AddUserCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.AddUserCompleted -= loHandler
@@ -130,7 +130,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<string> GetCountryAsync(string ptCountry)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.GetCountryAsync(ptCountry); },
+                beginWebMethod: loState => { moClient.GetCountryAsync(ptCountry, loState); },
                 resultSelector: (GetCountryCompletedEventArgs loCompletedArgs) => loCompletedArgs.Result,
                 registerCompletedHandler: loHandler => moClient.GetCountryCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.GetCountryCompleted -= loHandler
@@ -150,7 +150,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> DeleteUserAsync(string pUserId)
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.DeleteUserAsync(pUserId); },
+                beginWebMethod: loState => { moClient.DeleteUserAsync(pUserId, loState); },
                 resultSelector: (System.ComponentModel.AsyncCompletedEventArgs loCompletedArgs) => loCompletedArgs.Error == null,
                 registerCompletedHandler: loHandler => moClient.DeleteUserCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.DeleteUserCompleted -= loHandler
@@ -169,7 +169,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> OpenAsync()
         {
             return CallWebMethod(
-                beginWebMethod: () => { moClient.OpenAsync(); },
+                beginWebMethod: loState => { moClient.OpenAsync(loState); },
                 resultSelector: (System.ComponentModel.AsyncCompletedEventArgs loCompletedArgs) => loCompletedArgs.Error == null,
                 registerCompletedHandler: loHandler => moClient.OpenCompleted += loHandler,
                 unregisterCompletedHandler: loHandler => moClient.OpenCompleted -= loHandler
@@ -188,7 +188,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Proxy
         public Task<bool> CloseAsync()
         {
             return CallWebMethod(
-               beginWebMethod: () => { moClient.CloseAsync(); },
+               beginWebMethod: loState => { moClient.CloseAsync(loState); },
                resultSelector: (System.ComponentModel.AsyncCompletedEventArgs loCompletedArgs) => loCompletedArgs.Error == null,
                registerCompletedHandler: loHandler => moClient.CloseCompleted += loHandler,
                unregisterCompletedHandler: loHandler => moClient.CloseCompleted -= loHandler
