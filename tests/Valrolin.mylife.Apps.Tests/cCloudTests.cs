@@ -62,6 +62,10 @@ namespace Valrolin.mylife.Apps.Tests
                 Assert.All(loEventsBack, loEvent => Assert.True(loEvent.IsChecksumValid()));
                 loEventsBack[0].Value = "121";
                 Assert.False(loEventsBack[0].IsChecksumValid());
+                // converted to the older version, the entry stays the patient's
+                loReceived.ZipEntryEvent.ConvertToVersion("1_0");
+                Assert.True(loReceived.ZipEntryEvent.TryGetList(out List<cEventDTO> loEventsConverted));
+                Assert.Equal(("1_0", 2), (loReceived.ZipEntryEvent.ExtractCurrentVersion(), loEventsConverted.Count));
             }
 
             laData[laData.Length - 17] ^= 0xFF; // spoils the padding of the last AES block

@@ -42,6 +42,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Zip
         private Regex moRegex;
         private string mtEntryNameLatestVersion;
         private int miCurrentVersion;
+        private Guid? moPatientId;
 
         #endregion Fields
 
@@ -84,6 +85,7 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Zip
         {
             this.Archive = poArchive;
             moRegex = new System.Text.RegularExpressions.Regex(string.Format(REGEX_PATTERN_PATIENT, ZipEntryPrefix, poPatient));
+            moPatientId = poPatient;
             SetVersion(LatestVersion, poPatient);
         }
 
@@ -226,7 +228,10 @@ namespace Valrolin.mylife.Apps.Services.Cloud.Zip
 
             List<T> loList;
             TryGetList(out loList);
-            this.SetVersion(ptVersion);
+            if (moPatientId.HasValue)
+                this.SetVersion(ptVersion, moPatientId.Value);
+            else
+                this.SetVersion(ptVersion);
 
             // Note: We do not check if the list gets successfuly retrieved since
             // if the list retrieval fails, there is no content to convert
