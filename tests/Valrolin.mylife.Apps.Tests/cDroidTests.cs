@@ -280,6 +280,12 @@ namespace Valrolin.mylife.Apps.Tests
             Tap("btnSave");
             Assert.Equal("cMainView", Screen);
             Assert.Equal(new[] { "60 g CHO units", "5.9 IU units" }, new[] { "txtLastCarbs", "txtLastBolus" }.Select(i => ((TextView)Find(i)).Text));
+            // settings the screen refuses (no insulin duration) leave the calculator on
+            Menu("nav_settings");
+            Tap("btnBolusCalculatorSettings");
+            Item("spnInsulinDuration", 0);
+            Tap("btnConfirm");
+            Assert.True((await Mvx.Resolve<iUIBolusCalcService>().GetBolusCalcSettings((await Mvx.Resolve<iUISettingsService>().GetFrequentlyUsedSettings()).LastSelectedPatient)).UseSuggestedBolus);
         }
 
         // the setup: welcome and terms, a local profile through the setup wizard, tutorial, settings, profiles

@@ -263,9 +263,6 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
 
             var loBolusCalcSettingsResult = await this.moUIBolusCalcService.GetBolusCalcSettings(loPatientId);
 
-            if (this.UseBolusCalculator)
-                await this.moUIBolusCalcService.SetUseBolusCalcToFalseForAllPatients();
-
             decimal? ldMinBGValue = this.MinBGSelectedIndex.Value;
             if (ldMinBGValue == null)
             {
@@ -295,6 +292,9 @@ namespace Valrolin.mylife.Apps.UI.Core.ViewModels
                 this.moDialogService.ShowInfoMessage(MylifeTranslation.ERR_TargetSlotsNotSet);
                 return;
             }
+
+            if (this.UseBolusCalculator)
+                await this.moUIBolusCalcService.SetUseBolusCalcToFalseForAllPatients();
 
             if (this.moSelectedInsulinDuration.ValueInMin < 180)
             {
