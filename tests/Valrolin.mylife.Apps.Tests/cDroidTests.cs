@@ -680,12 +680,13 @@ namespace Valrolin.mylife.Apps.Tests
         public async Task PumpsAreAddedReadAndManaged()
         {
             Guid[] laIds = await StartWithAPumpTherapy();
-            string[] laEntries = { "event 30 14 10", "event 8 2 420", "event 2 2 150", "alarm 12 105 0" };
+            string[] laEntries = { "clock now 0.1", "event 30 14 10", "event 8 2 420", "event 2 2 150", "alarm 12 105 0" };
             Pump("01.00.12", 39, 55, laEntries);
             AddPump();
             Tap("btnImportGarvodor");
             Until(() => Texts.Contains("1.5 IU units") && Texts.Contains("0.55"));
             var loEvents = new cEventRepository(Mvx.Resolve<iStorageService>());
+            Assert.InRange((await new cDeviceUploadRepository(Mvx.Resolve<iStorageService>()).GetAll()).Single().TimeDeltaInSeconds, -420, -300); // the pump's clock 6 minutes ahead
             Assert.Equal(new[] { cManufacturerEventTypeId.BOLUS, cManufacturerEventTypeId.DELIVERY_STARTED, cManufacturerEventTypeId.ALARM, cManufacturerEventTypeId.BASAL_RATE }, (await loEvents.GetByPatientId(laIds[1])).Select(e => e.EventTypeId).Distinct().OrderBy(i => i));
             Pump("01.00.12", 39, 55, laEntries.Append("event 1 2 100").ToArray());
             Tap("btnImportGarvodor");

@@ -208,6 +208,7 @@ namespace Valrolin.mylife.Apps.Services.DeviceImport
                 CurrentImportState = eImportState.Saving;
 
                 //write time diff to the uploaded data set
+                loImportResult.TimeDifferenceInSeconds = (long)cDeviceImportHelper.TimeDelta(loDeviceImportData.DeviceDateTimeLocalOnReadout, loDeviceImportData.PcDateTimeLocalOnReadout).TotalSeconds;
                 loCurrentDeviceDataSet.TimeDeltaInSeconds = loImportResult.TimeDifferenceInSeconds;
 
                 //check if there are new/changed entries
