@@ -119,10 +119,10 @@ namespace Valrolin.mylife.Apps.UI.Core.Services
             if (events.Any())
                 foreach (var item in events)
                 {
-                    await item.InitializeAsync();
-
                     if (item == null)
                         continue;
+
+                    await item.InitializeAsync();
 
                     decimal glucoseValue = Convert.ToDecimal(item.Value);
 
