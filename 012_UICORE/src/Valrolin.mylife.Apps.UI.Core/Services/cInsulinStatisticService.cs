@@ -82,6 +82,16 @@ namespace Valrolin.mylife.Apps.UI.Core.Services
                 {
                     await EventModel.EnsureInitialized();
 
+                    if (voDate.Date != EventModel.DateTime.Date)
+                    {
+                        voDate = EventModel.DateTime.Date;
+                        if (currentBasalRates.Any())
+                        {
+                            vlndBasalAmount = vlndBasalAmount + cInsulinStatisticService.GetDailyBasalRates(currentBasalRates);
+                            currentBasalRates.Clear();
+                        }
+                    }
+
                     switch ((eEventType)EventModel.EventTypeId)
                     {
                         case eEventType.Suspend:
@@ -110,17 +120,6 @@ namespace Valrolin.mylife.Apps.UI.Core.Services
                             break;
 
                    }
-
-
-                    if (voDate.Date != EventModel.DateTime.Date)
-                    {
-                        voDate = EventModel.DateTime.Date;
-                        if (currentBasalRates.Any())
-                        {
-                            vlndBasalAmount = vlndBasalAmount + cInsulinStatisticService.GetDailyBasalRates(currentBasalRates);
-                            currentBasalRates.Clear();
-                        }
-                    }
                 }
 
                 if (currentBasalRates.Any())
